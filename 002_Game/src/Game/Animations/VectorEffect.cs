@@ -1,0 +1,51 @@
+using UnityEngine;
+
+namespace Game.Animations
+{
+    //延伸指定的向量
+    //Start forward: up
+    public class VectorEffect : TableEffect
+    {
+        [Header("Scaling")]
+        [SerializeField] private bool _scaleByDistance = false;
+
+        [SerializeField] private Vector3 _scaleFactors = Vector3.up;
+        [SerializeField] private Vector3 _scaleMultiplier = Vector3.one;
+
+        [SerializeField] private Transform _scaleRoot = null;
+
+        /// <summary>
+        /// Puts the effect on the source, pointing at the destination; with no destination the
+        /// direction is zero.
+        /// </summary>
+        protected override void updateAnim(float deltaTime)
+        {
+            Vector3 startPos = sourceTransform ? sourceTransform.position : Vector3.zero;
+            Vector3 toTarget = (destTransform ? destTransform.position : startPos) - startPos;
+
+            transform.position = startPos;
+            transform.forward = toTarget.normalized;
+
+            if (_scaleByDistance)
+            {
+                var v3 = toTarget;
+                v3.Scale(_scaleMultiplier);
+                //scaling
+                float xScale = Mathf.Lerp(1, v3.x, _scaleFactors.x);
+                float yScale = Mathf.Lerp(1, v3.y, _scaleFactors.y);
+                // The offset is in world axes, not along the facing direction, so the stretch
+                // depends on the world orientation of the line.
+                float zScale = Mathf.Lerp(1, v3.z, _scaleFactors.z);
+                var localScale = new Vector3(xScale, yScale, zScale);
+                if (_scaleRoot)
+                {
+                    _scaleRoot.localScale = localScale;
+                }
+                else
+                {
+                    transform.localScale = localScale;
+                }
+            }
+        }
+    }
+}
