@@ -1,0 +1,76 @@
+// Stand-in for UnityEngine.Transform and RectTransform: the parent/child hierarchy and plain position data.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityStandIn;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        Transform _parent;
+        internal readonly List<Transform> children = new List<Transform>();
+        [SerializeField] Vector3 m_LocalPosition;
+        [SerializeField] Vector3 m_LocalScale = Vector3.one;
+        public Transform parent
+        {
+            get => _parent;
+            set => SetParent(value);
+        }
+        public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
+        public Vector3 position
+        {
+            get => _parent == null ? m_LocalPosition : _parent.position + m_LocalPosition;
+            set => m_LocalPosition = _parent == null ? value : value - _parent.position;
+        }
+        public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
+        public Vector3 forward => new Vector3(0, 0, 1);
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+        public int GetSiblingIndex() => _parent == null ? 0 : _parent.children.IndexOf(this);
+        public void SetSiblingIndex(int index)
+        {
+            if (_parent == null) return;
+            _parent.children.Remove(this);
+            _parent.children.Insert(System.Math.Max(0, System.Math.Min(index, _parent.children.Count)), this);
+        }
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+        public void SetParent(Transform newParent, bool worldPositionStays = true)
+        {
+            if (_parent == newParent) return;
+            bool wasActive = gameObject.activeInHierarchy;
+            if (_parent != null) _parent.children.Remove(this);
+            else Runtime.roots.Remove(gameObject);
+            _parent = newParent;
+            if (_parent != null) _parent.children.Add(this);
+            else Runtime.roots.Add(gameObject);
+            if (wasActive != gameObject.activeInHierarchy) Lifecycle.activeChanged(gameObject, !wasActive);
+        }
+        /// <summary>Finds a descendant by a relative path ("a/b"), inactive ones included.</summary>
+        public Transform Find(string path)
+        {
+            Transform current = this;
+            foreach (var part in path.Split('/'))
+            {
+                if (part == "" || part == ".") continue;
+                if (part == "..") { current = current._parent; }
+                else current = current.children.FirstOrDefault(c => c.name == part);
+                if (current == null) return null;
+            }
+            return current;
+        }
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+    }
+
+    public class RectTransform : Transform
+    {
+        [SerializeField] Vector2 m_SizeDelta = new Vector2(100, 100);
+        [SerializeField] Vector2 m_AnchorMin;
+        [SerializeField] Vector2 m_AnchorMax;
+        public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
+        public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
+        public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
+        public Rect rect => new Rect(-m_SizeDelta.x / 2, -m_SizeDelta.y / 2, m_SizeDelta.x, m_SizeDelta.y);
+    }
+}
