@@ -7,5 +7,12 @@ namespace Game
     /// </summary>
     public class MainManager : MonoBehaviour
     {
+        [SerializeField] LangManager _lang;
+        public LangManager lang => _lang;
+        /// <summary>
+        /// The same language manager under the names other callers use.
+        /// </summary>
+        public LangManager i18n => _lang;
+        public LangManager langManager => _lang;
     }
 }
