@@ -9,5 +9,23 @@ namespace Controllers
     {
         [SerializeField] Game.MainManager _game;
         public Game.MainManager game => _game;
+        [SerializeField] UI.WaitingBlocker _waitingBlocker;
+        public UI.WaitingBlocker waitingBlocker => _waitingBlocker;
+        [SerializeField] RoomCtrl _room;
+        internal RoomCtrl room => _room;
+        [SerializeField] ChatCtrl _chatCtrl;
+        internal ChatCtrl chatCtrl => _chatCtrl;
+        [SerializeField] BuildCtrl _build;
+        internal BuildCtrl build => _build;
+        [SerializeField] ReplayCtrl _replay;
+        internal ReplayCtrl replay => _replay;
+        [SerializeField] PVERoomCtrl _pveRoom;
+        internal PVERoomCtrl pveRoom => _pveRoom;
+        [SerializeField] LANPanelCtrl _lan;
+        internal LANPanelCtrl lan => _lan;
+        [SerializeField] WorkshopCtrl _workshop;
+        internal WorkshopCtrl workshop => _workshop;
+        [SerializeField] EditorCtrl _editor;
+        internal EditorCtrl editor => _editor;
     }
 }

@@ -14,5 +14,9 @@ namespace Game
         /// </summary>
         public LangManager i18n => _lang;
         public LangManager langManager => _lang;
+        [SerializeField] NetworkingManager _network;
+        public NetworkingManager network => _network;
+        [SerializeField] TutorialManager _tutorial;
+        public TutorialManager tutorial => _tutorial;
     }
 }
