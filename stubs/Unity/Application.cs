@@ -93,10 +93,29 @@ namespace UnityEngine
         public float progress { get; internal set; }
     }
 
-    /// <summary>A sound is plain data here; nothing is played.</summary>
+    /// <summary>A sound is plain data here (interleaved samples); nothing is played.</summary>
     public class AudioClip : Object
     {
-        public float length { get; set; }
+        float[] data = new float[0];
+        float _length;
+        public float length { get => frequency > 0 ? (float)samples / frequency : _length; set => _length = value; }
+        public int samples { get; private set; }
+        public int channels { get; private set; } = 1;
+        public int frequency { get; private set; }
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
+        }
+        public bool GetData(float[] buffer, int offsetSamples)
+        {
+            Array.Copy(data, offsetSamples * channels, buffer, 0, Math.Min(buffer.Length, data.Length - offsetSamples * channels));
+            return true;
+        }
+        public bool SetData(float[] buffer, int offsetSamples)
+        {
+            Array.Copy(buffer, 0, data, offsetSamples * channels, Math.Min(buffer.Length, data.Length - offsetSamples * channels));
+            return true;
+        }
     }
 
     /// <summary>Plays nothing: a clip "plays" for its length in frame time.</summary>

@@ -1,0 +1,16 @@
+// Stand-in for the card engine's CardPoolReference: a pool id and version with value equality.
+namespace TouhouCardEngine.Shared
+{
+    public sealed class CardPoolReference : ICardPoolReference
+    {
+        public long id;
+        public int version;
+        public CardPoolReference() { }
+        public CardPoolReference(long id, int version) { this.id = id; this.version = version; }
+        long ICardPoolReference.CardPoolID => id;
+        int ICardPoolReference.CardPoolVersion => version;
+        public override bool Equals(object obj) => obj is CardPoolReference other && other.id == id && other.version == version;
+        public override int GetHashCode() => id.GetHashCode() * 31 + version;
+        public override string ToString() => $"{id}@{version}";
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the card engine's GeneratedActionDefine: an action made in the editor, run by its own graph.
+namespace TouhouCardEngine
+{
+    public class GeneratedActionDefine : ActionDefine
+    {
+        public NodeDefineType type;
+        public ActionGraph actionGraph = new ActionGraph();
+        public string fullKeyWithBrace => "{" + name + "}";
+        public string editorName => name;
+    }
+}
