@@ -1,11 +1,11 @@
-// Stand-in for the card engine's ActionDefine: an action that graph nodes call, by pool and id.
+// Stand-in for the card engine's action define (smallest form the card pools need; the graph runtime is issue 7's): an action of a pool.
 namespace TouhouCardEngine
 {
     public class ActionDefine
     {
-        public int id;
-        public long cardPoolId;
-        public string name;
-        public DefineReference getDefineRef() => new DefineReference(cardPoolId, id);
+        public int defineId { get; set; }
+        public long cardPoolId { get; set; }
+        public NodeDefineType type { get; set; }
+        public string name { get; set; }
     }
 }

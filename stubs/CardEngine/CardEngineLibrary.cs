@@ -1,4 +1,18 @@
-// Placeholder for the card engine's namespaces that the game only imports (TouhouCardEngine.Interfaces, .Unclassified.EmbedClasses, TouhouCardEngineDebug).
-namespace TouhouCardEngine.Interfaces { internal static class CardEngineLibrary { } }
-namespace TouhouCardEngine.Unclassified.EmbedClasses { internal static class CardEngineLibrary { } }
-namespace TouhouCardEngineDebug { internal static class CardEngineLibrary { } }
+// Stand-in for the card engine's namespaces that the game's files only import: each needs one type to exist.
+namespace TouhouCardEngine.Interfaces
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
+
+namespace TouhouCardEngine.Unclassified.EmbedClasses
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
+
+namespace TouhouCardEngineDebug
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}

@@ -12,5 +12,7 @@ namespace TouhouCardEngine.Shared
         public override bool Equals(object obj) => obj is CardPoolReference other && other.id == id && other.version == version;
         public override int GetHashCode() => id.GetHashCode() * 31 + version;
         public override string ToString() => $"{id}@{version}";
+        /// <summary>The name a pool version's file has in the download cache.</summary>
+        public static string GetResourceID(long id, int version) => $"{id}_{version}";
     }
 }

@@ -13,6 +13,11 @@ namespace TouhouCardEngine
                 gzip.Write(data, 0, data.Length);
             return output.ToArray();
         }
+        /// <summary>Decompresses gzip data; other data is given back as it is.</summary>
+        public static byte[] tryDecompress(byte[] data)
+        {
+            return data != null && data.Length > 2 && data[0] == 0x1f && data[1] == 0x8b ? decompress(data) : data;
+        }
         public static byte[] decompress(byte[] data)
         {
             using var input = new GZipStream(new MemoryStream(data), CompressionMode.Decompress);

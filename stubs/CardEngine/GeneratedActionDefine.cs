@@ -3,7 +3,6 @@ namespace TouhouCardEngine
 {
     public class GeneratedActionDefine : ActionDefine
     {
-        public NodeDefineType type;
         public ActionGraph actionGraph = new ActionGraph();
         public string fullKeyWithBrace => "{" + name + "}";
         public string editorName => name;

@@ -1,9 +1,10 @@
-// Stand-in for the card engine's NodeDefineType: what kind of node an action define makes.
+// Stand-in for the card engine's node kinds: a function node gives values, an action node runs in a control chain.
 namespace TouhouCardEngine
 {
     public enum NodeDefineType
     {
         Function,
-        Template,
+        Action,
+        Template
     }
 }

@@ -14,5 +14,20 @@ namespace Game
         /// </summary>
         public LangManager i18n => _lang;
         public LangManager langManager => _lang;
+        [SerializeField] FileManager _fileManager;
+        public FileManager fileManager => _fileManager;
+        [SerializeField] CacheManager _cache;
+        public CacheManager cache => _cache;
+        [SerializeField] SEManager _seManager;
+        public SEManager seManager => _seManager;
+        [SerializeField] THHResourceManager _resource;
+        [SerializeField] PVEManager _pve;
+        public PVEManager pve => _pve;
+        [SerializeField] EventManager _eventManager;
+        public EventManager eventManager => _eventManager;
+        [SerializeField] UIManager _ui;
+        public UIManager ui => _ui;
+        [SerializeField] CardManager _card;
+        public CardManager card => _card;
     }
 }

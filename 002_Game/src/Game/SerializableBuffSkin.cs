@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Game.UI;
+using UI;
 
 using MessagePack;
 using MongoDB.Bson.Serialization.Attributes;

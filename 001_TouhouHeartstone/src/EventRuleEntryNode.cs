@@ -1,0 +1,11 @@
+using TouhouCardEngine;
+
+namespace TouhouHeartstone
+{
+    /// <summary>
+    /// The entry of an event rule's graph.
+    /// </summary>
+    public class EventRuleEntryNode : Node
+    {
+    }
+}

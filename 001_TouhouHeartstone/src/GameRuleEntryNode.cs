@@ -1,0 +1,11 @@
+using TouhouCardEngine;
+
+namespace TouhouHeartstone
+{
+    /// <summary>
+    /// The entry of a game rule's graph.
+    /// </summary>
+    public class GameRuleEntryNode : Node
+    {
+    }
+}
