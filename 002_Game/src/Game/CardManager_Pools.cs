@@ -447,17 +447,17 @@ namespace Game
         static bool isPoolFileName(string path)
         {
             return !string.IsNullOrEmpty(path) && !path.isStreamingAssetsPath(out _) && !path.isResourcesPath(out _)
-                && !Path.IsPathRooted(path) && Path.GetFileName(path) == path;
+                && !Path.IsPathRooted(path) && Path.GetFileName(path) == path && isHashNamedResource(path);
         }
 
-        /// <summary>The image files (names in the image folder) of the pool's cover and skins.</summary>
+        /// <summary>The saved image files (hash names in the image folder) of the pool's cover and skins.</summary>
         public static string[] getCardPoolImages(Controllers.CardPoolInfo cardPoolInfo, CardPool cardPool)
         {
             return cardPoolInfo.localizedResources.Concat(cardPool.localizedResourceList).SelectMany(r => r.getAllTranslations(true))
                 .Where(isPoolFileName).Distinct().ToArray();
         }
 
-        /// <summary>The sound files (names in the sound folder) of the pool's card skins.</summary>
+        /// <summary>The saved sound files (hash names in the sound folder) of the pool's card skins.</summary>
         public static string[] getCardPoolSounds(CardPool cardPool)
         {
             return cardPool.cardSkinList.SelectMany(s => s.getAllSoundRefs()).Select(r => r.path).Where(isPoolFileName).Distinct().ToArray();

@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TouhouCardEngine;
+using TouhouCardEngine.Shared;
+using UnityEngine;
+using UnityStandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class CardManagerTests : TestWorld
+    {
+        /// <summary>Runs frames until the condition holds; file work finishes on other threads, so this waits in real time.</summary>
+        static void until(Func<bool> condition)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(20);
+            while (!condition() && DateTime.UtcNow < deadline)
+            {
+                Runtime.runFrame();
+                Thread.Sleep(1);
+            }
+            Assert.True(condition());
+        }
+
+        static T wait<T>(Task<T> task)
+        {
+            until(() => task.IsCompleted);
+            return task.GetAwaiter().GetResult();
+        }
+
+        static void wait(Task task) => wait(task.ContinueWith(t => t.GetAwaiter().GetResult(), TaskContinuationOptions.ExecuteSynchronously));
+
+        static CardManager startCards(Func<CardManager> start, long poolId = -1)
+        {
+            var card = start();
+            if (poolId >= 0) until(() => card.getLocalCardPoolInfo(poolId) != null);
+            return card;
+        }
+
+        /// <summary>Creates and saves a pool with two cards (one named in two languages) and a buff that adds 2 attack.</summary>
+        static Controllers.CardPoolInfo createPool(CardManager card)
+        {
+            card.createCardPool(out var info, out var pool);
+            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            card.setCardPoolName(info, "SOURCE", "测试卡池");
+            for (int i = 0; i < 2; i++)
+            {
+                card.createCard(poolRef, out var define, out var skin);
+                define.propDict["attack"] = i + 1;
+                card.addCard(info.cardPoolId, define);
+                card.addCardSkin(info.cardPoolId, skin);
+                card.setCardName(poolRef, skin, "zh-CN", "妖精" + i);
+            }
+            card.setCardName(poolRef, card.getCardSkin(poolRef, 1), "en-US", "Fairy");
+            pool.buffDefineList.Add(new GeneratedBuffDefine { id = 1, cardPoolId = info.cardPoolId, propModifierList = { new AttackModifier { value = 2 } } });
+            var buffSkin = new BuffSkin { buffId = 1, nameKey = "buff" };
+            pool.buffSkinList.Add(buffSkin);
+            card.setBuffName(poolRef, buffSkin, "zh-CN", "强化");
+            Assert.True(wait(card.saveCardPool(info)));
+            return info;
+        }
+
+        [Fact]
+        public void savedPoolWithTwoCardsAndBuffLoadsBackAfterRestart()
+        {
+            var info = createPool(startGame().game.card);
+            Assert.False(info.editTime == 0);
+            Assert.Single(Directory.GetFiles(Path.Combine(dataPath, "data", "CardPools")));
+
+            var card = startCards(() => startGame().game.card, info.cardPoolId);
+            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            var (loadedInfo, pool) = wait(card.getOrLoadCardPool(poolRef));
+            Assert.Equal("测试卡池", card.getCardPoolName(loadedInfo));
+            Assert.Equal(new object[] { 1, 2 }, pool.cardDefineList.Select(c => c.propDict["attack"]));
+            Assert.Equal("妖精1", card.getLocalizedCardName(poolRef, card.getCardSkin(poolRef, 2), "zh-CN"));
+            var buff = Assert.IsType<GeneratedBuffDefine>(pool.buffDefineList.Single());
+            Assert.Equal(2, Assert.IsType<AttackModifier>(buff.propModifierList.Single()).value);
+            Assert.Equal("强化", card.getLocalizedBuffName(poolRef, card.getBuffSkin(poolRef, 1), "zh-CN"));
+        }
+
+        [Fact]
+        public void cardNameFollowsTheGamesLanguage()
+        {
+            var game = startGame().game;
+            var info = createPool(game.card);
+            var poolRef = game.card.getLocalCardPoolReference(info.cardPoolId);
+            Assert.Equal("妖精0", game.card.getCardName(poolRef, 1));
+            game.lang.setLanguage("en-US");
+            Assert.Equal("Fairy", game.card.getCardName(poolRef, 1));
+            Assert.Equal("妖精1", game.card.getLocalizedCardName(poolRef, game.card.getCardSkin(poolRef, 2), "zh-CN"));
+        }
+
+        [Fact]
+        public void textPoolFileIsReadLikeBinaryOne()
+        {
+            var card = startGame().game.card;
+            var info = createPool(card);
+            card.tryGetCardPool(info, out var pool);
+            var path = Path.Combine(dataPath, "data", "CardPools", "text.ddcp");
+            File.WriteAllText(path, JsonHelper.toJson(new SerializableCardPoolInfo(info), false) + "\n" + JsonHelper.toJson(new SerializableCardPool(pool), true));
+            File.Delete(card.getCardPoolPath(info));
+
+            card = startCards(() => startGame().game.card, info.cardPoolId);
+            Assert.Equal(path, card.getCardPoolPath(card.getLocalCardPoolReference(info.cardPoolId)));
+            var (_, loaded) = wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(info.cardPoolId)));
+            Assert.Equal(2, loaded.cardDefineList.Count);
+            Assert.Equal(2, ((GeneratedBuffDefine)loaded.buffDefineList[0]).propModifierList[0].value);
+        }
+
+        [Fact]
+        public void exportedPoolWithPickedImageImportsIntoFreshDataFolder()
+        {
+            var card = startGame().game.card;
+            var picked = Path.Combine(dataPath, "picked.png");
+            var image = new Texture2D(64, 32);
+            image.SetPixels32(Enumerable.Repeat(new Color32(255, 0, 0, 255), 64 * 32).ToArray());
+            File.WriteAllBytes(picked, image.EncodeToPNG());
+            FileDialogs.pick(picked);
+            var sprite = wait(card.selectExternalImage(512, 512));
+            var info = createPool(card);
+            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            card.setCardImagePath(poolRef, card.getCardSkin(poolRef, 1), "zh-CN", card.getResourcePath(sprite));
+            Assert.True(wait(card.saveCardPool(info)));
+            var package = Path.Combine(dataPath, "out", "pool.dcpp");
+            FileDialogs.pick(package);
+            Assert.Equal("测试卡池.dcpp", wait(card.exportCardPool(info)));
+
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(dataPath, "fresh"));
+            card = startGame().game.card;
+            FileDialogs.pick(package);
+            Assert.True(wait(card.importCardPool()));
+            poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            var loaded = wait(card.loadCardImage(poolRef, 1, false));
+            Assert.Equal((64, 32), (loaded.texture.width, loaded.texture.height));
+            Assert.True(loaded.texture.GetPixel(3, 4).r > 0.8f);
+            Assert.Equal("Fairy", card.getLocalizedCardName(poolRef, card.getCardSkin(poolRef, 1), "en-US"));
+        }
+
+        [Fact]
+        public void importRefusesPoolThatIsAlreadyLocal()
+        {
+            var card = startGame().game.card;
+            var info = createPool(card);
+            var package = Path.Combine(dataPath, "pool.dcpp");
+            FileDialogs.pick(package);
+            wait(card.exportCardPool(info));
+            FileDialogs.pick(package);
+            Assert.False(wait(card.importCardPool()));
+            Assert.Contains("测试卡池", card.game.ui.dialog.content);
+        }
+
+        [Fact]
+        public void truncatedPoolFileGivesFormatErrorAndBrokenFileIsSkipped()
+        {
+            var info = createPool(startGame().game.card);
+            var dir = Path.Combine(dataPath, "data", "CardPools");
+            File.WriteAllText(Path.Combine(dir, "broken.ddcp"), "not a pool");
+            var path = Directory.GetFiles(dir, "测试卡池*").Single();
+            var bytes = File.ReadAllBytes(path);
+            File.WriteAllBytes(path, bytes.Take(bytes.Length - 8).ToArray());
+
+            var card = startCards(() => startGame().game.card, info.cardPoolId);
+            var error = Assert.Throws<FormatException>(() => wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(info.cardPoolId))));
+            Assert.Contains(path, error.Message);
+            Assert.Single(card.getLocalCardPoolInfos());
+        }
+    }
+}
