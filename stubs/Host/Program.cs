@@ -3,8 +3,10 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using UnityStandIn;
 
 namespace Host
@@ -44,55 +46,100 @@ namespace Host
             for (int i = 0; i < 300 && Runtime.context.hasPending && !Runtime.quitRequested; i++) Runtime.runFrame();
         }
 
-        static void run(string line)
+        /// <summary>Runs one typed command, as the host's input loop does.</summary>
+        public static void run(string line)
         {
             if (line == "") return;
             var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             string arg(int i) => parts.Length > i ? parts[i] : throw new ArgumentException("usage: " + parts[0] + " needs more words");
+            string rest() => line.Substring(parts[0].Length).Trim();
             switch (parts[0])
             {
                 case "tree": tree(); break;
-                case "click": click(find(arg(1))); break;
-                case "pick": FileDialogs.pick(line.Substring(5).Trim()); break;
+                case "click": click(find(rest())); break;
+                case "toggle":
+                    var toggle = get<Toggle>(rest());
+                    if (usable(toggle)) toggle.isOn = !toggle.isOn;
+                    break;
+                case "type":
+                    var field = get<InputField>(arg(1));
+                    if (!usable(field)) break;
+                    field.text = parts.Length > 2 ? parts[2] : "";
+                    field.onEndEdit.Invoke(field.text);
+                    break;
+                case "select":
+                    int cut = rest().LastIndexOf(' ');
+                    var dropdown = get<Dropdown>(cut < 0 ? throw new ArgumentException("usage: select PATH INDEX") : rest().Substring(0, cut));
+                    int index = int.Parse(rest().Substring(cut + 1));
+                    if (index < 0 || index >= dropdown.options.Count) throw new ArgumentException("no option " + index);
+                    if (usable(dropdown)) dropdown.value = index;
+                    break;
+                case "pick": FileDialogs.pick(rest()); break;
                 case "wait": Runtime.runFrames(int.Parse(arg(1))); break;
                 case "quit": Application.Quit(); break;
                 default: Console.WriteLine("unknown command: " + parts[0]); break;
             }
         }
 
+        /// <summary>
+        /// A PATH is object names joined by "/", from an active root; "name[i]" picks the i-th of siblings
+        /// sharing the name, as `tree` shows them.
+        /// </summary>
         public static GameObject find(string path)
         {
-            var parts = path.Trim('/').Split('/');
-            foreach (var root in Runtime.rootObjects)
+            var level = Runtime.rootObjects.Where(r => r.activeSelf).Select(r => r.transform).ToArray();
+            Transform found = null;
+            foreach (var part in path.Trim('/').Split('/'))
             {
-                if (root.name != parts[0] || !root.activeSelf) continue;
-                var t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
-                if (t != null) return t.gameObject;
+                var m = Regex.Match(part, @"^(.*)\[(\d+)\]$");
+                string name = m.Success ? m.Groups[1].Value : part;
+                found = level.Where(t => t.name == name).ElementAtOrDefault(m.Success ? int.Parse(m.Groups[2].Value) : 0)
+                    ?? throw new ArgumentException("no object at " + path);
+                level = found.Cast<Transform>().ToArray();
             }
-            throw new ArgumentException("no object at " + path);
+            return found.gameObject;
+        }
+
+        static T get<T>(string path) where T : Component => find(path).GetComponent<T>() ?? throw new ArgumentException("no " + typeof(T).Name + " at " + path);
+
+        /// <summary>A player reaches only what is shown and interactable; says why not.</summary>
+        static bool usable(Component c)
+        {
+            string why = !c.gameObject.activeInHierarchy ? "hidden" : c.GetComponent<Selectable>() is Selectable s && !s.IsInteractable() ? "not interactable" : null;
+            if (why != null) Console.WriteLine(c.name + " is " + why);
+            return why == null;
         }
 
         static void click(GameObject go)
         {
             var handlers = go.GetComponents<IPointerClickHandler>();
             if (handlers.Length == 0) Console.WriteLine("nothing to click at " + go.name);
-            foreach (var h in handlers) h.OnPointerClick(new PointerEventData());
+            else if (usable(go.transform))
+                foreach (var h in handlers) h.OnPointerClick(new PointerEventData());
         }
 
         static void tree()
         {
-            foreach (var root in Runtime.rootObjects)
-                if (root.activeSelf) print(root.transform, root.name);
+            var roots = Runtime.rootObjects.Where(r => r.activeSelf).Select(r => r.transform).ToArray();
+            foreach (var root in roots) print(root, label(root, roots));
         }
 
+        static string label(Transform t, Transform[] siblings)
+        {
+            var same = siblings.Where(s => s.name == t.name).ToList();
+            return same.Count > 1 ? t.name + "[" + same.IndexOf(t) + "]" : t.name;
+        }
+
+        /// <summary>Prints the object's path with its texts (Text.text, InputField.text), then its shown children.</summary>
         static void print(Transform t, string path)
         {
             var texts = t.gameObject.GetComponents<Component>()
-                .Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
+                .Select(c => c is Text text ? text.text : c is InputField field ? field.text : null)
                 .Where(s => !string.IsNullOrEmpty(s));
             Console.WriteLine(path + string.Concat(texts.Select(s => " \"" + s.Replace("\n", "\\n") + "\"")));
-            foreach (Transform child in t)
-                if (child.gameObject.activeSelf) print(child, path + "/" + child.name);
+            var children = t.Cast<Transform>().ToArray();
+            foreach (var child in children)
+                if (child.gameObject.activeSelf) print(child, path + "/" + label(child, children));
         }
     }
 }

@@ -9,6 +9,12 @@ using UnityEngine;
 
 namespace UnityStandIn
 {
+    /// <summary>A component that knows the shape of its missing prefab: it builds it when the filling creates it, before its fields are filled.</summary>
+    interface IPrefabShape
+    {
+        void buildShape();
+    }
+
     static class SceneFiller
     {
         static int depth;
@@ -35,7 +41,11 @@ namespace UnityStandIn
         {
             depth++;
             batch.Add(c);
-            try { fillObject(c, c.GetType(), c.gameObject, 0); }
+            try
+            {
+                (c as IPrefabShape)?.buildShape();
+                fillObject(c, c.GetType(), c.gameObject, 0);
+            }
             finally { depth--; }
             if (depth > 0) return;
             var list = batch.ToArray();
@@ -57,7 +67,7 @@ namespace UnityStandIn
 
         static object create(Type type, string fieldName, Component self, GameObject owner, int level)
         {
-            bool template = fieldName.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) || fieldName.EndsWith("Template", StringComparison.OrdinalIgnoreCase);
+            bool template = isTemplate(fieldName);
             if (type == typeof(string)) return "";
             if (type == typeof(GameObject)) return child(owner, fieldName, template);
             if (typeof(Component).IsAssignableFrom(type))
@@ -69,7 +79,7 @@ namespace UnityStandIn
                 }
                 if (type.IsAbstract || type.IsGenericTypeDefinition) return null;
                 var go = child(owner, fieldName, template);
-                return go.AddComponent(type);
+                return typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
             }
             if (type.IsArray) return type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
@@ -89,7 +99,10 @@ namespace UnityStandIn
             return null;
         }
 
-        static GameObject child(GameObject owner, string name, bool inactive)
+        /// <summary>A name ending in Prefab or Template names an object kept inactive, to be copied.</summary>
+        internal static bool isTemplate(string name) => name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) || name.EndsWith("Template", StringComparison.OrdinalIgnoreCase);
+
+        internal static GameObject child(GameObject owner, string name, bool inactive)
         {
             var go = new GameObject(name);
             if (inactive) go.setActiveRaw(false);

@@ -14,5 +14,7 @@ namespace Game
         /// </summary>
         public LangManager i18n => _lang;
         public LangManager langManager => _lang;
+        [SerializeField] UIManager _ui;
+        public UIManager ui => _ui;
     }
 }

@@ -181,8 +181,9 @@ namespace UI
 								gameObject.SetActive(false);
 								onSelectOption?.Invoke(index);
 							});
-							// Needs a Text component on the template or one of its children.
-							btn.GetComponentInChildren<Text>().text = options[i];
+							// Needs a Text component on the template or one of its children. The copy of
+							// the hidden template is still hidden here, so hidden objects are searched too.
+							btn.GetComponentInChildren<Text>(true).text = options[i];
 							btn.gameObject.SetActive(true);
 						}
 
