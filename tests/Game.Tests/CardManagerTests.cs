@@ -149,7 +149,7 @@ namespace Game.Tests
             wait(card.exportCardPool(info));
             FileDialogs.pick(package);
             Assert.False(wait(card.importCardPool()));
-            Assert.Contains("测试卡池", card.game.ui.dialog.content);
+            Assert.Contains("测试卡池", card.game.ui.dialog.contentText.text);
         }
 
         [Fact]

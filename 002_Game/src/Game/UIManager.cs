@@ -1,20 +1,26 @@
-using System;
 using UnityEngine;
 
 namespace Game
 {
-    // Temporary, until issue 4's UI manager lands: a dialog that only keeps what it was asked to show.
+    /// <summary>
+    /// The UI root behind game.ui: the shared dialog, the page switcher and the UI objects under it.
+    /// </summary>
     public class UIManager : MonoBehaviour
     {
-        public class Dialog
+        [SerializeField] UI.UIDialog _dialog;
+        [SerializeField] UI.Main _mainUI;
+        public UI.UIDialog dialog => _dialog;
+        public UI.Main mainUI => _mainUI;
+
+        /// <summary>
+        /// The first object of the type under the UI root, hidden ones included.
+        /// </summary>
+        public T getObject<T>() => GetComponentInChildren<T>(true);
+
+        void Awake()
         {
-            public string title, content;
-            public void ShowConfirm(string title, string content, Action onConfirm = null)
-            {
-                this.title = title;
-                this.content = content;
-            }
+            // The dialog waits hidden until a Show call opens it.
+            _dialog.hide();
         }
-        public Dialog dialog { get; } = new Dialog();
     }
 }
