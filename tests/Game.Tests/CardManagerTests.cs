@@ -167,5 +167,13 @@ namespace Game.Tests
             Assert.Contains(path, error.Message);
             Assert.Single(card.getLocalCardPoolInfos());
         }
+    
+        [Fact]
+        public void olderInfoShapeIsReadWhenNewerShapeDoesNotFit()
+        {
+            var card = startGame().game.card;
+            var info = card.parseCardPoolInfo("{ \"cardPoolId\" : 5, \"editTime\" : 3, \"version\" : 0.2, \"cardPoolNameKey\" : \"旧卡池\" }");
+            Assert.Equal((5L, 3, "旧卡池"), (info.cardPoolId, info.editTime, card.getCardPoolName(info)));
+        }
     }
 }

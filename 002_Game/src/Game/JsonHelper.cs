@@ -6,6 +6,7 @@ using MessagePack.Resolvers;
 using MongoDB.Bson;
 using MongoDB.Bson.IO;
 using MongoDB.Bson.Serialization;
+using MongoDB.Bson.Serialization.Options;
 using MongoDB.Bson.Serialization.Serializers;
 
 namespace Game
@@ -30,6 +31,8 @@ namespace Game
             {
                 if (isInited) return;
                 BsonSerializer.TryRegisterSerializer(typeof(object), new ObjectSerializer(type => true));
+                // Texts hold decimals such as 0.2, which a float keeps only approximately.
+                BsonSerializer.TryRegisterSerializer(typeof(float), new SingleSerializer(BsonType.Double, new RepresentationConverter(false, true)));
                 foreach (var type in new[] { typeof(TouhouCardEngine.CardDefine), typeof(JsonHelper) }.SelectMany(t => t.Assembly.GetTypes()))
                 {
                     if (!isDataClass(type)) continue;
@@ -57,10 +60,18 @@ namespace Game
             return obj.ToJson(nominalType, settings);
         }
 
+        /// <summary>Throws BsonSerializationException when the text has another shape than T.</summary>
         public static T fromJson<T>(string json)
         {
             if (!isInited) init();
-            return BsonSerializer.Deserialize<T>(json);
+            try
+            {
+                return BsonSerializer.Deserialize<T>(json);
+            }
+            catch (FormatException e)
+            {
+                throw new BsonSerializationException(e.Message, e);
+            }
         }
 
         public static byte[] toBytes(object obj)
