@@ -33,5 +33,7 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.instantiate(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.instantiate(original, parent);
+        /// <summary>The copy keeps the original's local position under the parent, as Unity does with instantiateInWorldSpace false (the form the files call).</summary>
+        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => Instantiate(original, parent);
     }
 }

@@ -24,7 +24,24 @@ namespace UnityEngine
             set => m_LocalPosition = _parent == null ? value : value - _parent.position;
         }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-        public Vector3 forward => new Vector3(0, 0, 1);
+        [SerializeField] Vector3 m_Forward = new Vector3(0, 0, 1);
+        /// <summary>The way the object faces; no rotation is kept beyond it. A zero vector leaves it as it was.</summary>
+        public Vector3 forward
+        {
+            get => m_Forward;
+            set { if (value.magnitude > 1e-5f) m_Forward = value.normalized; }
+        }
+        public Vector3 lossyScale
+        {
+            get
+            {
+                var scale = m_LocalScale;
+                if (_parent != null) scale.Scale(_parent.lossyScale);
+                return scale;
+            }
+        }
+        /// <summary>The local position under this transform that lands on the world position.</summary>
+        public Vector3 InverseTransformPoint(Vector3 position) => position - this.position;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public int GetSiblingIndex() => _parent == null ? 0 : _parent.children.IndexOf(this);

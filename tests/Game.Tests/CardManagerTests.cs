@@ -175,5 +175,26 @@ namespace Game.Tests
             var info = card.parseCardPoolInfo("{ \"cardPoolId\" : 5, \"editTime\" : 3, \"version\" : 0.2, \"cardPoolNameKey\" : \"旧卡池\" }");
             Assert.Equal((5L, 3, "旧卡池"), (info.cardPoolId, info.editTime, card.getCardPoolName(info)));
         }
+
+        [Fact]
+        public void buffSkinAnimationAndItsColourLoadBackAfterRestart()
+        {
+            var card = startGame().game.card;
+            card.createCardPool(out var info, out var pool);
+            var anim = new Animations.GeneratedAnimationDefine(info.cardPoolId, 3, "halo").getDefineRef();
+            var skin = new BuffSkin { buffId = 1, persistentAnimRef = new UI.PersistentAnimationRef(anim) };
+            skin.persistentAnimRef.addColorModify(new Animations.ColorModifyData { animationRef = anim, targetIndex = 1, color = new Color(1, 0.5f, 0) });
+            skin.addAnimRef(new SkinAnimationRef { key = "onAdd", animRef = anim });
+            pool.buffSkinList.Add(skin);
+            Assert.True(wait(card.saveCardPool(info)));
+
+            card = startCards(() => startGame().game.card, info.cardPoolId);
+            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            wait(card.getOrLoadCardPool(poolRef));
+            var loaded = card.getBuffSkin(poolRef, 1);
+            var modify = loaded.persistentAnimRef.getColorModifies().Single();
+            Assert.True(modify.animationRef == anim && loaded.persistentAnimRef.animRef == anim && loaded.animRefs.Single().animRef == anim);
+            Assert.Equal((1, 1f, 0.5f), (modify.targetIndex, modify.getColor().r, modify.getColor().g));
+        }
     }
 }

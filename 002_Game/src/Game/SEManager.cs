@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -9,6 +10,22 @@ namespace Game
     /// </summary>
     public class SEManager : Manager
     {
+        [SerializeField] AudioSource _source;
+        [SerializeField] List<AudioClip> _clips;
+
+        /// <summary>Plays the manager's clip of that name; an unknown name plays nothing.</summary>
+        public void PlaySE(string name)
+        {
+            var clip = _clips.Find(c => c != null && c.name == name);
+            if (clip != null) playSE(clip);
+        }
+
+        public void playSE(AudioClip clip)
+        {
+            _source.clip = clip;
+            _source.Play();
+        }
+
         /// <summary>Channels, frequency and sample count, then the samples as 16-bit values.</summary>
         public byte[] Compress(AudioClip clip)
         {

@@ -61,9 +61,7 @@ namespace Game.Animations
             foreach (var mesh in meshes)
             {
                 var meshCtrl = mesh.GetComponent<BattleTable.MeshRendererController>();
-                // meshCtrl may be null here; the else branch below checks it, but this lookup
-                // happens on it first.
-                var meshAnim = meshCtrl.GetComponent<BattleTable.MeshRendererAnimator>();
+                var meshAnim = mesh.GetComponent<BattleTable.MeshRendererAnimator>();
                 if (meshAnim)
                 {
                     for (int i = 0; i < meshAnim.gradient.colorKeys.Length; i++)

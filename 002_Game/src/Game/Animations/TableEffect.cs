@@ -277,7 +277,7 @@ namespace Game.Animations
                         var animComp = obj.GetComponent<BattleTable.MeshRendererAnimator>();
                         if (!animComp)
                         {
-                            var meshComp = obj.gameObject.AddComponent<BattleTable.MeshRendererController>();//添加mesh组件
+                            animComp = obj.gameObject.AddComponent<BattleTable.MeshRendererAnimator>();
                         }
                         // The index has to be valid for the current gradient, or modifyGradient
                         // indexes out of range.
