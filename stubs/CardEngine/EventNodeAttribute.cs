@@ -1,0 +1,16 @@
+// Stand-in for the card engine's editor hint naming the events a node raises.
+using System;
+
+namespace TouhouCardEngine
+{
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
+    public class EventNodeAttribute : Attribute
+    {
+        public EventNodeAttribute(params Type[] eventTypes)
+        {
+            this.eventTypes = eventTypes;
+        }
+
+        public Type[] eventTypes { get; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the card engine's trigger moments of an event.
+namespace TouhouCardEngine
+{
+    public enum EventTriggerTimeType
+    {
+        before,
+        after
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the card engine's graph node: an id in a graph and its ports.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace TouhouCardEngine
+{
+    public abstract class Node
+    {
+        public int id { get; set; }
+        public ActionGraph graph { get; set; }
+        protected readonly List<Port> inputList = new List<Port>();
+        protected readonly List<Port> outputList = new List<Port>();
+
+        public T getInputPort<T>(string name) where T : Port => inputList.OfType<T>().FirstOrDefault(p => p.name == name);
+        public T getOutputPort<T>(string name) where T : Port => outputList.OfType<T>().FirstOrDefault(p => p.name == name);
+        public T[] getOutputPorts<T>() where T : Port => outputList.OfType<T>().ToArray();
+    }
+}
