@@ -8,7 +8,6 @@ namespace TouhouCardEngine
     {
         readonly List<Node> nodeList = new List<Node>();
 
-        public IEnumerable<Node> nodes => nodeList;
         public List<NodeConnection> connections { get; } = new List<NodeConnection>();
 
         public void addNode(Node node) => nodeList.Add(node);

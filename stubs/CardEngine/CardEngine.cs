@@ -114,7 +114,7 @@ namespace TouhouCardEngine
         }
 
         /// <summary>Converts a port value to a parameter type: null to default, implicit operators, collections
-        /// element by element, numbers and enums.</summary>
+        /// element by element (a single value as an array of one), numbers and enums.</summary>
         internal static object convert(object value, Type type)
         {
             if (value == null)
@@ -126,9 +126,11 @@ namespace TouhouCardEngine
                 && m.ReturnType == type && m.GetParameters()[0].ParameterType.IsInstanceOfType(value));
             if (op != null)
                 return op.Invoke(null, new[] { value });
-            if (type.IsArray && value is IEnumerable items && !(value is string))
+            // A single value wired into an array input is an array of one.
+            var elements = !type.IsArray ? null : value is IEnumerable items && !(value is string) ? items.Cast<object>().ToArray()
+                : type.GetElementType().IsInstanceOfType(value) ? new[] { value } : null;
+            if (elements != null)
             {
-                var elements = items.Cast<object>().ToArray();
                 var array = Array.CreateInstance(type.GetElementType(), elements.Length);
                 for (int i = 0; i < elements.Length; i++)
                     array.SetValue(convert(elements[i], type.GetElementType()), i);

@@ -8,9 +8,6 @@ namespace TouhouCardEngine
     {
         public EventNodeAttribute(params Type[] eventTypes)
         {
-            this.eventTypes = eventTypes;
         }
-
-        public Type[] eventTypes { get; }
     }
 }

@@ -14,7 +14,7 @@ namespace TouhouCardEngine
         }
 
         public FlowScope parentScope { get; }
-        public bool isTerminated { get; private set; }
+        internal bool isTerminated { get; private set; }
 
         /// <summary>Scope variables belong to this scope alone; parents are not searched.</summary>
         public void setScopeVariable(string name, object value) => variables[name] = value;

@@ -28,21 +28,21 @@ namespace TouhouCardEngine
             var outputs = new List<PortDefine>();
             if (type == NodeDefineType.Action)
             {
-                inputs.Add(new PortDefine(typeof(ControlInput), ENTER_PORT, null));
-                outputs.Add(new PortDefine(typeof(ControlInput), EXIT_PORT, null));
+                inputs.Add(new PortDefine(typeof(ControlInput), ENTER_PORT));
+                outputs.Add(new PortDefine(typeof(ControlInput), EXIT_PORT));
             }
             foreach (var param in parameters)
             {
                 var paramAttr = param.GetCustomAttribute<ActionNodeParamAttribute>();
                 if (paramAttr == null)
                     continue;
-                var port = new PortDefine(valueType(param.ParameterType), param.Name, paramAttr.name);
+                var port = new PortDefine(valueType(param.ParameterType), param.Name);
                 (paramAttr.isOut || param.IsOut ? outputs : inputs).Add(port);
             }
             var returnType = method.ReturnType;
             returnsValue = returnType != typeof(void) && returnType != typeof(Task);
             if (returnsValue)
-                outputs.Add(new PortDefine(valueType(returnType), RETURN_PORT, method.ReturnParameter.GetCustomAttribute<ActionNodeParamAttribute>()?.name));
+                outputs.Add(new PortDefine(valueType(returnType), RETURN_PORT));
             this.inputs = inputs.ToArray();
             this.outputs = outputs.ToArray();
         }

@@ -7,6 +7,7 @@ namespace TouhouCardEngine
     public class Pile
     {
         readonly List<Card> cards = new List<Card>();
+        readonly int capacity;
 
         /// <param name="capacity">The most cards the pile holds; 0 or less means no limit.</param>
         public Pile(string name, int capacity)
@@ -16,7 +17,6 @@ namespace TouhouCardEngine
         }
 
         public string name { get; }
-        public int capacity { get; }
         public Player owner { get; internal set; }
         public int count => cards.Count;
         public bool isFull => capacity > 0 && cards.Count >= capacity;
