@@ -16,5 +16,7 @@ namespace Game
         public LangManager langManager => _lang;
         [SerializeField] EventManager _eventManager;
         public EventManager eventManager => _eventManager;
+        [SerializeField] UIManager _ui;
+        public UIManager ui => _ui;
     }
 }
