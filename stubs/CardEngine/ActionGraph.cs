@@ -1,4 +1,5 @@
 // Stand-in for the card engine's action graph: nodes and the connections between their ports.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,12 +7,12 @@ namespace TouhouCardEngine
 {
     public class ActionGraph
     {
-        readonly List<Node> nodeList = new List<Node>();
-
+        public Node[] nodeList = Array.Empty<Node>();
+        public IEnumerable<Node> nodes => nodeList;
         public List<NodeConnection> connections { get; } = new List<NodeConnection>();
 
-        public void addNode(Node node) => nodeList.Add(node);
-        public int getUniqueNodeId() => nodeList.Count == 0 ? 1 : nodeList.Max(n => n.id) + 1;
+        public void addNode(Node node) => nodeList = nodeList.Append(node).ToArray();
+        public int getUniqueNodeId() => nodeList.Length == 0 ? 1 : nodeList.Max(n => n.id) + 1;
 
         public ActionNode createActionNode(ActionDefine define)
         {

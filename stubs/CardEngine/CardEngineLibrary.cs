@@ -16,3 +16,15 @@ namespace TouhouCardEngine.Shared.Transports.Methods
     /// <summary>Placeholder so the namespace exists.</summary>
     internal static class CardEngineLibrary { }
 }
+
+namespace TouhouCardEngine.Unclassified.EmbedClasses
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
+
+namespace TouhouCardEngineDebug
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}

@@ -3,6 +3,7 @@ namespace TouhouCardEngine
 {
     public class EventTriggerTime
     {
+        public EventTriggerTime() { }
         public EventTriggerTime(EventDefine define, EventTriggerTimeType type)
         {
             cardPoolId = define.cardPoolId;
@@ -10,11 +11,21 @@ namespace TouhouCardEngine
             this.type = type;
         }
 
-        public long cardPoolId { get; }
-        public string eventName { get; }
-        public EventTriggerTimeType type { get; }
+        public long cardPoolId { get; set; }
+        public string eventName { get; set; }
+        public EventTriggerTimeType type { get; set; }
 
         public string getTimeName() => type == EventTriggerTimeType.before ? EventHelper.getNameBefore(eventName) : EventHelper.getNameAfter(eventName);
+
+        /// <summary>The trigger time that a time name (see getTimeName) stands for; null for no name.</summary>
+        public static EventTriggerTime fromName(long cardPoolId, string timeName)
+        {
+            if (timeName == null) return null;
+            string before = EventHelper.getNameBefore(""), after = EventHelper.getNameAfter("");
+            bool isBefore = timeName.StartsWith(before);
+            var prefix = isBefore ? before : timeName.StartsWith(after) ? after : "";
+            return new EventTriggerTime { cardPoolId = cardPoolId, eventName = timeName.Substring(prefix.Length), type = isBefore ? EventTriggerTimeType.before : EventTriggerTimeType.after };
+        }
 
         public override bool Equals(object obj) => obj is EventTriggerTime other && other.cardPoolId == cardPoolId && other.eventName == eventName && other.type == type;
         public override int GetHashCode() => (cardPoolId, eventName, type).GetHashCode();

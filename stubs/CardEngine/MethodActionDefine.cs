@@ -90,7 +90,7 @@ namespace TouhouCardEngine
                 else
                 {
                     var source = node.getInputPort<ValueInput>(param.Name).getSource() as ValueOutput;
-                    object constant = node.hasInputDefaultValue(param.Name) ? node.getInputDefaultValue(param.Name) : param.HasDefaultValue ? param.DefaultValue : null;
+                    object constant = node.hasInputDefaultValue(param.Name) ? node.getInputDefaultValue(param.Name, 0) : param.HasDefaultValue ? param.DefaultValue : null;
                     if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(NodeValueRef<>))
                         args[i] = Activator.CreateInstance(type, game, source, CardEngine.convert(constant, valueType(type)));
                     else

@@ -1,4 +1,4 @@
-// Stand-in for the card engine's graph node: an id in a graph and its ports.
+// Stand-in for the card engine's graph node: an id and a title in a graph, the type it is stored under, and its ports.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,7 +6,9 @@ namespace TouhouCardEngine
 {
     public abstract class Node
     {
-        public int id { get; set; }
+        public int id;
+        public string title;
+        public virtual string TypeName => GetType().FullName;
         public ActionGraph graph { get; set; }
         protected readonly List<Port> inputList = new List<Port>();
         protected readonly List<Port> outputList = new List<Port>();

@@ -1,18 +1,27 @@
+using System.Collections.Generic;
 using TouhouCardEngine;
-using UnityEngine;
+using TouhouCardEngine.Shared;
 
 namespace Game
 {
     /// <summary>
-    /// Names the card engine's events and their trigger times in the editor's language.
+    /// The events that actions are bound to, and the names of events and their trigger times in the editor's language.
+    /// The game's own card content is not written, so the built-in pool binds no events to its actions and no event
+    /// has child events.
     /// </summary>
-    public class EventManager : MonoBehaviour
+    public class EventManager : Manager
     {
-        [SerializeField] MainManager _game;
+        public EventReference[] getBuiltinActionBindedEventsRecursive(int actionId)
+        {
+            return new EventReference[0];
+        }
+        public void getEventReferenceChildrenNonAlloc(EventReference eventRef, IEnumerable<ICardPoolReference> poolSet, List<EventReference> result)
+        {
+        }
 
         public string translateEventDefineNameForEditor(EventDefine define)
         {
-            return _game.lang._p(StringTable.CONTEXT_EVENT_NAME, define.eventName);
+            return game.lang._p(StringTable.CONTEXT_EVENT_NAME, define.eventName);
         }
 
         /// <summary>
@@ -21,7 +30,7 @@ namespace Game
         public string translateEventTriggerTimeNameForEditor(EventTriggerTime time)
         {
             string template = time.type == EventTriggerTimeType.before ? StringTable.EDITOR_EVENT_NAME_BEFORE_TEMPLATE : StringTable.EDITOR_EVENT_NAME_AFTER_TEMPLATE;
-            return _game.lang._p(StringTable.CONTEXT_EVENT_NAME, template, _game.lang._p(StringTable.CONTEXT_EVENT_NAME, time.eventName));
+            return game.lang._p(StringTable.CONTEXT_EVENT_NAME, template, game.lang._p(StringTable.CONTEXT_EVENT_NAME, time.eventName));
         }
     }
 }
