@@ -40,9 +40,9 @@ namespace TouhouHeartstone
             return Task.FromResult(arg);
         }
 
-        public static bool isUsed(this Card card, CardEngine game) => card.getProp("isUsed") is true;
-        public static Task<EventArg> setUsed(this Card card, CardEngine game, bool value) => card.setProp(game, "isUsed", value);
+        public static bool isUsed(this Card card, CardEngine game) => card.getProp(CARD.IS_USED) is true;
+        public static Task<EventArg> setUsed(this Card card, CardEngine game, bool value) => card.setProp(game, CARD.IS_USED, value);
         /// <summary>Marks the card dead.</summary>
-        public static Task<EventArg> kill(this Card card, CardEngine game) => card.setProp(game, "isDead", true);
+        public static Task<EventArg> kill(this Card card, CardEngine game) => card.setProp(game, CARD.ISDEAD, true);
     }
 }

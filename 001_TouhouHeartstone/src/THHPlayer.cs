@@ -7,21 +7,21 @@ namespace TouhouHeartstone
     /// <summary>The game's rules on players: their zones, drawing and spell damage.</summary>
     public static class THHPlayer
     {
-        public static Pile getHand(this Player player) => player.getPile("hand");
-        public static Pile getDeck(this Player player) => player.getPile("deck");
-        public static Pile getGrave(this Player player) => player.getPile("grave");
-        public static Pile getHead(this Player player) => player.getPile("head");
-        public static Pile getWarp(this Player player) => player.getPile("warp");
-        public static Card getMaster(this Player player) => first(player.getPile("master"));
-        public static Card getSkill(this Player player) => first(player.getPile("skill"));
-        public static Card getItem(this Player player) => first(player.getPile("item"));
+        public static Pile getHand(this Player player) => player.getPile(nameof(PileFlag.hand));
+        public static Pile getDeck(this Player player) => player.getPile(nameof(PileFlag.deck));
+        public static Pile getGrave(this Player player) => player.getPile(nameof(PileFlag.grave));
+        public static Pile getHead(this Player player) => player.getPile(nameof(PileFlag.head));
+        public static Pile getWarp(this Player player) => player.getPile(nameof(PileFlag.warp));
+        public static Card getMaster(this Player player) => first(player.getPile(nameof(PileFlag.master)));
+        public static Card getSkill(this Player player) => first(player.getPile(nameof(PileFlag.skill)));
+        public static Card getItem(this Player player) => first(player.getPile(nameof(PileFlag.item)));
 
         static Card first(Pile pile) => pile != null && pile.count > 0 ? pile[0] : null;
 
         /// <summary>The damage of a spell: the base damage plus the spell damage of the player's master and field cards.</summary>
         public static int getSpellDamage(this Player player, CardEngine game, int baseDamage, Card spell = null)
         {
-            return baseDamage + new[] { player.getPile("master"), player.getPile("field") }.SelectMany(p => (Card[])p)
+            return baseDamage + new[] { player.getPile(nameof(PileFlag.master)), player.getPile(nameof(PileFlag.field)) }.SelectMany(p => (Card[])p)
                 .Sum(c => c.getProp(THHCard.SPELL_DAMAGE) is int bonus ? bonus : 0);
         }
 
