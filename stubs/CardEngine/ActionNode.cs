@@ -1,4 +1,4 @@
-// Stand-in for the card engine's ActionNode (smallest form the card pools need): a node that calls a define, with its input values.
+// Stand-in for the card engine's action node: a node that calls a define, with the constants typed into its unwired inputs.
 using System.Collections.Generic;
 
 namespace TouhouCardEngine
@@ -6,14 +6,34 @@ namespace TouhouCardEngine
     public class ActionNode : Node
     {
         public DefineReference defineRef;
-        public List<Port> inputPorts = new List<Port>();
         /// <summary>Constant input values by port name; a params port keeps one per index.</summary>
         public Dictionary<string, object[]> inputValues = new Dictionary<string, object[]>();
+
+        public ActionNode() { }
+
+        /// <summary>A node made from the define, with the define's ports.</summary>
+        public ActionNode(int id, ActionDefine define)
+        {
+            this.id = id;
+            this.define = define;
+            defineRef = new DefineReference(define.cardPoolId, define.defineId);
+            foreach (var port in define.inputs)
+                inputList.Add(port.type == typeof(ControlInput) ? new ControlInput(this, port) : new ValueInput(this, port));
+            foreach (var port in define.outputs)
+                outputList.Add(port.type == typeof(ControlInput) ? new ControlOutput(this, port) : new ValueOutput(this, port));
+        }
+
+        public ActionDefine define { get; }
+        public List<Port> inputPorts => inputList;
+
         public object getInputDefaultValue(string portName, int paramIndex)
         {
             if (!inputValues.TryGetValue(portName, out var values) || values.Length == 0) return null;
             int index = paramIndex < 0 ? 0 : paramIndex;
             return index < values.Length ? values[index] : null;
         }
+        /// <summary>Sets the constant an unwired input takes.</summary>
+        public void setInputDefaultValue(string portName, object value) => inputValues[portName] = new[] { value };
+        public bool hasInputDefaultValue(string portName) => inputValues.ContainsKey(portName);
     }
 }

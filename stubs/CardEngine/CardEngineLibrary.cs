@@ -5,6 +5,18 @@ namespace TouhouCardEngine.Interfaces
     internal static class CardEngineLibrary { }
 }
 
+namespace TouhouCardEngine.Shared.References
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
+
+namespace TouhouCardEngine.Shared.Transports.Methods
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
+
 namespace TouhouCardEngine.Unclassified.EmbedClasses
 {
     /// <summary>Placeholder so the namespace exists.</summary>

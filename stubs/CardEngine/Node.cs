@@ -1,4 +1,7 @@
-// Stand-in for the card engine's Node (smallest form the card pools need): an id, a title and the type it is stored under.
+// Stand-in for the card engine's graph node: an id and a title in a graph, the type it is stored under, and its ports.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace TouhouCardEngine
 {
     public abstract class Node
@@ -6,5 +9,12 @@ namespace TouhouCardEngine
         public int id;
         public string title;
         public virtual string TypeName => GetType().FullName;
+        public ActionGraph graph { get; set; }
+        protected readonly List<Port> inputList = new List<Port>();
+        protected readonly List<Port> outputList = new List<Port>();
+
+        public T getInputPort<T>(string name) where T : Port => inputList.OfType<T>().FirstOrDefault(p => p.name == name);
+        public T getOutputPort<T>(string name) where T : Port => outputList.OfType<T>().FirstOrDefault(p => p.name == name);
+        public T[] getOutputPorts<T>() where T : Port => outputList.OfType<T>().ToArray();
     }
 }

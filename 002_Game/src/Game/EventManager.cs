@@ -5,8 +5,9 @@ using TouhouCardEngine.Shared;
 namespace Game
 {
     /// <summary>
-    /// The events that actions are bound to. The game's own card content is not written, so the built-in pool
-    /// binds no events to its actions and no event has child events.
+    /// The events that actions are bound to, and the names of events and their trigger times in the editor's language.
+    /// The game's own card content is not written, so the built-in pool binds no events to its actions and no event
+    /// has child events.
     /// </summary>
     public class EventManager : Manager
     {
@@ -16,6 +17,20 @@ namespace Game
         }
         public void getEventReferenceChildrenNonAlloc(EventReference eventRef, IEnumerable<ICardPoolReference> poolSet, List<EventReference> result)
         {
+        }
+
+        public string translateEventDefineNameForEditor(EventDefine define)
+        {
+            return game.lang._p(StringTable.CONTEXT_EVENT_NAME, define.eventName);
+        }
+
+        /// <summary>
+        /// For example "攻击" before the event gives "攻击时".
+        /// </summary>
+        public string translateEventTriggerTimeNameForEditor(EventTriggerTime time)
+        {
+            string template = time.type == EventTriggerTimeType.before ? StringTable.EDITOR_EVENT_NAME_BEFORE_TEMPLATE : StringTable.EDITOR_EVENT_NAME_AFTER_TEMPLATE;
+            return game.lang._p(StringTable.CONTEXT_EVENT_NAME, template, game.lang._p(StringTable.CONTEXT_EVENT_NAME, time.eventName));
         }
     }
 }
