@@ -16,13 +16,28 @@ namespace Host
         public const string LOADING_SCENE = "Loading";
         public const string MAIN_SCENE = "Main";
 
-        /// <summary>What the scene files would hold: the loading scene whose loader names the main scene.</summary>
+        /// <summary>
+        /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
+        /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, hint texts in their
+        /// frames, the recovery panel's controls in its two stages.
+        /// </summary>
         public static void start()
         {
             Runtime.install();
             Scenes.register(LOADING_SCENE, typeof(Game.SceneLoader),
                 loader => typeof(Game.SceneLoader).GetField("path", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(loader, MAIN_SCENE));
             Scenes.register(MAIN_SCENE, typeof(Controllers.MainSceneCtrl));
+            Scenes.place(typeof(Controllers.MainSceneCtrl), "_menu", "_game/_ui/_mainUI/_mainMenu");
+            foreach (var (owner, frame, fields) in new[]
+            {
+                (typeof(UI.PlayerInfoEditPanel), "_hintObj", new[] { "_hintText" }),
+                (typeof(UI.PlayerInfoEditPanel), "_steamObject", new[] { "_steamStateText", "_steamBindButton", "_steamUnbindButton" }),
+                (typeof(UI.RecoverPanel), ".", new[] { "_container1RectTransform", "_container2RectTransform" }),
+                (typeof(UI.RecoverPanel), "_hint", new[] { "_hintText" }),
+                (typeof(UI.RecoverPanel), "_container1RectTransform", new[] { "_emailInput", "_captchaInput", "_captchaImage", "_captchaButton", "_backButton", "_commitButton" }),
+                (typeof(UI.RecoverPanel), "_container2RectTransform", new[] { "_backButton2" }),
+            })
+                foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
             Scenes.load(LOADING_SCENE, true);
         }
 

@@ -130,6 +130,11 @@ namespace UnityStandIn
         internal static readonly List<GameObject> loaded = new List<GameObject>();
 
         public static void register(string name, Type root, Action<Component> setup = null) => map[name] = (root, setup);
+        /// <summary>
+        /// Scene data the filling can't guess: the object of the owner type's field is at the path under the
+        /// owner's object, reused if there, made where missing.
+        /// </summary>
+        public static void place(Type owner, string field, string path) => SceneFiller.places[(owner, field)] = path;
         internal static void clear() { map.Clear(); pending.Clear(); loaded.Clear(); }
 
         internal static AsyncOperation loadAsync(string name, bool single)

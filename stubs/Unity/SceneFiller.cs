@@ -19,6 +19,8 @@ namespace UnityStandIn
     {
         static int depth;
         static readonly List<Component> batch = new List<Component>();
+        /// <summary>Scene data: the path, under its owner's object, of the object a field names (see Scenes.place).</summary>
+        internal static readonly Dictionary<(Type, string), string> places = new Dictionary<(Type, string), string>();
 
         internal static bool isSerialized(FieldInfo f) =>
             !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
@@ -60,7 +62,9 @@ namespace UnityStandIn
             {
                 if (f.GetValue(target) != null && !(f.FieldType.IsValueType)) continue;
                 if (f.FieldType.IsValueType) continue;
-                var value = create(f.FieldType, f.Name, target as Component, owner, level);
+                var value = places.TryGetValue((f.DeclaringType, f.Name), out var path)
+                    ? placed(f.FieldType, at(owner, path))
+                    : create(f.FieldType, f.Name, target as Component, owner, level);
                 if (value != null) f.SetValue(target, value);
             }
         }
@@ -97,6 +101,19 @@ namespace UnityStandIn
                 return value;
             }
             return null;
+        }
+
+        static object placed(Type type, GameObject go) =>
+            type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+
+        /// <summary>The object at the path under the owner ("." is the owner), made where missing.</summary>
+        internal static GameObject at(GameObject owner, string path)
+        {
+            var target = owner.transform;
+            foreach (var name in path.Split('/'))
+                if (name != "" && name != ".")
+                    target = target.Find(name) ?? child(target.gameObject, name, isTemplate(name)).transform;
+            return target.gameObject;
         }
 
         /// <summary>A name ending in Prefab or Template names an object kept inactive, to be copied.</summary>

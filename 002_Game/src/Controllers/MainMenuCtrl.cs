@@ -362,7 +362,7 @@ namespace Controllers
         /// </summary>
         async void onRegisterViaSteamPanelConfirmClickedCallback(RegisterViaSteamInfo info)
         {
-            _ui.hideRegisterMessage();
+            _ui.hideRegisterViaSteamMessage();
             var nickName = info.nickName;
             var email = info.email;
             if (string.IsNullOrEmpty(nickName))

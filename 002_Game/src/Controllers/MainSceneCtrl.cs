@@ -9,6 +9,8 @@ namespace Controllers
     {
         [SerializeField] Game.MainManager _game;
         public Game.MainManager game => _game;
+        [SerializeField] MainMenuCtrl _menu;
+        internal MainMenuCtrl menu => _menu;
         [SerializeField] UI.WaitingBlocker _waitingBlocker;
         public UI.WaitingBlocker waitingBlocker => _waitingBlocker;
         [SerializeField] RoomCtrl _room;
@@ -27,5 +29,14 @@ namespace Controllers
         internal WorkshopCtrl workshop => _workshop;
         [SerializeField] EditorCtrl _editor;
         internal EditorCtrl editor => _editor;
+
+        /// <summary>
+        /// The scene opens on the main menu page.
+        /// </summary>
+        void Start()
+        {
+            game.ui.mainUI.display(game.ui.mainUI.MainMenu);
+            menu.display();
+        }
     }
 }

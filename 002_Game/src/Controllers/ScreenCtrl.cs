@@ -13,7 +13,7 @@ namespace Controllers
             gameObject.SetActive(false);
         }
 
-        protected Task show(bool visible = true)
+        protected Task setVisible(bool visible = true)
         {
             gameObject.SetActive(visible);
             return Task.CompletedTask;
@@ -23,28 +23,28 @@ namespace Controllers
     /// <summary>The room a match is set up in.</summary>
     class RoomCtrl : ScreenCtrl
     {
-        public Task display(RoomData room, string addition, RoomMode mode) => show();
+        public Task display(RoomData room, string addition, RoomMode mode) => setVisible();
     }
 
     class ChatCtrl : ScreenCtrl
     {
-        public Task hide() => show(false);
+        public Task hide() => setVisible(false);
     }
 
     /// <summary>Deck building.</summary>
     class BuildCtrl : ScreenCtrl
     {
-        public Task display() => show();
+        public Task display() => setVisible();
     }
 
     class ReplayCtrl : ScreenCtrl
     {
-        public Task display() => show();
+        public Task display() => setVisible();
     }
 
     class PVERoomCtrl : ScreenCtrl
     {
-        public Task display() => show();
+        public Task display() => setVisible();
     }
 
     // Until LANPanelCtrl.cs, WorkshopCtrl.cs and EditorCtrl.cs build, the menu opens these bare screens
@@ -52,16 +52,16 @@ namespace Controllers
 
     class LANPanelCtrl : ScreenCtrl
     {
-        public void display(bool online) => show();
+        public void display(bool online) => setVisible();
     }
 
     class WorkshopCtrl : ScreenCtrl
     {
-        public Task display() => show();
+        public Task display() => setVisible();
     }
 
     class EditorCtrl : ScreenCtrl
     {
-        public void display(bool switchToView, int cardPoolIndex, bool reloadCardPool) => show();
+        public void display(bool switchToView, int cardPoolIndex, bool reloadCardPool) => setVisible();
     }
 }

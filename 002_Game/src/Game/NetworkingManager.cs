@@ -9,7 +9,7 @@ namespace Game
     /// The game's side of the server connection: account requests, the remembered account and the
     /// session kept in PlayerPrefs, and the login again with that session (or Steam) at start.
     /// </summary>
-    public class NetworkingManager : MonoBehaviour
+    public class NetworkingManager : Manager
     {
         const string PREF_REMEMBER_ACCOUNT = "RememberAccount";
         const string PREF_REMEMBERED_ACCOUNT = "RememberedAccount";
@@ -163,7 +163,7 @@ namespace Game
         /// <summary>The server's message, through the language catalogs.</summary>
         public string translateNetErrorMessage(Exception e)
         {
-            return GetComponentInParent<MainManager>().lang._(e.Message);
+            return game.lang._(e.Message);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Game
     /// <summary>
     /// Which tutorials the player has closed, kept in PlayerPrefs.
     /// </summary>
-    public class TutorialManager : MonoBehaviour
+    public class TutorialManager : Manager
     {
         public bool isTutorialClosed(TutorialID id)
         {

@@ -39,11 +39,8 @@ namespace BJSYGameCore.UI
                 {
                     var path = field.GetCustomAttribute<AutoCompo.AutoCompoAttribute>()?.path;
                     if (path == null || field.GetValue(this) != null) continue;
-                    var target = transform;
-                    foreach (var name in path.Split('/'))
-                        if (name != "" && name != ".")
-                            target = target.Find(name) ?? SceneFiller.child(target.gameObject, name, SceneFiller.isTemplate(name)).transform;
-                    field.SetValue(this, target.GetComponent(field.FieldType) ?? add(target.gameObject, field.FieldType));
+                    var target = SceneFiller.at(gameObject, path);
+                    field.SetValue(this, target.GetComponent(field.FieldType) ?? add(target, field.FieldType));
                 }
             }
         }
