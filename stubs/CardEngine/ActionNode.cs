@@ -15,15 +15,21 @@ namespace TouhouCardEngine
         public ActionNode(int id, ActionDefine define)
         {
             this.id = id;
-            this.define = define;
             defineRef = new DefineReference(define.cardPoolId, define.defineId);
+            setDefine(define);
+        }
+
+        /// <summary>Takes the define and its ports; a loaded node gets them from the define its reference names.</summary>
+        public void setDefine(ActionDefine define)
+        {
+            this.define = define;
             foreach (var port in define.inputs)
                 inputList.Add(port.type == typeof(ControlInput) ? new ControlInput(this, port) : new ValueInput(this, port));
             foreach (var port in define.outputs)
                 outputList.Add(port.type == typeof(ControlInput) ? new ControlOutput(this, port) : new ValueOutput(this, port));
         }
 
-        public ActionDefine define { get; }
+        public ActionDefine define { get; private set; }
         public List<Port> inputPorts => inputList;
 
         public object getInputDefaultValue(string portName, int paramIndex)

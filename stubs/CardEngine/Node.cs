@@ -1,4 +1,4 @@
-// Stand-in for the card engine's graph node: an id and a title in a graph, the type it is stored under, and its ports.
+// Stand-in for the card engine's graph node: an id, a title and a position in a graph, the type it is stored under, and its ports.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,6 +8,8 @@ namespace TouhouCardEngine
     {
         public int id;
         public string title;
+        /// <summary>Where the editor shows the node.</summary>
+        public float posX, posY;
         public virtual string TypeName => GetType().FullName;
         public ActionGraph graph { get; set; }
         protected readonly List<Port> inputList = new List<Port>();

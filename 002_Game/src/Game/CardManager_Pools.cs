@@ -23,7 +23,9 @@ namespace Game
         public event Action cardPoolFixed;
         public string cardPoolDirName => _cardPoolDirName;
         public string cardPoolFilePostfix => _cardPoolFilePostfix;
-        public ActionDefine[] builtinActionDefines => new ActionDefine[0];
+        /// <summary>The built-in pool's actions: the library's node methods, by their attribute ids.</summary>
+        public ActionDefine[] builtinActionDefines => _builtinActionDefines ??= MethodActionDefine.loadFrom(typeof(EffectEditorLibrary)).Values.ToArray();
+        static ActionDefine[] _builtinActionDefines;
 
         void Awake()
         {
@@ -330,7 +332,8 @@ namespace Game
 
         public ActionDefine getActionDefine(ICardPoolReference cardPoolRef, int actionId)
         {
-            return tryGetCardPool(cardPoolRef, out var pool) ? pool.actionDefineList.FirstOrDefault(a => a.defineId == actionId) : null;
+            IEnumerable<ActionDefine> actions = isBuiltinCardPool(cardPoolRef) ? builtinActionDefines : tryGetCardPool(cardPoolRef, out var pool) ? pool.actionDefineList : null;
+            return actions?.FirstOrDefault(a => a.defineId == actionId);
         }
 
         ActionDefine getActionDefineInEnv(DefineReference actionRef, IEnumerable<ICardPoolReference> env)

@@ -8,7 +8,7 @@ using TouhouHeartstone;
 namespace Game
 {
     /// <summary>
-    /// The stored form of a graph node: its id and title, and what its kind adds.
+    /// The stored form of a graph node: its id, title, position and the links into its inputs, and what its kind adds.
     /// </summary>
     [Union(0, typeof(SerializableGeneratedEntryNode))]
     [Union(1, typeof(SerializableActionNode))]
@@ -26,24 +26,66 @@ namespace Game
         public int id;
         [Key(1)]
         public string title;
+        [Key(5)]
+        public float posX;
+        [Key(6)]
+        public float posY;
+        [Key(7)]
+        public List<SerializableConnection> links = new List<SerializableConnection>();
 
         protected SerializableNode() { }
         protected SerializableNode(Node node)
         {
             id = node.id;
             title = node.title;
+            posX = node.posX;
+            posY = node.posY;
+            links = (node.graph?.connections ?? new List<NodeConnection>()).Where(c => c.destination.node == node)
+                .Select(c => new SerializableConnection { input = c.destination.name, sourceNodeId = c.source.node.id, output = c.source.name }).ToList();
         }
         public abstract Node toNode(INodeDefiner definer);
         protected T fill<T>(T node) where T : Node
         {
             node.id = id;
             node.title = title;
+            node.posX = posX;
+            node.posY = posY;
             return node;
         }
+        /// <summary>The graph of the nodes, each rebuilt from its define, with the links between their ports.</summary>
         public static ActionGraph toGraph(IEnumerable<SerializableNode> nodes, INodeDefiner definer)
         {
-            return new ActionGraph() { nodeList = (nodes ?? Enumerable.Empty<SerializableNode>()).Select(n => n.toNode(definer)).ToArray() };
+            var stored = (nodes ?? Enumerable.Empty<SerializableNode>()).ToArray();
+            var graph = new ActionGraph() { nodeList = stored.Select(n => n.toNode(definer)).ToArray() };
+            foreach (var node in graph.nodeList)
+                node.graph = graph;
+            for (int i = 0; i < stored.Length; i++)
+            {
+                foreach (var link in stored[i].links ?? new List<SerializableConnection>())
+                {
+                    // A link to a port that the node's define no longer has (or a define not found) is dropped.
+                    var output = graph.nodeList.FirstOrDefault(n => n.id == link.sourceNodeId)?.getOutputPort<Port>(link.output);
+                    var input = graph.nodeList[i].getInputPort<Port>(link.input);
+                    if (output != null && input != null)
+                        graph.connect(output, input);
+                }
+            }
+            return graph;
         }
+    }
+
+    /// <summary>
+    /// A link into an input port of the node that stores it, from an output port of another node of the graph.
+    /// </summary>
+    [MessagePackObject]
+    public class SerializableConnection
+    {
+        [Key(0)]
+        public string input;
+        [Key(1)]
+        public int sourceNodeId;
+        [Key(2)]
+        public string output;
     }
 
     /// <summary>
@@ -70,6 +112,9 @@ namespace Game
             var type = GraphTypes.getTypeByName(typeName);
             var node = type != null && typeof(ActionNode).IsAssignableFrom(type) ? (ActionNode)Activator.CreateInstance(type) : new ActionNode();
             node.defineRef = defineRef;
+            var define = definer?.getActionDefine(defineRef, title);
+            if (define != null)
+                node.setDefine(define);
             node.inputValues = (inputValues ?? new Dictionary<string, object[]>()).ToDictionary(p => p.Key, p => p.Value.Select(ObjectProxy.TryConvertBack).ToArray());
             return fill(node);
         }
