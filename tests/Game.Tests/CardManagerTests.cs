@@ -31,7 +31,11 @@ namespace Game.Tests
             return task.GetAwaiter().GetResult();
         }
 
-        static void wait(Task task) => wait(task.ContinueWith(t => t.GetAwaiter().GetResult(), TaskContinuationOptions.ExecuteSynchronously));
+        static void wait(Task task)
+        {
+            until(() => task.IsCompleted);
+            task.GetAwaiter().GetResult();
+        }
 
         static CardManager startCards(Func<CardManager> start, long poolId = -1)
         {
@@ -94,6 +98,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void keywordsAndTagsAreTranslatedIntoTheGamesLanguage()
+        {
+            var game = startGame().game;
+            Assert.Equal(("守卫", "妖精"), (game.card.getKeywordName("taunt"), game.card.getCardTagName("Fairy")));
+            game.lang.setLanguage("en-US");
+            game.card.getKeywordTexts(new[] { "taunt", null }, out var names, out var descs);
+            Assert.Equal(new[] { "Taunt", null }, names);
+            Assert.Equal("Enemies must attack characters with <b>Taunt</b> first.", descs[0]);
+            Assert.Equal(new[] { "taunt" }, game.card.getKeywordsInDescription("<b>Taunt</b>。<b>守卫</b>"));
+            Assert.Equal(("Fairy", "未知标签"), (game.card.getCardTagName("Fairy"), game.card.getCardTagName("Robot")));
+        }
+
+        [Fact]
         public void textPoolFileIsReadLikeBinaryOne()
         {
             var card = startGame().game.card;
@@ -108,6 +125,34 @@ namespace Game.Tests
             var (_, loaded) = wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(info.cardPoolId)));
             Assert.Equal(2, loaded.cardDefineList.Count);
             Assert.Equal(2, ((GeneratedBuffDefine)loaded.buffDefineList[0]).propModifierList[0].value);
+        }
+
+        [Defines.OBSOLETENODE("换用新节点")]
+        class OldNode : ActionNode { }
+
+        [Fact]
+        public void loadedPoolIsFixedAndItsObsoleteNodesNameTheirCard()
+        {
+            var card = startGame().game.card;
+            var info = createPool(card);
+            card.tryGetCardPool(info, out var pool);
+            var graph = new ActionGraph();
+            graph.addNode(new Defines.PLAYSOUND { id = 1 });
+            graph.addNode(new OldNode { id = 2, title = "旧节点" });
+            pool.cardDefineList[1].effectList.Add(new GeneratedActiveEffect { graph = graph });
+            Assert.True(wait(card.saveCardPool(info)));
+
+            card = startCards(() => startGame().game.card, info.cardPoolId);
+            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            var (loadedInfo, loaded) = wait(card.getOrLoadCardPool(poolRef));
+            bool fixedRaised = false;
+            card.cardPoolFixed += () => fixedRaised = true;
+            wait(card.fixCardPool(loadedInfo, loaded));
+            var sound = loaded.cardDefineList[1].effectList.Single().graph.nodeList.OfType<Defines.PLAYSOUND>().Single();
+            Assert.True(fixedRaised && sound.displayRequested && sound.resourcesCached);
+            var hint = Assert.Single(card.getObsoleteNodeGraphs(loaded));
+            Assert.Equal((2, "旧节点", "换用新节点"), (hint.cardId, hint.nodeName, hint.obsoleteHint));
+            Assert.Equal("妖精1", card.getCardName(poolRef, hint.cardId));
         }
 
         [Fact]

@@ -129,7 +129,7 @@ namespace Game
                         var firstAttr = (OBSOLETENODEAttribute)attr[0];
                         var info = new ObsoleteNodeHintInfo()
                         {
-                            name = def.name,
+                            cardId = def.id,
                             nodeName = node.title,
                             nodeType = TypeSerializer.Serialize(type),
                             obsoleteHint = firstAttr.obsoleteHint,
@@ -153,7 +153,7 @@ namespace Game
                         var firstAttr = (OBSOLETENODEAttribute)attr[0];
                         var info = new ObsoleteNodeHintInfo()
                         {
-                            name = def.name,
+                            buffId = def.id,
                             nodeName = node.title,
                             nodeType = TypeSerializer.Serialize(type),
                             obsoleteHint = firstAttr.obsoleteHint,
@@ -176,7 +176,7 @@ namespace Game
                     var firstAttr = (OBSOLETENODEAttribute)attr[0];
                     var info = new ObsoleteNodeHintInfo()
                     {
-                        name = def.fullKeyWithBrace,
+                        actionId = def.defineId,
                         nodeName = node.title,
                         nodeType = TypeSerializer.Serialize(type),
                         obsoleteHint = firstAttr.obsoleteHint,
@@ -197,7 +197,7 @@ namespace Game
                     var firstAttr = (OBSOLETENODEAttribute)attr[0];
                     var info = new ObsoleteNodeHintInfo()
                     {
-                        name = gen.name,
+                        ruleId = gen.id,
                         nodeName = node.title,
                         nodeType = TypeSerializer.Serialize(type),
                         obsoleteHint = firstAttr.obsoleteHint,
