@@ -190,15 +190,6 @@ namespace Game.Tests
     /// <summary>Graphs stored in card pools by the card manager.</summary>
     public class ActionGraphSaveTests : TestWorld
     {
-        /// <summary>Runs frames until the condition holds; file work finishes on other threads, so this waits in real time.</summary>
-        static void until(Func<bool> condition) => Assert.True(UnityStandIn.Runtime.runUntil(() => { Thread.Sleep(1); return condition(); }, 20000));
-
-        static T wait<T>(Task<T> task)
-        {
-            until(() => task.IsCompleted);
-            return task.Result;
-        }
-
         /// <summary>Sets the current player's "Gem" to the loop's repeat count, on a fresh game; gives the value.</summary>
         static object run(ActionGraph graph)
         {

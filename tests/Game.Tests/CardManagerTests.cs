@@ -13,30 +13,6 @@ namespace Game.Tests
 {
     public class CardManagerTests : TestWorld
     {
-        /// <summary>Runs frames until the condition holds; file work finishes on other threads, so this waits in real time.</summary>
-        static void until(Func<bool> condition)
-        {
-            var deadline = DateTime.UtcNow.AddSeconds(20);
-            while (!condition() && DateTime.UtcNow < deadline)
-            {
-                Runtime.runFrame();
-                Thread.Sleep(1);
-            }
-            Assert.True(condition());
-        }
-
-        static T wait<T>(Task<T> task)
-        {
-            until(() => task.IsCompleted);
-            return task.GetAwaiter().GetResult();
-        }
-
-        static void wait(Task task)
-        {
-            until(() => task.IsCompleted);
-            task.GetAwaiter().GetResult();
-        }
-
         static CardManager startCards(Func<CardManager> start, long poolId = -1)
         {
             var card = start();

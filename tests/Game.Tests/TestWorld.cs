@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityStandIn;
 using Xunit;
 
@@ -33,6 +35,30 @@ namespace Game.Tests
             foreach (var root in Runtime.rootObjects)
                 if (root.GetComponent<Controllers.MainSceneCtrl>() is Controllers.MainSceneCtrl scene) return scene;
             return null;
+        }
+
+        /// <summary>Runs frames until the condition holds; file work finishes on other threads, so this waits in real time.</summary>
+        protected static void until(Func<bool> condition)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(20);
+            while (!condition() && DateTime.UtcNow < deadline)
+            {
+                Runtime.runFrame();
+                Thread.Sleep(1);
+            }
+            Assert.True(condition());
+        }
+
+        protected static T wait<T>(Task<T> task)
+        {
+            until(() => task.IsCompleted);
+            return task.GetAwaiter().GetResult();
+        }
+
+        protected static void wait(Task task)
+        {
+            until(() => task.IsCompleted);
+            task.GetAwaiter().GetResult();
         }
 
         public virtual void Dispose()
