@@ -7,27 +7,27 @@ namespace Controllers
     /// </summary>
     public class MainSceneCtrl : MonoBehaviour
     {
-        [SerializeField] Game.MainManager _game;
+        [SerializeField] private Game.MainManager _game;
         public Game.MainManager game => _game;
-        [SerializeField] MainMenuCtrl _menu;
+        [SerializeField] private MainMenuCtrl _menu;
         internal MainMenuCtrl menu => _menu;
-        [SerializeField] UI.WaitingBlocker _waitingBlocker;
+        [SerializeField] private UI.WaitingBlocker _waitingBlocker;
         public UI.WaitingBlocker waitingBlocker => _waitingBlocker;
-        [SerializeField] RoomCtrl _room;
+        [SerializeField] private RoomCtrl _room;
         internal RoomCtrl room => _room;
-        [SerializeField] ChatCtrl _chatCtrl;
+        [SerializeField] private ChatCtrl _chatCtrl;
         internal ChatCtrl chatCtrl => _chatCtrl;
-        [SerializeField] BuildCtrl _build;
+        [SerializeField] private BuildCtrl _build;
         internal BuildCtrl build => _build;
-        [SerializeField] ReplayCtrl _replay;
+        [SerializeField] private ReplayCtrl _replay;
         internal ReplayCtrl replay => _replay;
-        [SerializeField] PVERoomCtrl _pveRoom;
+        [SerializeField] private PVERoomCtrl _pveRoom;
         internal PVERoomCtrl pveRoom => _pveRoom;
-        [SerializeField] LANPanelCtrl _lan;
+        [SerializeField] private LANPanelCtrl _lan;
         internal LANPanelCtrl lan => _lan;
-        [SerializeField] WorkshopCtrl _workshop;
+        [SerializeField] private WorkshopCtrl _workshop;
         internal WorkshopCtrl workshop => _workshop;
-        [SerializeField] EditorCtrl _editor;
+        [SerializeField] private EditorCtrl _editor;
         internal EditorCtrl editor => _editor;
 
         /// <summary>

@@ -8,17 +8,17 @@ namespace Game
     /// </summary>
     public class CardPoolConvertor
     {
-        readonly long cardPoolId;
-        readonly SerializableCardPool seriCardPool;
-        readonly MainManager game;
-        readonly TypeFinder typeFinder;
+        readonly long _cardPoolId;
+        readonly SerializableCardPool _seriCardPool;
+        readonly MainManager _game;
+        readonly TypeFinder _typeFinder;
         public CardPoolConvertor(long cardPoolId, SerializableCardPool seriCardPool, MainManager game, TypeFinder typeFinder)
         {
-            this.cardPoolId = cardPoolId;
-            this.seriCardPool = seriCardPool;
-            this.game = game;
-            this.typeFinder = typeFinder;
+            _cardPoolId = cardPoolId;
+            _seriCardPool = seriCardPool;
+            _game = game;
+            _typeFinder = typeFinder;
         }
-        public CardPool Convert() => seriCardPool.toCardPool(cardPoolId, game, typeFinder);
+        public CardPool Convert() => _seriCardPool.toCardPool(_cardPoolId, _game, _typeFinder);
     }
 }

@@ -19,15 +19,15 @@ namespace Game
     /// </summary>
     public static class JsonHelper
     {
-        static readonly object initLock = new object();
-        static readonly MessagePackSerializerOptions binaryOptions = MessagePackSerializerOptions.Standard.WithResolver(TypelessContractlessStandardResolver.Instance);
-        static readonly string[] dataNamespaces = { "TouhouCardEngine", "TouhouHeartstone", "Game", "Controllers", "UI" };
+        static readonly object _initLock = new object();
+        static readonly MessagePackSerializerOptions _binaryOptions = MessagePackSerializerOptions.Standard.WithResolver(TypelessContractlessStandardResolver.Instance);
+        static readonly string[] _dataNamespaces = { "TouhouCardEngine", "TouhouHeartstone", "Game", "Controllers", "UI" };
         public static bool isInited { get; private set; }
 
         /// <summary>Makes every data class of the game and the card engine known by its type name, so a tagged value reads back as its own type.</summary>
         public static void init()
         {
-            lock (initLock)
+            lock (_initLock)
             {
                 if (isInited) return;
                 BsonSerializer.TryRegisterSerializer(typeof(object), new ObjectSerializer(type => true));
@@ -46,7 +46,7 @@ namespace Game
         static bool isDataClass(Type type)
         {
             return type.IsClass && type.IsPublic && !type.IsGenericTypeDefinition && !(type.IsAbstract && type.IsSealed)
-                && type.Namespace != null && dataNamespaces.Any(ns => type.Namespace == ns || type.Namespace.StartsWith(ns + "."))
+                && type.Namespace != null && _dataNamespaces.Any(ns => type.Namespace == ns || type.Namespace.StartsWith(ns + "."))
                 && !typeof(UnityEngine.Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
                 && !typeof(Attribute).IsAssignableFrom(type) && !typeof(Exception).IsAssignableFrom(type);
         }
@@ -76,12 +76,12 @@ namespace Game
 
         public static byte[] toBytes(object obj)
         {
-            return MessagePackSerializer.Serialize(obj.GetType(), obj, binaryOptions);
+            return MessagePackSerializer.Serialize(obj.GetType(), obj, _binaryOptions);
         }
 
         public static T fromBytes<T>(byte[] bytes)
         {
-            return MessagePackSerializer.Deserialize<T>(bytes, binaryOptions);
+            return MessagePackSerializer.Deserialize<T>(bytes, _binaryOptions);
         }
     }
 }

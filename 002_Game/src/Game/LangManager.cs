@@ -26,10 +26,10 @@ namespace Game
         const string CATALOG_DIRECTORY = "i18n";
         const string LANGUAGE_PREF_KEY = "Language";
         public event Action OnLanguageChange;
-        readonly I18n i18n = new I18n();
-        readonly List<string> languages = new List<string>() { SOURCE_LANGUAGE };
-        string language = SOURCE_LANGUAGE;
-        ICatalog catalog;
+        readonly I18n _i18n = new I18n();
+        readonly List<string> _languages = new List<string>() { SOURCE_LANGUAGE };
+        string _language = SOURCE_LANGUAGE;
+        ICatalog _catalog;
 
         void Awake()
         {
@@ -39,23 +39,23 @@ namespace Game
                 foreach (string file in Directory.GetFiles(dir, "*.mo").OrderBy(f => f))
                 {
                     string name = Path.GetFileNameWithoutExtension(file);
-                    i18n.LoadFile(file, new CultureInfo(name));
-                    languages.Add(name);
+                    _i18n.LoadFile(file, new CultureInfo(name));
+                    _languages.Add(name);
                 }
             }
             string saved = PlayerPrefs.GetString(LANGUAGE_PREF_KEY, SOURCE_LANGUAGE);
-            language = languages.Contains(saved) ? saved : SOURCE_LANGUAGE;
-            catalog = i18n.GetCatalog(new CultureInfo(language));
+            _language = _languages.Contains(saved) ? saved : SOURCE_LANGUAGE;
+            _catalog = _i18n.GetCatalog(new CultureInfo(_language));
         }
 
         public string getLanguage()
         {
-            return language;
+            return _language;
         }
 
         public string[] getLanguagesWithSource()
         {
-            return languages.Prepend(SOURCE).ToArray();
+            return _languages.Prepend(SOURCE).ToArray();
         }
 
         public string getLanguageShortCode(string lang)
@@ -65,20 +65,20 @@ namespace Game
 
         public void setLanguage(string lang)
         {
-            language = lang;
-            catalog = i18n.GetCatalog(new CultureInfo(lang));
+            _language = lang;
+            _catalog = _i18n.GetCatalog(new CultureInfo(lang));
             PlayerPrefs.SetString(LANGUAGE_PREF_KEY, lang);
             OnLanguageChange?.Invoke();
         }
 
         public string _(string text, params object[] args)
         {
-            return args.Length == 0 ? catalog.GetString(text) : catalog.GetString(text, args);
+            return args.Length == 0 ? _catalog.GetString(text) : _catalog.GetString(text, args);
         }
 
         public string _p(string context, string text, params object[] args)
         {
-            return args.Length == 0 ? catalog.GetParticularString(context, text) : catalog.GetParticularString(context, text, args);
+            return args.Length == 0 ? _catalog.GetParticularString(context, text) : _catalog.GetParticularString(context, text, args);
         }
 
         public string getString(string text)

@@ -7,31 +7,31 @@ namespace Game
     /// </summary>
     public class MainManager : MonoBehaviour
     {
-        [SerializeField] LangManager _lang;
+        [SerializeField] private LangManager _lang;
         public LangManager lang => _lang;
         /// <summary>
         /// The same language manager under the names other callers use.
         /// </summary>
         public LangManager i18n => _lang;
         public LangManager langManager => _lang;
-        [SerializeField] FileManager _fileManager;
+        [SerializeField] private FileManager _fileManager;
         public FileManager fileManager => _fileManager;
-        [SerializeField] CacheManager _cache;
+        [SerializeField] private CacheManager _cache;
         public CacheManager cache => _cache;
-        [SerializeField] SEManager _seManager;
+        [SerializeField] private SEManager _seManager;
         public SEManager seManager => _seManager;
-        [SerializeField] THHResourceManager _resource;
-        [SerializeField] PVEManager _pve;
+        [SerializeField] private THHResourceManager _resource;
+        [SerializeField] private PVEManager _pve;
         public PVEManager pve => _pve;
-        [SerializeField] EventManager _eventManager;
+        [SerializeField] private EventManager _eventManager;
         public EventManager eventManager => _eventManager;
-        [SerializeField] UIManager _ui;
+        [SerializeField] private UIManager _ui;
         public UIManager ui => _ui;
-        [SerializeField] CardManager _card;
+        [SerializeField] private CardManager _card;
         public CardManager card => _card;
-        [SerializeField] NetworkingManager _network;
+        [SerializeField] private NetworkingManager _network;
         public NetworkingManager network => _network;
-        [SerializeField] TutorialManager _tutorial;
+        [SerializeField] private TutorialManager _tutorial;
         public TutorialManager tutorial => _tutorial;
     }
 }

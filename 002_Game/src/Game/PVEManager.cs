@@ -8,7 +8,7 @@ namespace Game
     /// </summary>
     public class PVEManager : Manager
     {
-        [SerializeField] string _directory = "PVE";
+        [SerializeField] private string _directory = "PVE";
         public string directory => _directory;
         public string getCardPoolFileDirectory() => Path.Combine(Application.persistentDataPath, directory);
     }

@@ -10,8 +10,8 @@ namespace Game
     /// </summary>
     public class SEManager : Manager
     {
-        [SerializeField] AudioSource _source;
-        [SerializeField] List<AudioClip> _clips;
+        [SerializeField] private AudioSource _source;
+        [SerializeField] private List<AudioClip> _clips;
 
         /// <summary>Plays the manager's clip of that name; an unknown name plays nothing.</summary>
         public void PlaySE(string name)

@@ -7,14 +7,14 @@ namespace Game
     /// </summary>
     public class THHNodeDefiner : INodeDefiner
     {
-        readonly ActionDefineFinder actionFinder;
-        readonly EventTriggerTimeFinder eventFinder;
+        readonly ActionDefineFinder _actionFinder;
+        readonly EventTriggerTimeFinder _eventFinder;
         public THHNodeDefiner(ActionDefineFinder actionFinder, EventTriggerTimeFinder eventFinder)
         {
-            this.actionFinder = actionFinder;
-            this.eventFinder = eventFinder;
+            _actionFinder = actionFinder;
+            _eventFinder = eventFinder;
         }
-        public ActionDefine getActionDefine(DefineReference actionRef, string name) => actionFinder(actionRef, name);
-        public EventDefine getEventDefine(EventReference eventRef) => eventFinder(eventRef);
+        public ActionDefine getActionDefine(DefineReference actionRef, string name) => _actionFinder(actionRef, name);
+        public EventDefine getEventDefine(EventReference eventRef) => _eventFinder(eventRef);
     }
 }

@@ -7,8 +7,8 @@ namespace Game
     /// </summary>
     public class UIManager : MonoBehaviour
     {
-        [SerializeField] UI.UIDialog _dialog;
-        [SerializeField] UI.Main _mainUI;
+        [SerializeField] private UI.UIDialog _dialog;
+        [SerializeField] private UI.Main _mainUI;
         public UI.UIDialog dialog => _dialog;
         public UI.Main mainUI => _mainUI;
 

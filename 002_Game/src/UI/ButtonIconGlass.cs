@@ -8,8 +8,8 @@ namespace UI
     /// </summary>
     public class ButtonIconGlass : MonoBehaviour
     {
-        [SerializeField] Button _button;
-        [SerializeField] GameObject _newMark;
+        [SerializeField] private Button _button;
+        [SerializeField] private GameObject _newMark;
 
         public Button button => _button;
 

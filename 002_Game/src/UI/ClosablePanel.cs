@@ -8,7 +8,7 @@ namespace UI
     /// </summary>
     public class ClosablePanel : MonoBehaviour
     {
-        [SerializeField] Button _closeButton;
+        [SerializeField] private Button _closeButton;
 
         void Awake()
         {

@@ -8,7 +8,7 @@ namespace UI
     /// </summary>
     public class EULAPanel : ClosablePanel
     {
-        [SerializeField] Text _text;
+        [SerializeField] private Text _text;
 
         public void Show(string text)
         {

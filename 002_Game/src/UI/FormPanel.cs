@@ -9,7 +9,7 @@ namespace UI
     /// </summary>
     public class FormPanel : UIObject
     {
-        [SerializeField] Text _messageText;
+        [SerializeField] private Text _messageText;
 
         /// <summary>
         /// Opens with no message.

@@ -9,17 +9,17 @@ namespace UI
     /// </summary>
     public class LoginPanel : FormPanel
     {
-        [SerializeField] InputField _usernameInput;
-        [SerializeField] InputField _passwordInput;
-        [SerializeField] Image _captchaImage;
-        [SerializeField] Button _captchaButton;
-        [SerializeField] Toggle _rememberToggle;
-        [SerializeField] Button _loginButton;
-        [SerializeField] Button _guestLoginButton;
-        [SerializeField] Button _steamLoginButton;
-        [SerializeField] Button _registerButton;
-        [SerializeField] Button _recoverButton;
-        [SerializeField] Button _closeButton;
+        [SerializeField] private InputField _usernameInput;
+        [SerializeField] private InputField _passwordInput;
+        [SerializeField] private Image _captchaImage;
+        [SerializeField] private Button _captchaButton;
+        [SerializeField] private Toggle _rememberToggle;
+        [SerializeField] private Button _loginButton;
+        [SerializeField] private Button _guestLoginButton;
+        [SerializeField] private Button _steamLoginButton;
+        [SerializeField] private Button _registerButton;
+        [SerializeField] private Button _recoverButton;
+        [SerializeField] private Button _closeButton;
 
         public event Action<bool> onRememberAccountValueChanged;
         public event Action onRegisterClick;

@@ -8,10 +8,10 @@ namespace UI
     /// </summary>
     public class Main : MonoBehaviour
     {
-        [SerializeField] UIObject _mainMenu;
-        [SerializeField] UIObject _networkingPage;
-        [SerializeField] UIObject _aboutPage;
-        [SerializeField] UIObject _settingPage;
+        [SerializeField] private UIObject _mainMenu;
+        [SerializeField] private UIObject _networkingPage;
+        [SerializeField] private UIObject _aboutPage;
+        [SerializeField] private UIObject _settingPage;
         public UIObject MainMenu => _mainMenu;
         public UIObject NetworkingPage => _networkingPage;
         public UIObject AboutPage => _aboutPage;

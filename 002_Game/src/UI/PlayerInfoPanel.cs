@@ -10,11 +10,11 @@ namespace UI
     /// </summary>
     public class PlayerInfoPanel : MonoBehaviour
     {
-        [SerializeField] Text _nameText;
-        [SerializeField] GameObject _autoLoginState;
-        [SerializeField] Button _loginButton;
-        [SerializeField] Button _logoutButton;
-        [SerializeField] Button _editButton;
+        [SerializeField] private Text _nameText;
+        [SerializeField] private GameObject _autoLoginState;
+        [SerializeField] private Button _loginButton;
+        [SerializeField] private Button _logoutButton;
+        [SerializeField] private Button _editButton;
 
         public event Action<PlayerInfoPanel> onLoginButtonClick;
         public event Action<PlayerInfoPanel> onLogoutButtonClick;

@@ -9,15 +9,15 @@ namespace UI
     /// </summary>
     public class RegisterPanel : FormPanel
     {
-        [SerializeField] InputField _emailInput;
-        [SerializeField] InputField _nicknameInput;
-        [SerializeField] InputField _passwordInput;
-        [SerializeField] InputField _repeatPasswordInput;
-        [SerializeField] Image _captchaImage;
-        [SerializeField] Button _captchaButton;
-        [SerializeField] Button _eulaButton;
-        [SerializeField] Button _registerButton;
-        [SerializeField] Button _loginButton;
+        [SerializeField] private InputField _emailInput;
+        [SerializeField] private InputField _nicknameInput;
+        [SerializeField] private InputField _passwordInput;
+        [SerializeField] private InputField _repeatPasswordInput;
+        [SerializeField] private Image _captchaImage;
+        [SerializeField] private Button _captchaButton;
+        [SerializeField] private Button _eulaButton;
+        [SerializeField] private Button _registerButton;
+        [SerializeField] private Button _loginButton;
 
         public event Action onCaptchaClick;
         public event Action onRegisterClick;

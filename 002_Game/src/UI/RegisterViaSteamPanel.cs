@@ -9,11 +9,11 @@ namespace UI
     /// </summary>
     public class RegisterViaSteamPanel : FormPanel
     {
-        [SerializeField] InputField _emailInput;
-        [SerializeField] InputField _nicknameInput;
-        [SerializeField] Button _eulaButton;
-        [SerializeField] Button _registerButton;
-        [SerializeField] Button _closeButton;
+        [SerializeField] private InputField _emailInput;
+        [SerializeField] private InputField _nicknameInput;
+        [SerializeField] private Button _eulaButton;
+        [SerializeField] private Button _registerButton;
+        [SerializeField] private Button _closeButton;
 
         public event Action onRegisterClick;
         public event Action onShowEULAClick;

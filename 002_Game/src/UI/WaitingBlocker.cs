@@ -13,7 +13,7 @@ namespace UI
     /// </summary>
     public class WaitingBlocker : MonoBehaviour
     {
-        readonly List<WaitingTask> tasks = new List<WaitingTask>();
+        readonly List<WaitingTask> _tasks = new List<WaitingTask>();
 
         void Awake()
         {
@@ -22,14 +22,14 @@ namespace UI
 
         public void addWaitingTask(WaitingTask task)
         {
-            tasks.Add(task);
+            _tasks.Add(task);
             gameObject.SetActive(true);
         }
 
         public void removeWaitingTask(WaitingTask task)
         {
-            tasks.Remove(task);
-            gameObject.SetActive(tasks.Count > 0);
+            _tasks.Remove(task);
+            gameObject.SetActive(_tasks.Count > 0);
         }
     }
 }
