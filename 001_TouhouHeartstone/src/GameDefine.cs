@@ -440,13 +440,17 @@ namespace TouhouHeartstone
     public enum GameRuleLogicType
     {
         /// <summary>
-        /// Values are implicit, from GameStart = 0 to PlayerExit = 3. Inserting or reordering
+        /// Values are implicit, from GameStart = 0 to TurnUpdate = 7. Inserting or reordering
         /// members renumbers the later ones, and an integer-based serializer writes those numbers.
         /// </summary>
         GameStart,
         GameEnd,
         PlayerEnter,
-        PlayerExit
+        PlayerExit,
+        PenaltyDraw,
+        Mana,
+        Heartstone,
+        TurnUpdate
     }
 
 

@@ -7,6 +7,8 @@ namespace TouhouCardEngine
 {
     public class ActionGraph
     {
+        /// <summary>The node definer graphs copied without one of their own use.</summary>
+        public static INodeDefiner defaultNodeDefiner { get; set; }
         public Node[] nodeList = Array.Empty<Node>();
         public IEnumerable<Node> nodes => nodeList;
         public List<NodeConnection> connections { get; } = new List<NodeConnection>();

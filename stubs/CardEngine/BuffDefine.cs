@@ -9,6 +9,9 @@ namespace TouhouCardEngine
         public long cardPoolId;
         public string name;
         public List<BuffExistLimitDefine> existLimitList = new List<BuffExistLimitDefine>();
-        public DefineReference getDefineRef() => new BuffReference(cardPoolId, id);
+        public BuffReference getDefineRef() => new BuffReference(cardPoolId, id);
+        /// <summary>The buffs the define's values and effects name, each once.</summary>
+        public virtual BuffReference[] collectBuffReferences() => new BuffReference[0];
+        public virtual void ReplaceBuffReference(BuffReference from, BuffReference to) { }
     }
 }

@@ -17,6 +17,9 @@ namespace TouhouCardEngine
         public CardDefine() { }
         public CardDefine(int id, string type) { this.id = id; this.type = type; }
         public GeneratedEffect[] getGeneratedEffects() => effectList.ToArray();
+        /// <summary>The buffs the card's properties and effects name, each once.</summary>
+        public BuffReference[] collectBuffReferences() => BuffReferences.collect(propDict, effectList);
+        public void ReplaceBuffReference(BuffReference from, BuffReference to) => BuffReferences.replace(propDict, effectList, from, to);
         public DefineReference getDefineRef() => new DefineReference(cardPoolId, id);
         /// <summary>A copy with its own property, effect and variable lists; the effects themselves are shared.</summary>
         public CardDefine Clone()

@@ -7,6 +7,7 @@ namespace TouhouCardEngine.Shared
         public int version;
         public CardPoolReference() { }
         public CardPoolReference(long id, int version) { this.id = id; this.version = version; }
+        public long cardPoolId => id;
         long ICardPoolReference.CardPoolID => id;
         int ICardPoolReference.CardPoolVersion => version;
         public override bool Equals(object obj) => obj is CardPoolReference other && other.id == id && other.version == version;

@@ -13,5 +13,6 @@ namespace TouhouCardEngine
         public long cardPoolId { get; }
         public string eventName { get; }
         public string[] obsoleteNames { get; }
+        public EventReference getReference() => new EventReference(cardPoolId, eventName);
     }
 }

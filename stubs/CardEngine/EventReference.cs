@@ -3,6 +3,9 @@ namespace TouhouCardEngine
 {
     public class EventReference
     {
+        /// <summary>Stands for any event.</summary>
+        public static readonly EventReference ANY = new EventReference(0, null);
+
         public EventReference(long cardPoolId, string eventName)
         {
             this.cardPoolId = cardPoolId;

@@ -8,5 +8,7 @@ namespace TouhouCardEngine
         public List<PropModifier> propModifierList = new List<PropModifier>();
         public List<GeneratedEffect> effectList = new List<GeneratedEffect>();
         public GeneratedEffect[] getGeneratedEffects() => effectList.ToArray();
+        public override BuffReference[] collectBuffReferences() => BuffReferences.collect(null, effectList);
+        public override void ReplaceBuffReference(BuffReference from, BuffReference to) => BuffReferences.replace(null, effectList, from, to);
     }
 }

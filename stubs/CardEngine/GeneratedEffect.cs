@@ -5,6 +5,7 @@ namespace TouhouCardEngine
 {
     public class GeneratedEffect
     {
+        public string name { get; set; }
         public DefineReference cardDefineRef;
         public DefineReference buffDefineRef;
         public ActionGraph graph = new ActionGraph();

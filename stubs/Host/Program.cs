@@ -19,14 +19,25 @@ namespace Host
         /// <summary>
         /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
         /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, hint texts in their
-        /// frames, the recovery panel's controls in its two stages.
+        /// frames, the recovery panel's controls in its two stages, the editor's screen on the editor's object.
         /// </summary>
         public static void start()
         {
             Runtime.install();
             Scenes.register(LOADING_SCENE, typeof(Game.SceneLoader),
                 loader => typeof(Game.SceneLoader).GetField("path", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(loader, MAIN_SCENE));
-            Scenes.register(MAIN_SCENE, typeof(Controllers.MainSceneCtrl));
+            Scenes.register(MAIN_SCENE, typeof(Controllers.MainSceneCtrl), scene =>
+            {
+                // The editor's screen and its controller share one object, and it and the card popup start hidden.
+                foreach (var name in new[] { "_editor", "_cardPopup" })
+                {
+                    var go = new GameObject(name);
+                    go.SetActive(false);
+                    go.transform.SetParent(scene.transform);
+                    Scenes.place(typeof(Controllers.MainSceneCtrl), name, name);
+                }
+                scene.transform.Find("_editor").gameObject.AddComponent<UI.EditorPanel>();
+            });
             Scenes.place(typeof(Controllers.MainSceneCtrl), "_menu", "_game/_ui/_mainUI/_mainMenu");
             foreach (var (owner, frame, fields) in new[]
             {
@@ -36,6 +47,11 @@ namespace Host
                 (typeof(UI.RecoverPanel), "_hint", new[] { "_hintText" }),
                 (typeof(UI.RecoverPanel), "_container1RectTransform", new[] { "_emailInput", "_captchaInput", "_captchaImage", "_captchaButton", "_backButton", "_commitButton" }),
                 (typeof(UI.RecoverPanel), "_container2RectTransform", new[] { "_backButton2" }),
+                (typeof(UI.EditorPanel), "_cardPoolListObj", new[] { "_cardPoolListRoot", "_cardPoolListItemTemplate", "_cardPoolListWaitingObj", "_addCardPoolButton", "_importCardPoolButton" }),
+                (typeof(UI.EditorPanel), "_editCardPoolPanelObj", new[] { "_cardPoolNameInputField", "_cardPoolNameLanguageDropdown", "_cardPoolImage", "_editCardPoolImageButton",
+                    "_saveCardPoolButton", "_exportCardPoolButton", "_deleteCurCardPoolButton", "_returnToCardPoolViewButton", "_newCardButton", "_pasteCardButton",
+                    "_ruleTypeDropdown", "_addRuleButton", "_ruleListRoot", "_ruleListItemTemplate", "_createEventRuleDialog",
+                    "_dependencyListRoot", "_dependencyListItemTemplate", "_addCardPoolDepButton", "_updateCardPoolDepsButton" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
             Scenes.load(LOADING_SCENE, true);

@@ -27,6 +27,7 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
+        public static Vector3 back => new Vector3(0, 0, -1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         /// <summary>The vector scaled to length 1; zero for a vector too short to have a direction, as in Unity.</summary>
         public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : zero;

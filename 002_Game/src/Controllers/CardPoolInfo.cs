@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TouhouCardEngine.Shared;
 
 namespace Controllers
@@ -19,8 +20,27 @@ namespace Controllers
         public string soundsDir;
         public List<LocalizedString> localizedStrings = new List<LocalizedString>();
         public List<LocalizedResource> localizedResources = new List<LocalizedResource>();
+        /// <summary>The pool versions this pool's cards may use; null for none.</summary>
+        public CardPoolReference[] dependencyRefs;
+        public CardPoolInfo() { }
+        /// <summary>A copy that shares no list with the original, for editing.</summary>
+        public CardPoolInfo(CardPoolInfo other)
+        {
+            cardPoolId = other.cardPoolId;
+            editTime = other.editTime;
+            versionNumber = other.versionNumber;
+            version = other.version;
+            cardPoolNameKey = other.cardPoolNameKey;
+            imageResPathKey = other.imageResPathKey;
+            texturesDir = other.texturesDir;
+            soundsDir = other.soundsDir;
+            localizedStrings = other.localizedStrings.Select(s => s.Clone()).ToList();
+            localizedResources = other.localizedResources.Select(r => r.Clone()).ToList();
+            dependencyRefs = other.dependencyRefs?.Select(d => new CardPoolReference(d.id, d.version)).ToArray();
+        }
         long ICardPoolReference.CardPoolID => cardPoolId;
         int ICardPoolReference.CardPoolVersion => editTime;
+        public LocalizedString getLocalizedString(string key) => LocalizeHelper.getLocalizedObject<string, LocalizedString>(localizedStrings, key);
         public string getCardPoolName(string language) => LocalizeHelper.localize(localizedStrings, cardPoolNameKey, language);
         public string getCardPoolImagePath(string language) => LocalizeHelper.localize(localizedResources, imageResPathKey, language);
     }

@@ -1,4 +1,4 @@
-using Controllers.UI;
+using UI;
 using Game;
 using MukioI18n;
 using MukioPlugins.NativeGallery;
@@ -1516,11 +1516,11 @@ namespace Controllers
     }
     private void startWaiting()
     {
-      scene.waitingBlocker.addWaitingTask(Controllers.UI.WaitingTask.Editor, null, false);
+      scene.waitingBlocker.addWaitingTask(WaitingTask.Editor, null, false);
     }
     private void endWaiting()
     {
-      scene.waitingBlocker.removeWaitingTask(Controllers.UI.WaitingTask.Editor);
+      scene.waitingBlocker.removeWaitingTask(WaitingTask.Editor);
     }
     private void startCardPoolListWaiting()
     {

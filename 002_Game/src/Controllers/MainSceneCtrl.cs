@@ -5,7 +5,7 @@ namespace Controllers
     /// <summary>
     /// Root of the main scene: holds the main manager and the screen controllers.
     /// </summary>
-    public class MainSceneCtrl : MonoBehaviour
+    public partial class MainSceneCtrl : MonoBehaviour
     {
         [SerializeField] private Game.MainManager _game;
         public Game.MainManager game => _game;

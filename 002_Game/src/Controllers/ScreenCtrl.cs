@@ -47,7 +47,7 @@ namespace Controllers
         public Task display() => setVisible();
     }
 
-    // Until LANPanelCtrl.cs, WorkshopCtrl.cs and EditorCtrl.cs build, the menu opens these bare screens
+    // Until LANPanelCtrl.cs and WorkshopCtrl.cs build, the menu opens these bare screens
     // under their names; each class below goes when its file is brought into the build.
 
     class LANPanelCtrl : ScreenCtrl
@@ -58,10 +58,5 @@ namespace Controllers
     class WorkshopCtrl : ScreenCtrl
     {
         public Task display() => setVisible();
-    }
-
-    class EditorCtrl : ScreenCtrl
-    {
-        public void display(bool switchToView, int cardPoolIndex, bool reloadCardPool) => setVisible();
     }
 }

@@ -497,10 +497,8 @@ namespace Game
                 .Select(s => JsonHelper.fromJson<SerializableBuffSkin>(JsonHelper.toJson(new SerializableBuffSkin(s), false)).toSkin()).ToArray();
         }
 
-        public ActionDefine cloneActionDefine(long cardPoolId, ActionDefine define)
+        public GeneratedActionDefine cloneActionDefine(long cardPoolId, GeneratedActionDefine generated)
         {
-            if (!(define is GeneratedActionDefine generated))
-                return define;
             var nodes = generated.actionGraph.nodes.Select(SerializeHelper.ToSerializable).ToList();
             var json = JsonHelper.toJson(nodes, false);
             return new GeneratedActionDefine()
@@ -509,6 +507,8 @@ namespace Game
                 cardPoolId = cardPoolId,
                 type = generated.type,
                 name = generated.name,
+                inputs = generated.inputs.ToArray(),
+                outputs = generated.outputs.ToArray(),
                 actionGraph = SerializableNode.toGraph(JsonHelper.fromJson<List<SerializableNode>>(json), getLocalNodeDefiner()),
             };
         }

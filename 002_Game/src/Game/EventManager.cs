@@ -19,6 +19,12 @@ namespace Game
         {
         }
 
+        /// <summary>The name of the entry that stands for any event.</summary>
+        public string getAnyEventDefineNameForEditor()
+        {
+            return game.lang._p(StringTable.CONTEXT_EVENT_NAME, "任意事件");
+        }
+
         public string translateEventDefineNameForEditor(EventDefine define)
         {
             return game.lang._p(StringTable.CONTEXT_EVENT_NAME, define.eventName);

@@ -33,6 +33,10 @@ namespace Game
         public List<LocalizedString> names = new List<LocalizedString>();
         [Key(9)]
         public List<LocalizedResource> images = new List<LocalizedResource>();
+        [Key(10)]
+        public long[] dependencyIds;
+        [Key(11)]
+        public int[] dependencyVersions;
 
         public SerializableCardPoolInfo() { }
         public SerializableCardPoolInfo(Controllers.CardPoolInfo info)
@@ -47,6 +51,8 @@ namespace Game
             soundsDir = info.soundsDir;
             names = info.localizedStrings.Select(s => s.Clone()).ToList();
             images = info.localizedResources.Select(r => r.Clone()).ToList();
+            dependencyIds = info.dependencyRefs?.Select(d => d.id).ToArray();
+            dependencyVersions = info.dependencyRefs?.Select(d => d.version).ToArray();
         }
         public Controllers.CardPoolInfo toInfo()
         {
@@ -62,6 +68,7 @@ namespace Game
                 soundsDir = soundsDir,
                 localizedStrings = names?.Select(s => s.Clone()).ToList() ?? new List<LocalizedString>(),
                 localizedResources = images?.Select(r => r.Clone()).ToList() ?? new List<LocalizedResource>(),
+                dependencyRefs = dependencyIds?.Select((id, i) => new CardPoolReference(id, dependencyVersions[i])).ToArray(),
             };
         }
     }

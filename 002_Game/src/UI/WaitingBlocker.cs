@@ -5,7 +5,8 @@ namespace UI
 {
     public enum WaitingTask
     {
-        UserAccount
+        UserAccount,
+        Editor
     }
 
     /// <summary>
@@ -24,6 +25,12 @@ namespace UI
         {
             _tasks.Add(task);
             gameObject.SetActive(true);
+        }
+
+        /// <summary>The blocker shows no text and can't be cancelled, so the text and the cancel choice aren't used.</summary>
+        public void addWaitingTask(WaitingTask task, string text, bool cancelable)
+        {
+            addWaitingTask(task);
         }
 
         public void removeWaitingTask(WaitingTask task)
