@@ -52,8 +52,14 @@ namespace Host
                     "_saveCardPoolButton", "_exportCardPoolButton", "_deleteCurCardPoolButton", "_returnToCardPoolViewButton", "_newCardButton", "_pasteCardButton",
                     "_ruleTypeDropdown", "_addRuleButton", "_ruleListRoot", "_ruleListItemTemplate", "_createEventRuleDialog",
                     "_dependencyListRoot", "_dependencyListItemTemplate", "_addCardPoolDepButton", "_updateCardPoolDepsButton" }),
+                (typeof(UI.CardPoolEditor), "_cardPoolViewPanelObj", new[] { "_cardPoolViewPanelCtrl", "_cancelCardPoolSelectButton" }),
+                (typeof(UI.CardPropertiesFoldout), "_contentsObj", new[] { "_propItemsRoot" }),
+                (typeof(UI.EditorCardListItem), "_countGameObject", new[] { "_countText" }),
+                (typeof(UI.CreatePropertyItemDialog), "_errorTipObj", new[] { "_errorTipText" }),
+                (typeof(UI.CreateActionPortDefineDialog), "_errorTipObj", new[] { "_errorTipText" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
+            Scenes.place(typeof(UI.CardPropertiesFoldout), "_propItemTemplate", "_contentsObj/_propItemTemplate", typeof(UI.PropertyItemField));
             Scenes.load(LOADING_SCENE, true);
         }
 

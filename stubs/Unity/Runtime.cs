@@ -135,6 +135,12 @@ namespace UnityStandIn
         /// owner's object, reused if there, made where missing.
         /// </summary>
         public static void place(Type owner, string field, string path) => SceneFiller.places[(owner, field)] = path;
+        /// <summary>As place, and the object there carries these components too (a prefab's scripts the field's type doesn't name).</summary>
+        public static void place(Type owner, string field, string path, params Type[] components)
+        {
+            place(owner, field, path);
+            SceneFiller.placedComponents[(owner, field)] = components;
+        }
         internal static void clear() { map.Clear(); pending.Clear(); loaded.Clear(); }
 
         internal static AsyncOperation loadAsync(string name, bool single)

@@ -21,6 +21,7 @@ namespace UnityStandIn
         static readonly List<Component> batch = new List<Component>();
         /// <summary>Scene data: the path, under its owner's object, of the object a field names (see Scenes.place).</summary>
         internal static readonly Dictionary<(Type, string), string> places = new Dictionary<(Type, string), string>();
+        internal static readonly Dictionary<(Type, string), Type[]> placedComponents = new Dictionary<(Type, string), Type[]>();
 
         internal static bool isSerialized(FieldInfo f) =>
             !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
@@ -63,7 +64,7 @@ namespace UnityStandIn
                 if (f.GetValue(target) != null && !(f.FieldType.IsValueType)) continue;
                 if (f.FieldType.IsValueType) continue;
                 var value = places.TryGetValue((f.DeclaringType, f.Name), out var path)
-                    ? placed(f.FieldType, at(owner, path))
+                    ? placed(f.FieldType, at(owner, path), placedComponents.TryGetValue((f.DeclaringType, f.Name), out var extra) ? extra : null)
                     : create(f.FieldType, f.Name, target as Component, owner, level);
                 if (value != null) f.SetValue(target, value);
             }
@@ -103,8 +104,12 @@ namespace UnityStandIn
             return null;
         }
 
-        static object placed(Type type, GameObject go) =>
-            type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+        static object placed(Type type, GameObject go, Type[] components)
+        {
+            foreach (var c in components ?? Type.EmptyTypes)
+                if (go.GetComponent(c) == null) go.AddComponent(c);
+            return type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+        }
 
         /// <summary>The object at the path under the owner ("." is the owner), made where missing.</summary>
         internal static GameObject at(GameObject owner, string path)

@@ -892,7 +892,7 @@ namespace Controllers
       var ls = poolInfo.getLocalizedString(poolInfo.cardPoolNameKey);
       if(ls==null)
       {
-        return false;
+        return poolInfo.cardPoolNameKey != null && Path.GetInvalidFileNameChars().Intersect(poolInfo.cardPoolNameKey).Count()>0;
       }
       // The pool name is likely used as a file name on save, so any translation holding a
       // character invalid in file names blocks saving.

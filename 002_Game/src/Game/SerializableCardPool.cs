@@ -31,6 +31,8 @@ namespace Game
         /// <summary>Each event as its name followed by its obsolete names.</summary>
         [Key(7)]
         public List<string[]> events = new List<string[]>();
+        [Key(8)]
+        public List<SerializableActionDefine> actions = new List<SerializableActionDefine>();
 
         public SerializableCardPool() { }
         public SerializableCardPool(CardPool pool)
@@ -43,6 +45,7 @@ namespace Game
             localizedResources = pool.localizedResourceList.ToList();
             ruleLogics = pool.ruleLogicList.Select(SerializeHelper.ToSerializable).ToList();
             events = pool.eventDefineList.Select(e => (e.obsoleteNames ?? new string[0]).Prepend(e.eventName).ToArray()).ToList();
+            actions = pool.actionDefineList.OfType<GeneratedActionDefine>().Select(a => new SerializableActionDefine(a)).ToList();
         }
 
         /// <summary>The pool's contents, every define given the pool's id and its graphs built with the game's local node definer.</summary>
@@ -78,6 +81,8 @@ namespace Game
             }
             foreach (var names in events ?? new List<string[]>())
                 pool.eventDefineList.Add(new EventDefine(cardPoolId, names[0], names.Skip(1).ToArray()));
+            foreach (var action in actions ?? new List<SerializableActionDefine>())
+                pool.actionDefineList.Add(action.toActionDefine(cardPoolId, definer, typeFinder));
             return pool;
         }
     }

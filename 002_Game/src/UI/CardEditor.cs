@@ -24,37 +24,29 @@ namespace UI
         [SerializeField] private Button _newActionButton;
         [SerializeField] private CreateActionDefineDialog _createActionDefineDialog;
 
-        private string _name;
-
         private CardDefine card => displayInfo.displayObj.cardDefine;
         private CardSkinData skin => displayInfo.skins?.OfType<CardSkinData>().FirstOrDefault();
 
-        protected override string getName() => _name;
+        protected override string getName() => game.card.getCardName(getCardPoolReference(card.cardPoolId), skin);
 
+        /// <summary>
+        /// The name is the source-language key of the page's skin.
+        /// </summary>
         protected override void setName(string name)
         {
-            _name = name;
+            game.card.setCardName(getCardPoolReference(card.cardPoolId), skin, "SOURCE", name);
         }
 
         protected override GeneratedEffect[] getEffects() => card.getGeneratedEffects();
 
-        public override System.Threading.Tasks.Task display(CardPoolDisplayPage info)
-        {
-            displayInfo = info;
-            _name = game.card.getCardName(getCardPoolReference(card.cardPoolId), skin);
-            return base.display(info);
-        }
-
         protected override void updateView()
         {
-            var items = card.propDict.Select(p => new PropertyItemInfo(p.Key, new NodeValueType(ActionNodeValueType.integer, p.Value is int || p.Value == null ? 0 : 1)) { value = p.Value }).ToArray();
+            var items = card.propDict.Select(p => new PropertyItemInfo(p.Key, new NodeValueType(getValueType(p.Value), 0)) { value = p.Value is DefineReference r ? r.defineId : p.Value }).ToArray();
             _propertiesFoldout.updateItems(items);
         }
 
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
-            var poolRef = getCardPoolReference(card.cardPoolId);
-            game.card.setCardName(poolRef, skin, game.lang.getLanguage(), _name);
             int index = cardPool.cardDefineList.FindIndex(c => c.id == card.id);
             var saved = game.card.cloneCardDefine(card);
             if (index >= 0)
@@ -81,10 +73,27 @@ namespace UI
             _createActionDefineDialog.hide();
         }
 
+        /// <summary>
+        /// A reference property takes the id of a card or buff of the card's pool.
+        /// </summary>
         private void onPropValueChanged(string name, object value)
         {
+            var old = card.propDict.TryGetValue(name, out var o) ? o : null;
+            if (old is DefineReference)
+            {
+                if (!int.TryParse(value as string, out int id))
+                    return;
+                value = old is BuffReference ? new BuffReference(card.cardPoolId, id) : new DefineReference(card.cardPoolId, id);
+            }
             card.propDict[name] = value;
             markUnsaved();
+        }
+
+        private static ActionNodeValueType getValueType(object value)
+        {
+            if (value is BuffReference)
+                return ActionNodeValueType.buffReference;
+            return value is DefineReference ? ActionNodeValueType.cardReference : ActionNodeValueType.integer;
         }
 
         private void onClickAddPropertyButton()
@@ -93,7 +102,7 @@ namespace UI
         }
 
         /// <summary>
-        /// A new integer property starts at 0, any other at no value.
+        /// A new integer property starts at 0, a reference at id 0 of the card's pool, an array at no value.
         /// </summary>
         private void onConfirmCreateProperty(PropertyItemInfo info)
         {
@@ -107,7 +116,23 @@ namespace UI
                 _createPropertyItemDialog.showErrorTip(game.lang._(ERROR_PROPERTY_NAME_EXISTS));
                 return;
             }
-            card.propDict[info.name] = info.type.type == ActionNodeValueType.integer && info.type.dimension == 0 ? (object)0 : null;
+            object value = null;
+            if (info.type.dimension == 0)
+            {
+                switch (info.type.type)
+                {
+                    case ActionNodeValueType.integer:
+                        value = 0;
+                        break;
+                    case ActionNodeValueType.buffReference:
+                        value = new BuffReference(card.cardPoolId, 0);
+                        break;
+                    case ActionNodeValueType.cardReference:
+                        value = new DefineReference(card.cardPoolId, 0);
+                        break;
+                }
+            }
+            card.propDict[info.name] = value;
             _createPropertyItemDialog.hide();
             markUnsaved();
             updateView();
