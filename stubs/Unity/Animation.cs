@@ -1,13 +1,47 @@
-// Stand-in for UnityEngine's Animator, AnimationCurve and Keyframe: curves evaluate as Unity's do; no animation controller runs.
+// Stand-in for UnityEngine's Animator, AnimationCurve and Keyframe: curves evaluate as Unity's do; an animator plays
+// one clip at a time by name, for the clip's length; nothing is drawn.
 using System;
 
 namespace UnityEngine
 {
-    /// <summary>No controller or clips run here, so stepping and triggers change nothing.</summary>
+    /// <summary>
+    /// The state played is the clip of that name. An enabled animator plays on with frame time; a disabled one only
+    /// when stepped by Update. Triggers change nothing.
+    /// </summary>
     public class Animator : Behaviour
     {
-        public void Update(float deltaTime) { }
+        AnimationClip _clip;
+        float _playedAt, _stepped;
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public void Play(string stateName)
+        {
+            _clip = System.Array.Find(runtimeAnimatorController?.animationClips ?? new AnimationClip[0], c => c.name == stateName);
+            _playedAt = Time.time;
+            _stepped = 0;
+        }
+        public void Update(float deltaTime) => _stepped += deltaTime;
         public void SetTrigger(string name) { }
+        /// <summary>Played time over the clip's length; a missing or empty clip is at its end.</summary>
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            float played = enabled ? Time.time - _playedAt : _stepped;
+            return new AnimatorStateInfo { normalizedTime = _clip != null && _clip.length > 0 ? played / _clip.length : 1 };
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        public float normalizedTime;
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips = new AnimationClip[0];
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length;
     }
 
     [Serializable]

@@ -19,6 +19,12 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>(bool includeInactive = false) => gameObject.GetComponentInParent<T>(includeInactive);
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
+        /// <summary>Fills the list (cleared first) with the components, as Unity's list form does.</summary>
+        public void GetComponentsInParent<T>(bool includeInactive, System.Collections.Generic.List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponentsInParent<T>(includeInactive));
+        }
     }
 
     public class Behaviour : Component

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's ParticleSystem, Gradient, Light and MeshRenderer: their colours and play state as plain data;
+// Stand-in for UnityEngine's ParticleSystem, Gradient, Light, Camera and MeshRenderer: their colours and play state as plain data;
 // no particle is simulated and nothing is drawn.
 using System;
 
@@ -38,6 +38,12 @@ namespace UnityEngine
     {
         [SerializeField] Color m_Color = Color.white;
         public Color color { get => m_Color; set => m_Color = value; }
+        [SerializeField] float m_Intensity = 1;
+        public float intensity { get => m_Intensity; set => m_Intensity = value; }
+    }
+
+    public class Camera : Behaviour
+    {
     }
 
     public class MeshRenderer : Component

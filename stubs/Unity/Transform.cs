@@ -24,6 +24,9 @@ namespace UnityEngine
             set => m_LocalPosition = _parent == null ? value : value - _parent.position;
         }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
+        [SerializeField] Vector3 m_LocalEulerAngles;
+        /// <summary>Kept as set; it turns nothing else here.</summary>
+        public Vector3 localEulerAngles { get => m_LocalEulerAngles; set => m_LocalEulerAngles = value; }
         [SerializeField] Vector3 m_Forward = new Vector3(0, 0, 1);
         /// <summary>The way the object faces; no rotation is kept beyond it. A zero vector leaves it as it was.</summary>
         public Vector3 forward

@@ -6,11 +6,10 @@ using UnityEngine;
 namespace Game
 {
     /// <summary>
-    /// Sound effects: packs a clip into the bytes a pool stores and back, and draws a clip's waveform.
+    /// Sound effects: plays them, packs a clip into the bytes a pool stores and back, and draws a clip's waveform.
     /// </summary>
     public class SEManager : Manager
     {
-        [SerializeField] private AudioSource _source;
         [SerializeField] private List<AudioClip> _clips;
 
         /// <summary>Plays the manager's clip of that name; an unknown name plays nothing.</summary>
@@ -20,10 +19,15 @@ namespace Game
             if (clip != null) playSE(clip);
         }
 
-        public void playSE(AudioClip clip)
+        /// <summary>Plays the clip on a sound source of its own, which is removed when the clip ends or has faded out.</summary>
+        public SESource playSE(AudioClip clip)
         {
-            _source.clip = clip;
-            _source.Play();
+            var source = new GameObject("SESource").AddComponent<SESource>();
+            source.transform.SetParent(transform);
+            source.clip = clip;
+            source.onFinished += finished => finished.remove();
+            source.play();
+            return source;
         }
 
         /// <summary>Channels, frequency and sample count, then the samples as 16-bit values.</summary>

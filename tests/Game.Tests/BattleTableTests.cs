@@ -1,0 +1,141 @@
+using System.Linq;
+using Game.Animations;
+using Game.BattleTable;
+using TouhouCardEngine;
+using UnityEngine;
+using UnityStandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The battle table as the example's scene loads it.</summary>
+    public class BattleTableTests : TestWorld
+    {
+        readonly BattleTableManager manager;
+        readonly Player self = new Player();
+
+        public BattleTableTests()
+        {
+            manager = BattleExample.Program.loadScene();
+        }
+
+        (Pile hand, Pile field) piles(Player player)
+        {
+            var hand = new Pile("Hand", 10);
+            var field = new Pile("Field", 7);
+            player.addPile(null, hand);
+            player.addPile(null, field);
+            return (hand, field);
+        }
+
+        [Fact]
+        public void cardMovesFromHandToItsFieldAnchorThenBackIntoTheHand()
+        {
+            var (hand, field) = piles(self);
+            manager.player = self;
+            var card = new CardDescriptor { id = 1, owner = self };
+            manager.addCard(card);
+            var table = manager.table;
+
+            float start = Time.time;
+            manager.addAnimation(new HandToFieldAnim(card, new Vector3(0, 0, -300), hand, field, 0, false));
+            Runtime.runFrames(15);
+            Assert.True(manager.tryGetServant(1, out var servant));
+            Assert.InRange(servant.transform.position.z, -2.9f, -1.1f);
+            Assert.False(servant.visible);
+            Assert.True(Runtime.runUntil(() => !manager.isAnimating));
+            Assert.True(Time.time - start >= manager.moveCurve.keys.Last().time);
+            Assert.Equal(table.SelfField.transform.position, servant.transform.position);
+            Assert.True(servant.visible);
+
+            BattleExample.Program.play(manager, new FieldToHandAnim(1, field, hand, 0));
+            Assert.False(manager.tryGetServant(1, out _));
+            Assert.True(servant == null);
+            Assert.True(manager.tryGetHand(1, out var handItem));
+            Assert.Equal(table.SelfHandList.transform.position, handItem.transform.position);
+            Assert.True(handItem.visible);
+        }
+
+        [Fact]
+        public void enemyCardWithoutServantGoesFromTheOriginIntoTheEnemyHandFaceDown()
+        {
+            var enemy = new Player();
+            var (hand, field) = piles(enemy);
+            manager.player = self;
+            manager.addCard(new CardDescriptor { id = 2, owner = enemy });
+            manager.table.EnemyHandList.transform.position = new Vector3(0, 0, 3);
+
+            manager.addAnimation(new FieldToHandAnim(2, field, hand, 0));
+            Runtime.runFrame();
+            Assert.True(manager.tryGetHand(2, out var handItem));
+            Assert.Equal(Vector3.zero, handItem.transform.position);
+            Assert.True(Runtime.runUntil(() => !manager.isAnimating));
+            Assert.Equal(new Vector3(0, 0, 3), handItem.transform.position);
+            Assert.False(handItem.visible);
+        }
+
+        [Fact]
+        public void effectIsRecolouredForItsDefinePlaysItsDurationAndGoesWhenFinished()
+        {
+            var define = BattleExample.Program.sparkDefine();
+            var red = new Color(1, 0, 0);
+            var modifies = new[]
+            {
+                new ColorModifyData { animationRef = define.getDefineRef(), targetIndex = 0, color = red },
+                new ColorModifyData { animationRef = new DefineReference(5, 5), targetIndex = 0, color = new Color(0, 0, 1) },
+            };
+            var effect = manager.playEffect(define, manager.table.SelfField.transform, null, modifies);
+            int finished = 0;
+            effect.onFinished += e => finished++;
+
+            float start = Time.time;
+            Runtime.runFrame();
+            Assert.Equal(EffectState.Started, effect.state);
+            Assert.Equal(red, effect.transform.Find("Root/Glow").GetComponent<Light>().color);
+            Assert.Equal(red, effect.transform.Find("Root/Sparks").GetComponent<ParticleSystem>().main.startColor.color);
+            Assert.True(Runtime.runUntil(() => finished > 0));
+            Assert.True(Time.time - start >= define.duration);
+            Assert.Equal(EffectState.Finished, effect.state);
+            Runtime.runFrames(2);
+            Assert.Equal(1, finished);
+            Assert.True(effect == null);
+        }
+
+        [Fact]
+        public void lightAndShakeFactorsMoveTheTableAndSettleWhenReleased()
+        {
+            var table = manager.table;
+            var light = manager.transform.Find("_light").GetComponent<Light>();
+            var camera = table.Camera.transform;
+            table.MulliganLightFactor.targetIntensity = 0.3f;
+            table.MulliganLightFactor.gameObject.SetActive(true);
+            var shake = new GameObject("Shake");
+            shake.transform.SetParent(table.transform);
+            shake.AddComponent<TableShakeFactor>().shakeValue = 0.5f;
+
+            Runtime.runFrame();
+            Assert.Equal(0.3f, light.intensity);
+            Assert.InRange(camera.localPosition.magnitude, 1e-6f, 0.5f);
+
+            table.MulliganLightFactor.gameObject.SetActive(false);
+            Object.Destroy(shake);
+            Runtime.runFrames(2);
+            Assert.Equal(1f, light.intensity);
+            Assert.Equal(Vector3.zero, camera.localPosition);
+        }
+
+        [Fact]
+        public void soundPlaysOnASourceOfItsOwnThatGoesWhenItHasFadedOut()
+        {
+            var se = new GameObject("SEManager").AddComponent<SEManager>();
+            var source = se.playSE(AudioClip.Create("hit", 44100, 1, 44100, false));
+            Runtime.runFrames(6);
+            Assert.True(source.GetComponent<AudioSource>().isPlaying);
+
+            source.fadeOut(0.25f);
+            Runtime.runFrames(8);
+            Assert.InRange(source.GetComponent<AudioSource>().volume, 0.1f, 0.9f);
+            Assert.True(Runtime.runUntil(() => source == null, 20));
+        }
+    }
+}
