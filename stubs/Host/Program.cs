@@ -18,8 +18,9 @@ namespace Host
 
         /// <summary>
         /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
-        /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, hint texts in their
-        /// frames, the recovery panel's controls in its two stages.
+        /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, the lobby on its networking
+        /// page, hint texts in their frames, the recovery panel's controls in its two stages, the lobby's rule list and
+        /// password dialog.
         /// </summary>
         public static void start()
         {
@@ -28,6 +29,7 @@ namespace Host
                 loader => typeof(Game.SceneLoader).GetField("path", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(loader, MAIN_SCENE));
             Scenes.register(MAIN_SCENE, typeof(Controllers.MainSceneCtrl));
             Scenes.place(typeof(Controllers.MainSceneCtrl), "_menu", "_game/_ui/_mainUI/_mainMenu");
+            Scenes.place(typeof(Controllers.MainSceneCtrl), "_lan", "_game/_ui/_mainUI/_networkingPage");
             foreach (var (owner, frame, fields) in new[]
             {
                 (typeof(UI.PlayerInfoEditPanel), "_hintObj", new[] { "_hintText" }),
@@ -36,6 +38,9 @@ namespace Host
                 (typeof(UI.RecoverPanel), "_hint", new[] { "_hintText" }),
                 (typeof(UI.RecoverPanel), "_container1RectTransform", new[] { "_emailInput", "_captchaInput", "_captchaImage", "_captchaButton", "_backButton", "_commitButton" }),
                 (typeof(UI.RecoverPanel), "_container2RectTransform", new[] { "_backButton2" }),
+                (typeof(UI.LANPanel), ".", new[] { "_roomList" }),
+                (typeof(UI.LANPanel), "_roomRuleDropdownList", new[] { "_customRuleButton", "_homebrewRuleButton" }),
+                (typeof(UI.LANPanel), "_passwordDialog", new[] { "_passwordInput", "_passwordConfirmButton", "_passwordCancelButton" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
             Scenes.load(LOADING_SCENE, true);

@@ -100,8 +100,8 @@ namespace Controllers
                 //刷新房间列表
                 refreshRooms();
             }
-            // The panel is activated after it is set up, whichever branch ran.
-            gameObject.SetActive(true);
+            // The panel is activated after it is set up, unless it has handed over to the room panel.
+            gameObject.SetActive(!net.RoomIsValid);
         }
 
         public void hide()

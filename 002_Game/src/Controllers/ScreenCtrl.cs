@@ -28,6 +28,7 @@ namespace Controllers
 
     class ChatCtrl : ScreenCtrl
     {
+        public Task display(RoomData room) => setVisible();
         public Task hide() => setVisible(false);
     }
 
@@ -47,13 +48,8 @@ namespace Controllers
         public Task display() => setVisible();
     }
 
-    // Until LANPanelCtrl.cs, WorkshopCtrl.cs and EditorCtrl.cs build, the menu opens these bare screens
+    // Until WorkshopCtrl.cs and EditorCtrl.cs build, the menu opens these bare screens
     // under their names; each class below goes when its file is brought into the build.
-
-    class LANPanelCtrl : ScreenCtrl
-    {
-        public void display(bool online) => setVisible();
-    }
 
     class WorkshopCtrl : ScreenCtrl
     {

@@ -1,0 +1,100 @@
+using NitoriNetwork.Common;
+using TouhouCardEngine;
+using UnityEngine.UI;
+using UnityStandIn;
+using Xunit;
+using static Host.Program;
+
+namespace Game.Tests
+{
+    public class LobbyTests : TestWorld
+    {
+        const string MENU = "MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/";
+        const string LOBBY = "MainSceneCtrl/_game/_ui/_mainUI/_networkingPage/_ui/";
+        const string ITEM = LOBBY + "_roomList/_roomListItemTemplate(Clone)/";
+        Controllers.MainSceneCtrl scene;
+        /// <summary>Another program on this machine: a client of its own over the same room list.</summary>
+        ClientLogic other;
+
+        void start()
+        {
+            scene = startGame();
+            other = new ClientLogic(new GameServer());
+            Runtime.runFrames(3);
+        }
+
+        static void act(params string[] commands)
+        {
+            foreach (var command in commands)
+            {
+                run(command.Replace("~", LOBBY));
+                Runtime.runFrames(3);
+            }
+        }
+
+        string dialogText => scene.game.ui.dialog.contentText.text;
+        bool lobbyShown => scene.lan.gameObject.activeSelf;
+
+        [Fact]
+        public void roomOfAnotherProgramIsListedAndJoinedOnlyWithItsPassword()
+        {
+            start();
+            wait(other.CreateRoom("Ann's room", "secret", 1, scene.game.network.getPorts()));
+            act("click " + MENU + "_lanButton", "click " + ITEM + "_button");
+
+            Assert.Equal(ClientLogic.LocalAddress + ":" + scene.game.network.getPorts()[0], find(LOBBY + "_roomIPText").GetComponent<Text>().text);
+            Assert.True(find(ITEM + "_lockedImage").activeSelf);
+            Assert.True(find(ITEM + "_homebrewImage").activeSelf);
+            act("click " + ITEM + "_joinButton", "type ~_passwordDialog/_passwordInput guess", "click ~_passwordDialog/_passwordConfirmButton");
+            Assert.Equal("wrong password", dialogText);
+            Assert.False(scene.game.network.logic.RoomIsValid);
+
+            act("click " + ITEM + "_joinButton", "type ~_passwordDialog/_passwordInput secret", "click ~_passwordDialog/_passwordConfirmButton");
+            var room = scene.game.network.logic.CurrentRoom;
+            Assert.Equal(2, room.playerDataList.Count);
+            Assert.Equal(1, room.getOption().gameRuleMode);
+            Assert.True(scene.room.gameObject.activeSelf);
+            Assert.False(lobbyShown);
+        }
+
+        [Fact]
+        public void malformedAddressIsRefusedWithItsMessageAndTypedAddressJoins()
+        {
+            start();
+            wait(other.CreateRoom("Ann's room", "", 0, scene.game.network.getPorts()));
+            act("click " + MENU + "_lanButton", "type ~_ipInput a b:c", "click ~_connectButton");
+            Assert.Equal("输入的地址格式有误", dialogText);
+
+            act("type ~_ipInput " + ClientLogic.LocalAddress, "click ~_connectButton", "click ~_passwordDialog/_passwordConfirmButton");
+            Assert.Equal(other.CurrentRoom.ID, scene.game.network.logic.CurrentRoom.ID);
+        }
+
+        /// <summary>Opening the lobby again from a room hands straight over to the room and keeps the lobby hidden.</summary>
+        [Fact]
+        public void createdRoomIsEnteredAndListedAndLobbyStaysHiddenWhenOpenedAgain()
+        {
+            start();
+            act("click " + MENU + "_lanButton", "click ~_createRoomButton");
+            Assert.True(scene.room.gameObject.activeSelf);
+            LobbyRoomDataList listed = null;
+            other.RoomListChanged += list => listed = list;
+            wait(other.ReloadRoomList());
+            Assert.Equal(1, Assert.Single(listed.Values).PlayerCount);
+
+            scene.lan.display(false);
+            Assert.False(lobbyShown);
+        }
+
+        [Fact]
+        public void onlineRoomIsCreatedWithTheChosenRuleAfterLogin()
+        {
+            start();
+            wait(scene.game.network.guestLogin());
+            act("click " + MENU + "_serverButton", "click ~_createRoomButton", "click ~_roomRuleDropdownList/_homebrewRuleButton");
+
+            Assert.False(scene.game.network.logic.isLan);
+            Assert.Equal(1, scene.game.network.logic.CurrentRoom.getOption().gameRuleMode);
+            Assert.True(scene.room.gameObject.activeSelf);
+        }
+    }
+}
