@@ -66,9 +66,9 @@ namespace TouhouCardEngine
 
         async Task runChain(Flow flow, ControlInput port)
         {
-            while (port != null && !flow.isTerminated)
+            // The chain ends at a node that isn't an action, such as the return node of an editor-made action.
+            while (port?.node is ActionNode node && !flow.isTerminated)
             {
-                var node = (ActionNode)port.node;
                 foreach (var output in await node.define.invoke(this, flow, node, new Dictionary<ValueOutput, object>()).ConfigureAwait(false))
                     flow.setValue(output.Key, output.Value);
                 port = node.getOutputPort<ControlOutput>(MethodActionDefine.EXIT_PORT)?.target;

@@ -65,6 +65,43 @@ namespace Game.Tests
             Assert.Equal(true, variable("after"));
         }
 
+        /// <summary>An editor-made action: sets the given player's Gem to its count and gives back the Gem it reads then.
+        /// The effect calls it for the current player and sets Life to the action's result.</summary>
+        [Fact]
+        public async Task effectCallingEditorMadeActionGetsItsResultAndChange()
+        {
+            var action = new GeneratedActionDefine() { cardPoolId = 1, defineId = 1, type = NodeDefineType.Action, name = "gain" };
+            var entry = new GeneratedActionEntryNode() { id = 1, graph = action.actionGraph };
+            var ret = new GeneratedActionReturnNode() { id = 2, graph = action.actionGraph };
+            action.actionGraph.addNode(entry);
+            action.actionGraph.addNode(ret);
+            action.setPorts(new[] { new PortDefine(typeof(int), "count"), new PortDefine(typeof(Player), "player") }, new[] { new PortDefine(typeof(object), "result") });
+            var set = action.actionGraph.createActionNode(defines[201002]);
+            var get = action.actionGraph.createActionNode(defines[101002]);
+            set.setInputDefaultValue("propName", "Gem");
+            get.setInputDefaultValue("propName", "Gem");
+            action.actionGraph.connect(entry.getOutputPort<ControlOutput>("exit"), set.getInputPort<ControlInput>("enter"));
+            action.actionGraph.connect(set.getOutputPort<ControlOutput>("exit"), ret.getInputPort<ControlInput>("enter"));
+            action.actionGraph.connect(entry.getOutputPort<ValueOutput>("count"), set.getInputPort<ValueInput>("value"));
+            action.actionGraph.connect(entry.getOutputPort<ValueOutput>("player"), set.getInputPort<ValueInput>("player"));
+            action.actionGraph.connect(entry.getOutputPort<ValueOutput>("player"), get.getInputPort<ValueInput>("player"));
+            action.actionGraph.connect(get.getOutputPort<ValueOutput>("return"), ret.getInputPort<ValueInput>("result"));
+
+            game.currentPlayer = second;
+            var call = graph.createActionNode(action);
+            call.setInputDefaultValue("count", 4);
+            wire(node(101005), "return", call, "player");
+            var life = node(201002, ("propName", "Life"));
+            wire(node(101005), "return", life, "player");
+            wire(call, "result", life, "value");
+            then(call, "exit", life);
+            await run(call);
+
+            Assert.Equal(4, second.getProp("Gem"));
+            Assert.Equal(4, second.getProp("Life"));
+            Assert.Null(first.getProp("Gem"));
+        }
+
         [Fact]
         public async Task continueSkipsTheRestOfOneIteration()
         {

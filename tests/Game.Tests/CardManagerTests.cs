@@ -165,12 +165,13 @@ namespace Game.Tests
         {
             var card = startGame().game.card;
             var info = createPool(card);
+            card.setCardPoolName(info, card.game.lang.getLanguage(), "妖精卡池");
             var package = Path.Combine(dataPath, "pool.dcpp");
             FileDialogs.pick(package);
             wait(card.exportCardPool(info));
             FileDialogs.pick(package);
             Assert.False(wait(card.importCardPool()));
-            Assert.Contains("测试卡池", card.game.ui.dialog.contentText.text);
+            Assert.StartsWith("导入的卡池妖精卡池与妖精卡池重复", card.game.ui.dialog.contentText.text);
         }
 
         [Fact]

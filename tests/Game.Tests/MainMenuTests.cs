@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -92,7 +93,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("STEAM_ID", "76561190000000001");
             start();
             act("click " + DIALOG + "Template(Clone)[1]", "click ~_playerInfoPanel/_loginButton", "click ~_loginPanel/_steamLoginButton");
-            Assert.Equal("当前Steam账号并未注册BelvoTro帐号，使用Steam账号信息注册一个帐号吗？\n", scene.game.ui.dialog.contentText.text);
+            Assert.Equal(typeof(Controllers.MainMenuCtrl).GetField("STEAMBINDING_NOT_REGISTERED", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
+                scene.game.ui.dialog.contentText.text);
             act("click " + DIALOG + "Confirm", "type ~_registerViaSteamPanel/_emailInput sam@example.org",
                 "type ~_registerViaSteamPanel/_nicknameInput Sam", "click ~_registerViaSteamPanel/_registerButton");
 

@@ -9,6 +9,9 @@ namespace Game.Tests
         public void idHoldsPlayerKeyAboveTimeBitsAndRefusesSecondIdInSameSecond()
         {
             var generator = new SnowflakeGenerator(5);
+            // start right after a second begins, so both ids are asked for within the same second
+            for (long second = DateTime.Now.Ticks / TimeSpan.TicksPerSecond; DateTime.Now.Ticks / TimeSpan.TicksPerSecond == second;)
+                System.Threading.Thread.Sleep(1);
             long seconds = (long)DateTime.Now.Subtract(new DateTime(2022, 11, 11)).TotalSeconds;
             long id = generator.NewId();
             Assert.Equal(5L, id >> 30);

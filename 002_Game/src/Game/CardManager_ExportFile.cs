@@ -158,7 +158,7 @@ namespace Game
                 hash = sha256.ComputeHash(fileStream);
             }
 
-            CardPoolPackManifest manifest = new CardPoolPackManifest(cardPoolInfo, Convert.ToBase64String(hash));
+            CardPoolPackManifest manifest = new CardPoolPackManifest(cardPoolInfo, getCardPoolName(cardPoolInfo), Convert.ToBase64String(hash));
             using (var ms = new MemoryStream())
             {
                 // leaveOpen is true, so the memory stream survives disposing the archive.

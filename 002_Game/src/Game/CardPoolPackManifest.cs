@@ -13,10 +13,11 @@ namespace Game
         public int Revision;
         public string Signature;
         public CardPoolPackManifest() { }
-        public CardPoolPackManifest(CardPoolInfo info, string signature)
+        /// <param name="name">the pool's name as the player sees it, shown when an import is refused</param>
+        public CardPoolPackManifest(CardPoolInfo info, string name, string signature)
         {
             CardPoolID = info.cardPoolId;
-            Name = info.cardPoolNameKey;
+            Name = name;
             Revision = info.editTime;
             Signature = signature;
         }
