@@ -7,8 +7,8 @@ using TouhouCardEngine;
 namespace Game
 {
     /// <summary>
-    /// The stored form of an action define made in the editor: its id, name, kind, ports (name and type name)
-    /// and graph.
+    /// The stored form of an action define made in the editor: its id, name, kind, value ports (name and type
+    /// name) and graph.
     /// </summary>
     [Serializable]
     [MessagePackObject]
@@ -33,23 +33,28 @@ namespace Game
             id = define.defineId;
             name = define.name;
             type = (int)define.type;
-            inputs = define.inputs.Select(p => new[] { p.name, TypeSerializer.Serialize(p.type) }).ToList();
-            outputs = define.outputs.Select(p => new[] { p.name, TypeSerializer.Serialize(p.type) }).ToList();
+            inputs = define.inputs.Where(p => p.type != typeof(ControlInput)).Select(p => new[] { p.name, TypeSerializer.Serialize(p.type) }).ToList();
+            outputs = define.outputs.Where(p => p.type != typeof(ControlInput)).Select(p => new[] { p.name, TypeSerializer.Serialize(p.type) }).ToList();
             nodes = define.actionGraph.nodes.Select(SerializeHelper.ToSerializable).ToList();
         }
 
         public GeneratedActionDefine toActionDefine(long cardPoolId, INodeDefiner definer, TypeFinder typeFinder)
         {
-            return new GeneratedActionDefine()
+            var define = new GeneratedActionDefine()
             {
                 defineId = id,
                 cardPoolId = cardPoolId,
                 name = name,
                 type = (NodeDefineType)type,
-                inputs = (inputs ?? new List<string[]>()).Select(p => new PortDefine(typeFinder(p[1]), p[0])).ToArray(),
-                outputs = (outputs ?? new List<string[]>()).Select(p => new PortDefine(typeFinder(p[1]), p[0])).ToArray(),
                 actionGraph = SerializableNode.toGraph(nodes, definer),
             };
+            define.setPorts(toPorts(inputs, typeFinder), toPorts(outputs, typeFinder));
+            return define;
+        }
+
+        static PortDefine[] toPorts(List<string[]> ports, TypeFinder typeFinder)
+        {
+            return (ports ?? new List<string[]>()).Select(p => new PortDefine(typeFinder(p[1]), p[0])).ToArray();
         }
     }
 }

@@ -33,7 +33,7 @@ namespace UI
 
         protected override void updateView()
         {
-            var names = action.inputs.Select(p => "→ " + p.name).Concat(action.outputs.Select(p => p.name + " →")).ToArray();
+            var names = valuePorts(action.inputs).Select(p => "→ " + p.name).Concat(valuePorts(action.outputs).Select(p => p.name + " →")).ToArray();
             UIHelper.updateList(_portListRoot, (RectTransform)_portListItemTemplate.transform, _portListItems, names.Length, (index, rect) =>
             {
                 rect.GetComponent<DeckListItem>().update(new DeckListItemViewData { name = names[index] });
@@ -60,6 +60,8 @@ namespace UI
             _addOutputButton.onClick.AddListener(() => _createPortDialog.display(ActionPortDefineType.output, game.lang._("添加输出"), false));
         }
 
+        private static PortDefine[] valuePorts(PortDefine[] ports) => ports.Where(p => p.type != typeof(ControlInput)).ToArray();
+
         private void onConfirmCreatePort(ActionPortDefineItem item)
         {
             if (string.IsNullOrEmpty(item.name))
@@ -72,11 +74,9 @@ namespace UI
                 _createPortDialog.showErrorTip(game.lang._(ERROR_PORT_NAME_EXISTS));
                 return;
             }
-            var type = item.isArray ? item.type.MakeArrayType() : item.type;
-            if (item.portType == ActionPortDefineType.input)
-                action.inputs = action.inputs.Append(new PortDefine(type, item.name)).ToArray();
-            else
-                action.outputs = action.outputs.Append(new PortDefine(type, item.name)).ToArray();
+            var port = new PortDefine(item.isArray ? item.type.MakeArrayType() : item.type, item.name);
+            bool input = item.portType == ActionPortDefineType.input;
+            action.setPorts(valuePorts(action.inputs).Concat(input ? new[] { port } : new PortDefine[0]).ToArray(), valuePorts(action.outputs).Concat(input ? new PortDefine[0] : new[] { port }).ToArray());
             _createPortDialog.hide();
             markUnsaved();
             updateView();

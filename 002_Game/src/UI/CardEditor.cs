@@ -182,6 +182,7 @@ namespace UI
                 name = name,
                 type = typeIndex == 0 ? NodeDefineType.Action : NodeDefineType.Function,
             };
+            action.setPorts(new PortDefine[0], new PortDefine[0]);
             cardPool.actionDefineList.Add(action);
             _createActionDefineDialog.hide();
             scene.editor.markCardPoolUnsaved(card.cardPoolId);
