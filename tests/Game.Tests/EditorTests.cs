@@ -56,18 +56,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void createdPoolWithCardIsListedAndOpensAfterRestart()
+        public void createdPoolWithCardAndActionIsListedAndOpensAfterRestart()
         {
             openEditor();
             createPool("Pool One");
             newCard("Fairy");
-            act("click " + CARD + "_closeButton");
+            act("click " + CARD + "_newActionButton", "type " + CARD + "_createActionDefineDialog/_nameInputField heal",
+                "click " + CARD + "_createActionDefineDialog/_confirmButton", "click MainSceneCtrl/_actionEditor/_addInputButton",
+                "type MainSceneCtrl/_actionEditor/_createPortDialog/_propertyName amount", "click MainSceneCtrl/_actionEditor/_createPortDialog/_confirmButton",
+                "click MainSceneCtrl/_actionEditor/_saveButton", "click MainSceneCtrl/_actionEditor/_closeButton", "click " + CARD + "_closeButton");
             save();
 
             openEditor();
             Assert.Equal("Pool One", text(LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)/_nameText"));
             act("click " + LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)/_button");
             Assert.Equal("Fairy", text(EDITOR + "_cardPoolViewPanelCtrl/_cardListItemTemplate(Clone)/_card/_nameText"));
+            var action = Assert.IsType<GeneratedActionDefine>(Assert.Single(pool.actionDefineList));
+            Assert.Equal(("heal", typeof(int)), (action.name, action.inputs.Single(p => p.name == "amount").type));
         }
 
         [Fact]

@@ -61,6 +61,7 @@ namespace UI
         {
             base.Awake();
             _propertiesFoldout.onPropValueChanged += onPropValueChanged;
+            _propertiesFoldout.onClickPropButton += onClickPropButton;
             _addPropertyButton.onClick.AddListener(onClickAddPropertyButton);
             _createPropertyItemDialog.setTypes(new[] { ActionNodeValueType.integer, ActionNodeValueType.cardReference, ActionNodeValueType.buffReference }, new[] { "整数", "卡牌", "增益" }.Select(n => game.lang._(n)).ToArray());
             _createPropertyItemDialog.onConfirm += onConfirmCreateProperty;
@@ -87,6 +88,28 @@ namespace UI
             }
             card.propDict[name] = value;
             markUnsaved();
+        }
+
+        /// <summary>
+        /// Opens the buff or card the property names; a card reference naming no card opens a new card and
+        /// points the property at it.
+        /// </summary>
+        private void onClickPropButton(string name, int[] indexes, ValueInputFieldButton button)
+        {
+            var value = card.propDict[name];
+            if (value is BuffReference buffRef)
+            {
+                if (game.card.tryGetBuffDefine(getCardPoolReference(buffRef.cardPoolId), buffRef.defineId, out var buff) && buff is GeneratedBuffDefine generated)
+                    _ = scene.editor.openBuffEditor(generated);
+                return;
+            }
+            var self = card;
+            var cardRef = (DefineReference)value;
+            _ = scene.editor.openReferedCard(cardRef.defineId == 0 ? null : cardRef, newCard =>
+            {
+                self.propDict[name] = newCard.getDefineRef();
+                markUnsaved();
+            });
         }
 
         private static ActionNodeValueType getValueType(object value)

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace UI
 {
@@ -55,9 +56,15 @@ namespace UI
     }
 
     /// <summary>
-    /// The button beside a property's value that opens a picker for it.
+    /// The button beside a property's value that opens what the value names.
     /// </summary>
-    public class ValueInputFieldButton : MonoBehaviour
+    public class ValueInputFieldButton : MonoBehaviour, IPointerClickHandler
     {
+        public event Action<ValueInputFieldButton> onClick;
+
+        void IPointerClickHandler.OnPointerClick(PointerEventData eventData)
+        {
+            onClick?.Invoke(this);
+        }
     }
 }
