@@ -7,7 +7,7 @@ namespace TouhouCardEngine
 {
     public class ActionGraph
     {
-        /// <summary>The node definer graphs copied without one of their own use.</summary>
+        /// <summary>Set before graphs are copied; the stand-in's copies take the definer they are given, so nothing here reads it.</summary>
         public static INodeDefiner defaultNodeDefiner { get; set; }
         public Node[] nodeList = Array.Empty<Node>();
         public IEnumerable<Node> nodes => nodeList;

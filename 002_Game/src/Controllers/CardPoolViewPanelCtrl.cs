@@ -27,7 +27,8 @@ namespace Controllers
 
         /// <summary>
         /// Lists the cards of the pools, found in the editor's pool environment or else among the local pools;
-        /// only the pools of cardPoolFilterIds when given, and only the cards the filter accepts.
+        /// only the pools of cardPoolFilterIds when given, and only the cards the filter accepts. The game's cards have
+        /// no characters here, so characterRefs filters nothing.
         /// </summary>
         public async Task display(long[] cardPoolIds, long[] cardPoolFilterIds, DefineReference[] characterRefs, Predicate<CardDefine> cardFilter)
         {
