@@ -28,6 +28,11 @@ namespace TouhouCardEngine
         /// <summary>Answers a selection: gets the player and the options shown, gives the chosen index
         /// (the local UI, the network or an AI sets it).</summary>
         public Func<Player, object[], Task<int>> selectHandler { get; set; }
+        /// <summary>The triggers on events and the record of events done.</summary>
+        public TriggerManager triggers { get; } = new TriggerManager();
+
+        /// <summary>A new card of the define, in no pile.</summary>
+        public Card createCard(CardDefine define) => new Card(define);
 
         public Player getCurrentPlayer() => currentPlayer;
         public Player getOpponent(Player player) => players.FirstOrDefault(p => p != player);
@@ -62,7 +67,11 @@ namespace TouhouCardEngine
 
         /// <summary>Runs the action chain that starts at the port, in the flow's current scope, until it ends or the
         /// scope (or one around it) is terminated.</summary>
-        public Task runActions(Flow flow, ControlInput port) => detached(() => runChain(flow, port));
+        public Task runActions(Flow flow, ControlInput port)
+        {
+            flow.game = flow.game ?? this;
+            return detached(() => runChain(flow, port));
+        }
 
         async Task runChain(Flow flow, ControlInput port)
         {

@@ -28,3 +28,9 @@ namespace TouhouCardEngineDebug
     /// <summary>Placeholder so the namespace exists.</summary>
     internal static class CardEngineLibrary { }
 }
+
+namespace TouhouCardEngine.Interfaces.FlowNodes
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}

@@ -15,5 +15,11 @@ namespace TouhouCardEngine
         {
             return game.getValue<T>(flow, srcPort as ValueOutput);
         }
+
+        /// <summary>The same, waited for, by the game that runs the flow.</summary>
+        public T getValue<T>(Flow flow) => getAsValue<T>(flow.game, flow).Result;
+
+        /// <summary>The value output of this port's node that has the name, or null.</summary>
+        public ValueOutput getPort(string name) => node.getOutputPort<ValueOutput>(name);
     }
 }

@@ -17,6 +17,8 @@ namespace TouhouCardEngine
         public Card card { get; set; }
         public Buff buff { get; set; }
         public EventArg eventArg { get; set; }
+        /// <summary>The game that runs the flow's actions.</summary>
+        internal CardEngine game { get; set; }
 
         public FlowScope currentScope { get; private set; }
 
