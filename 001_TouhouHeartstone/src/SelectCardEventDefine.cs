@@ -21,8 +21,7 @@ namespace TouhouHeartstone
         {
             var arg = new EventArg(define);
             arg.setVar(PLAYER, player);
-            arg.setVar(SELECTED, await game.askSelect(player, options, count));
-            return arg;
+            return await game.triggers.doEvent(arg, async a => a.setVar(SELECTED, await game.askSelect(player, options, count)));
         }
     }
 }

@@ -8,33 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Graphs built as the editor builds them (nodes by the library's attribute ids), run through the engine.</summary>
-    public class ActionGraphTests
+    public class ActionGraphTests : GraphWorld
     {
-        static readonly Dictionary<int, MethodActionDefine> defines = MethodActionDefine.loadFrom(typeof(EffectEditorLibrary));
-        readonly ActionGraph graph = new ActionGraph();
-        readonly Player first = new Player(), second = new Player();
-        readonly CardEngine game;
-        readonly Flow flow = new Flow();
-
-        public ActionGraphTests()
-        {
-            game = new CardEngine(7, first, second);
-        }
-
-        ActionNode node(int id, params (string name, object value)[] constants)
-        {
-            var node = graph.createActionNode(defines[id]);
-            foreach (var (name, value) in constants)
-                node.setInputDefaultValue(name, value);
-            return node;
-        }
-
-        void then(ActionNode from, string port, ActionNode to) => graph.connect(from.getOutputPort<ControlOutput>(port), to.getInputPort<ControlInput>("enter"));
-        void wire(ActionNode from, string output, ActionNode to, string input) => graph.connect(from.getOutputPort<ValueOutput>(output), to.getInputPort<Port>(input));
-        Task run(ActionNode start) => game.runActions(flow, start.getInputPort<ControlInput>("enter"));
-        object variable(string name) => flow.getFlowVariable(name);
-
         /// <summary>Marks temp variable "3", then for i in 1..5: when variable i is set, runs the control node;
         /// after that, sets variable i to "ran". After the loop, sets "after".</summary>
         ActionNode loopMeetingMarkAtThree(int controlNodeId)
