@@ -7,7 +7,7 @@ namespace TouhouHeartstone
     /// <summary>The game's rules on buffs: their properties and who may see them.</summary>
     public static class THHBuff
     {
-        /// <summary>Buff property, after this prefix and a property's name: the players the property is hidden from.</summary>
+        /// <summary>Buff or card property, after this prefix and a property's name: the players the property is hidden from.</summary>
         public const string INVISIBLE_TO = "invisibleTo:";
 
         public static Task<EventArg> setProp(Buff buff, CardEngine game, string propName, object value)
@@ -32,12 +32,18 @@ namespace TouhouHeartstone
             arg.setVar(ChangeBuffPropVisibilityEventDefine.INVISIBLE, invisible);
             return game.triggers.doEvent(arg, a =>
             {
-                var hiddenFrom = (buff.getProp(INVISIBLE_TO + propName) as Player[] ?? new Player[0]).Where(p => p != player);
-                buff.setProp(INVISIBLE_TO + propName, (a.getVar<bool>(ChangeBuffPropVisibilityEventDefine.INVISIBLE) ? hiddenFrom.Append(player) : hiddenFrom).ToArray());
+                buff.setProp(INVISIBLE_TO + propName, hide(buff.getProp(INVISIBLE_TO + propName), player, a.getVar<bool>(ChangeBuffPropVisibilityEventDefine.INVISIBLE)));
                 return Task.CompletedTask;
             });
         }
 
         public static bool isPropInvisibleTo(this Buff buff, string propName, Player player) => (buff.getProp(INVISIBLE_TO + propName) as Player[])?.Contains(player) == true;
+
+        /// <summary>The players something is hidden from (the old list, null for none), with the player added or taken out.</summary>
+        internal static Player[] hide(object hiddenFrom, Player player, bool hidden)
+        {
+            var others = ((hiddenFrom as Player[]) ?? new Player[0]).Where(p => p != player);
+            return (hidden ? others.Append(player) : others).ToArray();
+        }
     }
 }
