@@ -43,6 +43,19 @@ namespace Game.Tests
             Assert.Equal(new[] { (armored, source, 3), (bare, source, 3) }, heard);
         }
 
+        /// <summary>The effect's own card is the source only when no source is wired.</summary>
+        [Fact]
+        public async Task theOldRandomTargetDamageNodeNamesTheWiredSource()
+        {
+            var field = pile(first, PileFlag.field);
+            Card source = card(field), target = card(field);
+            flow.card = card(field);
+            var damage = node(202010, ("count", 1), ("damage", 1), ("targets", new[] { target }), ("damageSource", source));
+            await run(damage);
+            var events = await game.getValue<EventArg[]>(flow, damage.getOutputPort<ValueOutput>("return"));
+            Assert.Same(source, events.Single().getVar<Card>(DamageEventDefine.SOURCE));
+        }
+
         [Fact]
         public async Task cardsMovedFromDeckToAFullHandReportOnlyTheCardThatMoved()
         {

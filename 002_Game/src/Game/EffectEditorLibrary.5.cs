@@ -235,7 +235,7 @@ namespace Game
             var dmg = damage + damage2;
             if (damagetype) dmg = source.owner.getSpellDamage(game, dmg, source);
             // The random target count is the sum of both count inputs, so 2 + 1 picks 3 targets.
-            return targets.damageByRandomCountObsolete(game, card, dmg, count + count2);
+            return targets.damageByRandomCountObsolete(game, source, dmg, count + count2);
         }
 
         #region 群体结算
