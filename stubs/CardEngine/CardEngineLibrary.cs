@@ -29,6 +29,12 @@ namespace TouhouCardEngineDebug
     internal static class CardEngineLibrary { }
 }
 
+namespace TouhouCardEngine.Interfaces.Requests
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
+
 namespace TouhouCardEngine.Interfaces.FlowNodes
 {
     /// <summary>Placeholder so the namespace exists.</summary>

@@ -1,7 +1,10 @@
-// Placeholder for the namespaces of plugins and libraries that the game only imports (HSV colour pickers, UMath,
-// DOTween, and the SPIAN, AsPackage and Framework libraries).
+// Placeholder for the namespaces of the HSV colour pickers, the UMath, GameCore and SBoxApi libraries, the pooled
+// collections package, DOTween, and the SPIAN, AsPackage and Framework libraries, which the game only imports.
 namespace HSVPicker { internal static class HSVPickerLibrary { } }
 namespace UMath { internal static class UMathLibrary { } }
+namespace GameCore { internal static class GameCoreLibrary { } }
+namespace SBoxApi { internal static class SBoxApiLibrary { } }
+namespace Collections.Pooled { internal static class PooledLibrary { } }
 namespace Hsv { internal static class HsvLibrary { } }
 namespace DG.Tweening { internal static class DOTweenLibrary { } }
 namespace SPIAN { internal static class SPIANLibrary { } }

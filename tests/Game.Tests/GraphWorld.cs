@@ -8,7 +8,7 @@ namespace Game.Tests
     /// of a game between two players.</summary>
     public abstract class GraphWorld
     {
-        static readonly Dictionary<int, MethodActionDefine> defines = MethodActionDefine.loadFrom(typeof(EffectEditorLibrary));
+        protected static readonly Dictionary<int, MethodActionDefine> defines = MethodActionDefine.loadFrom(typeof(EffectEditorLibrary));
         protected readonly ActionGraph graph = new ActionGraph();
         protected readonly Player first = new Player(), second = new Player();
         protected readonly CardEngine game;
