@@ -5,7 +5,7 @@ namespace TouhouHeartstone
     /// <summary>
     /// What kind of card a define is.
     /// </summary>
-    public static class CardDefineHelper
+    public static partial class CardDefineHelper
     {
         public const string MASTER_TYPE = "Master";
         public const string SPELL_TYPE = "Spell";

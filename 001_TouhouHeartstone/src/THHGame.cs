@@ -5,7 +5,7 @@ using TouhouCardEngine;
 namespace TouhouHeartstone
 {
     /// <summary>The game's rules on the whole game.</summary>
-    public static class THHGame
+    public static partial class THHGame
     {
         /// <summary>Game property holding the winners once the game has ended.</summary>
         public const string WINNERS = "winners";

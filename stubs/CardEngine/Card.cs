@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace TouhouCardEngine
 {
-    public class Card
+    public partial class Card
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         readonly List<Buff> buffs = new List<Buff>();
@@ -15,12 +15,12 @@ namespace TouhouCardEngine
             this.define = define;
         }
 
-        public CardDefine define { get; }
+        public CardDefine define { get; private set; }
         public Pile pile { get; internal set; }
         public Player owner => pile?.owner;
 
         public object getProp(string name) => props.TryGetValue(name, out var value) ? value : null;
-        public void setProp(string name, object value) => props[name] = value;
+        public void setProp(string name, object value) => props[name] = recordChange(name, value);
         /// <summary>The names of the properties set on the card itself.</summary>
         public string[] getPropNames() => props.Keys.ToArray();
 

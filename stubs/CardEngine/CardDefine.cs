@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace TouhouCardEngine
 {
-    public class CardDefine
+    public partial class CardDefine
     {
         public int id;
         public long cardPoolId;

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace TouhouCardEngine
 {
-    public class CardEngine
+    public partial class CardEngine
     {
         readonly Random random;
         readonly Dictionary<string, object> props = new Dictionary<string, object>();

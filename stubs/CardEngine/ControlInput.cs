@@ -7,8 +7,17 @@ namespace TouhouCardEngine
     {
         public ControlInput(Node node, PortDefine define) : base(node, define) { }
 
+        Port source;
+
         /// <summary>The port wired into this one, or null.</summary>
-        public Port srcPort => getSource();
+        public Port srcPort => source ?? getSource();
+
+        /// <summary>A condition or body wired in from the source port: a head whose node is the source's node (the one
+        /// that runs first and whose first value is the condition's result) and whose source is that port; null for none.</summary>
+        internal static ControlInput headAt(Port source)
+        {
+            return source == null ? null : new ControlInput(source.node, source.define) { source = source };
+        }
 
         /// <summary>Evaluates the value output wired into this condition input.</summary>
         public Task<T> getAsValue<T>(CardEngine game, Flow flow)

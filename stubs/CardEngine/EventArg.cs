@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TouhouCardEngine
 {
-    public class EventArg
+    public partial class EventArg : IEventArg
     {
         readonly Dictionary<string, object> vars = new Dictionary<string, object>();
 

@@ -1,7 +1,9 @@
-// Stand-in for the card engine's EventEntryNode (smallest form the card pools need): the entry of an event effect's graph.
+// Stand-in for the card engine's EventEntryNode (smallest form the card pools need): the entry of an event effect's
+// graph and the trigger time it answers.
 namespace TouhouCardEngine
 {
-    public class EventEntryNode : Node
+    public class EventEntryNode : EffectEntryNode
     {
+        public EventTriggerTime triggerTime;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the card engine's reference to an event define by card pool and name.
+// Stand-in for the card engine's reference to an event define by card pool and name, equal by value.
 namespace TouhouCardEngine
 {
     public class EventReference
@@ -9,7 +9,15 @@ namespace TouhouCardEngine
             this.eventName = eventName;
         }
 
+        /// <summary>Names no event: a filter that lets every event through.</summary>
+        public static readonly EventReference ANY = new EventReference(0, null);
+
         public long cardPoolId { get; }
         public string eventName { get; }
+
+        public override bool Equals(object obj) => obj is EventReference other && other.cardPoolId == cardPoolId && other.eventName == eventName;
+        public override int GetHashCode() => (cardPoolId, eventName).GetHashCode();
+        public static bool operator ==(EventReference a, EventReference b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(EventReference a, EventReference b) => !(a == b);
     }
 }

@@ -13,12 +13,14 @@ namespace TouhouCardEngine
             currentScope = new FlowScope(null);
         }
 
-        /// <summary>The card, buff and event the graph runs for; nodes get them injected.</summary>
+        /// <summary>The card, buff and event the graph runs for, and its effect; nodes get them injected.</summary>
         public Card card { get; set; }
         public Buff buff { get; set; }
         public EventArg eventArg { get; set; }
         /// <summary>The game that runs the flow's actions.</summary>
         internal CardEngine game { get; set; }
+        /// <summary>The effect whose graph runs.</summary>
+        public Effect effect { get; set; }
 
         public FlowScope currentScope { get; private set; }
 
@@ -35,6 +37,9 @@ namespace TouhouCardEngine
 
         /// <summary>Sets a port's value in the current scope; the scopes inside it see it too.</summary>
         public void setValue(ValueOutput port, object value) => currentScope.values[port] = value;
+
+        /// <summary>The value set for the port in the current scope or one around it, else null.</summary>
+        public object getValue(ValueOutput port) => tryGetValue(port, out var value) ? value : null;
 
         internal bool tryGetValue(ValueOutput port, out object value)
         {

@@ -79,12 +79,12 @@ namespace TouhouCardEngine
                 var type = param.ParameterType;
                 var paramAttr = param.GetCustomAttribute<ActionNodeParamAttribute>();
                 if (paramAttr == null)
-                    args[i] = new object[] { game, flow, node, flow.card, flow.buff, flow.eventArg }.FirstOrDefault(type.IsInstanceOfType);
+                    args[i] = new object[] { game, flow, node, flow.card, flow.buff, flow.eventArg, flow.effect }.FirstOrDefault(type.IsInstanceOfType);
                 else if (param.IsOut)
                     continue;
                 else if (type == typeof(ControlInput))
-                    // A branch gets the chain wired to it (or null); a condition gets its own port.
-                    args[i] = paramAttr.isOut ? node.getOutputPort<ControlOutput>(param.Name).target : node.getInputPort<ControlInput>(param.Name);
+                    // A branch gets the chain wired to it (or null); a condition gets the head at the node wired into it (or null).
+                    args[i] = paramAttr.isOut ? node.getOutputPort<ControlOutput>(param.Name).target : ControlInput.headAt(node.getInputPort<ControlInput>(param.Name).srcPort);
                 else if (paramAttr.isOut)
                     args[i] = CardEngine.convert(null, type);
                 else

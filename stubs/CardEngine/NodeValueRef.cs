@@ -23,5 +23,11 @@ namespace TouhouCardEngine
         {
             return outputPort == null ? Task.FromResult(constValue) : game.getValue<T>(flow, outputPort);
         }
+
+        /// <summary>As <see cref="getValue(Flow)"/>, with the value an unwired input without a constant gives.</summary>
+        public Task<T> getValue(Flow flow, T defaultValue)
+        {
+            return outputPort == null && constValue == null ? Task.FromResult(defaultValue) : getValue(flow);
+        }
     }
 }

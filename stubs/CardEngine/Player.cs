@@ -10,6 +10,7 @@ namespace TouhouCardEngine
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
         public Pile getPile(string name) => piles.FirstOrDefault(p => p.name == name);
+        public Pile[] getPiles() => piles.ToArray();
 
         public void addPile(CardEngine game, Pile pile)
         {

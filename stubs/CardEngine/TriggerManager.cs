@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace TouhouCardEngine
 {
-    public class TriggerManager
+    public partial class TriggerManager
     {
         readonly List<(EventTriggerTime time, Func<EventArg, Task> action)> triggers = new List<(EventTriggerTime, Func<EventArg, Task>)>();
         /// <summary>Every event done so far, oldest first.</summary>
@@ -17,13 +17,15 @@ namespace TouhouCardEngine
         public void register(EventTriggerTime time, Func<EventArg, Task> action) => triggers.Add((time, action));
 
         /// <summary>Records the event, runs its before triggers, the change itself, then its after triggers.
-        /// The change reads its variables from the event, so a before trigger may change them.</summary>
+        /// The change reads its variables from the event, so a before trigger may change them, stop the event or repeat it.</summary>
         public async Task<EventArg> doEvent(EventArg eventArg, Func<EventArg, Task> change)
         {
             records.Add(eventArg);
+            begin(eventArg);
             await trigger(eventArg, EventTriggerTimeType.before).ConfigureAwait(false);
-            await change(eventArg).ConfigureAwait(false);
-            await trigger(eventArg, EventTriggerTimeType.after).ConfigureAwait(false);
+            if (await makeChange(eventArg, change).ConfigureAwait(false))
+                await trigger(eventArg, EventTriggerTimeType.after).ConfigureAwait(false);
+            eventArg.isFinished = true;
             return eventArg;
         }
 

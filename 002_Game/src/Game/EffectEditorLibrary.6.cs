@@ -615,10 +615,7 @@ namespace Game
             Effect[] effects = cardDefine.getFullTargetActiveEffects(game, source).ToArray();
             // The define's own effects belong to no buff, so each is paired with a null buff
             // before being filtered against the cards already selected.
-            source.filterTargetEffects(game, effects.Select(e => new BuffEffectPair(null, e)), selectedCards);
-            // Targets are taken from the define for this source, so the result reflects the
-            // source's current state as well as the selection so far.
-            return cardDefine.getAvaliableTargets(game, source, selectedCards);
+            return source.filterTargetEffects(game, effects.Select(e => new BuffEffectPair(null, e)), selectedCards);
         }
 
         [THHActionMethod(103023, "卡牌定义", "获取卡牌定义的类型")]

@@ -390,7 +390,7 @@ namespace Game
             var keySelector = new Func<object, object>(key =>
             {
                 flow.setValue(elementPort, key);
-                return condition.getValue(flow);
+                return condition.getValue(flow).Result;
             });
             if (!descending)
                 return array.OrderBy(keySelector).ToArray();

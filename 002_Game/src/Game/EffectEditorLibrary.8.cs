@@ -515,10 +515,10 @@ namespace Game
             for (int i = records.Length - 1; i >= 0; i--)
             {
                 EventRecord evt = records[i];
-                if (counter >= nearer)
-                    result.Insert(0, evt);
                 if (counter > farther)
                     break;
+                if (counter >= nearer)
+                    result.Insert(0, evt);
                 // The increment comes after the insert, so a turn-start record is counted with the
                 // turn it opens.
                 if (evt.eventArg.define is TurnStartEventDefine)

@@ -245,15 +245,15 @@ public static partial class EffectEditorLibrary {
         // passed, so events of the current turn are seen while it is 0.
         for (int i = events.Length - 1; i >= 0; i--) {
             if (events[i] is EventArg eventArg) {
+                // Ends the scan once more turn starts than farther have been passed.
+                if (farther < turnCount) {
+                    break;
+                }
+
                 if (turnCount >= nearer) {
                     // Inserting at the front keeps the result in the order the events were
                     // recorded.
                     ret.Insert(0, eventArg);
-                }
-
-                // Ends the scan once more turn starts than farther have been passed.
-                if (farther < turnCount) {
-                    break;
                 }
 
                 // Counted only after the event is handled, so a turn-start event is still treated
