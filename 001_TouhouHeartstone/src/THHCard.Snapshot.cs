@@ -17,9 +17,9 @@ namespace TouhouHeartstone
         public static int getAttack(this CardSnapshot card, CardEngine game) => card.state.getAttack(game);
         public static int getLife(this CardSnapshot card, CardEngine game) => card.state.getLife(game);
         public static int getCurrentLife(this CardSnapshot card, CardEngine game) => card.state.getCurrentLife(game);
-        public static int getArmor(this CardSnapshot card, CardEngine game) => toInt(card.state.getProp(CARD.ARMOR));
-        public static bool isCharged(this CardSnapshot card, CardEngine game) => card.getChargedLevel(game) > 0;
-        public static int getChargedLevel(this CardSnapshot card, CardEngine game) => toInt(card.state.getProp(CARD.CHARGED_LEVEL));
+        public static int getArmor(this CardSnapshot card, CardEngine game) => toInt(card.state.getProp(game, CARD.ARMOR));
+        public static bool isCharged(this CardSnapshot card, CardEngine game) => isCharged(card.state, game);
+        public static int getChargedLevel(this CardSnapshot card, CardEngine game) => getChargedLevel(card.state, game);
         public static bool hasBattlecry(this CardSnapshot card, CardEngine game) => EffectHelper.hasBattlecry(card.define.getEffects());
         public static bool hasDeathRattle(this CardSnapshot card, CardEngine game) => EffectHelper.hasDeathRattles(card.define.getEffects());
         public static bool isTrap(this CardSnapshot card, CardEngine game) => EffectHelper.hasTrap(card.define.getEffects());
