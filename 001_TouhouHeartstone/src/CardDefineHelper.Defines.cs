@@ -5,11 +5,8 @@ namespace TouhouHeartstone
 {
     public static partial class CardDefineHelper
     {
-        /// <summary>Card define properties: stats, whether the card is made by other cards only, its hero skill and its character.</summary>
-        public const string COST = "cost";
-        public const string ATTACK = "attack";
-        public const string LIFE = "life";
-        public const string SPELL_DAMAGE = "spellDamage";
+        /// <summary>Card define properties besides the stats (THHCard's names): whether the card is made by other cards only,
+        /// its hero skill and its character.</summary>
         public const string IS_TOKEN = "isToken";
         public const string SKILL = "skill";
         public const string CHARACTER = "character";
@@ -17,10 +14,10 @@ namespace TouhouHeartstone
         /// <summary>The defines made while a game runs (clones and conjoined defines): only these may be changed.</summary>
         static readonly ConditionalWeakTable<CardDefine, object> editables = new ConditionalWeakTable<CardDefine, object>();
 
-        public static int getCost(CardDefine card) => card.getProp<int>(COST);
-        public static int getAttack(CardDefine card) => card.getProp<int>(ATTACK);
-        public static int getLife(CardDefine card) => card.getProp<int>(LIFE);
-        public static int getSpellDamage(CardDefine card) => card.getProp<int>(SPELL_DAMAGE);
+        public static int getCost(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.COST));
+        public static int getAttack(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.ATTACK));
+        public static int getLife(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.LIFE));
+        public static int getSpellDamage(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.SPELL_DAMAGE));
         public static bool isToken(this CardDefine card) => card.getProp<bool>(IS_TOKEN);
 
         /// <summary>A define of a loaded card pool is shared by every card of it and is not changed by a game.</summary>
