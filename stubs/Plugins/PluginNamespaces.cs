@@ -1,5 +1,5 @@
 // Placeholder for the namespaces of plugins and libraries that the game only imports (HSV colour pickers, UMath,
-// DOTween, and the SPIAN, AsPackage and Framework libraries).
+// DOTween, the SPIAN, AsPackage, Framework, GameCore and SBoxApi libraries and the pooled collections package).
 namespace HSVPicker { internal static class HSVPickerLibrary { } }
 namespace UMath { internal static class UMathLibrary { } }
 namespace Hsv { internal static class HsvLibrary { } }
@@ -7,3 +7,6 @@ namespace DG.Tweening { internal static class DOTweenLibrary { } }
 namespace SPIAN { internal static class SPIANLibrary { } }
 namespace AsPackage { internal static class AsPackageLibrary { } }
 namespace Framework { internal static class FrameworkLibrary { } }
+namespace GameCore { internal static class GameCoreLibrary { } }
+namespace SBoxApi { internal static class SBoxApiLibrary { } }
+namespace Collections.Pooled { internal static class PooledLibrary { } }

@@ -63,7 +63,6 @@ namespace Game.Tests
             var effect = new GeneratedEventEffect { triggerTime = new EventTriggerTime(new DamageEventDefine(), EventTriggerTimeType.before) };
             var entry = new EventEntryNode { graph = effect.graph };
             effect.graph.addNode(entry);
-            var defines = MethodActionDefine.loadFrom(typeof(EffectEditorLibrary));
             var set = effect.graph.createActionNode(defines[208001]);
             set.setInputDefaultValue("varName", new EventVarName(DamageEventDefine.VALUE));
             set.setInputDefaultValue("value", 1);
