@@ -5,7 +5,6 @@ namespace TouhouHeartstone
     /// <summary>A card attacks var 目标卡牌.</summary>
     public class AttackEventDefine : EventDefine
     {
-        public const string TARGET = "目标卡牌";
         public AttackEventDefine() : base(0, "攻击") { }
     }
 }

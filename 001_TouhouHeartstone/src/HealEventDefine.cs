@@ -5,7 +5,6 @@ namespace TouhouHeartstone
     /// <summary>A card is healed by var 值.</summary>
     public class HealEventDefine : EventDefine
     {
-        public const string VALUE = "值";
         public HealEventDefine() : base(0, "治疗") { }
     }
 }

@@ -18,6 +18,7 @@ namespace TouhouHeartstone
             arg.setVar(DamageEventDefine.VALUE, value);
             return game.triggers.doEvent(arg, a =>
             {
+                card = a.getVar<Card>(DamageEventDefine.CARD);
                 int damage = a.getVar<int>(DamageEventDefine.VALUE), armor = toInt(card.getProp(CARD.ARMOR));
                 int absorbed = Math.Max(0, Math.Min(armor, damage));
                 if (absorbed > 0)

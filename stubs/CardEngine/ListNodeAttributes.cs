@@ -14,10 +14,7 @@ namespace TouhouCardEngine
     {
         public DynamicActionHandlerAttribute(Type handlerType)
         {
-            this.handlerType = handlerType;
         }
-
-        public Type handlerType { get; }
     }
 
     [AttributeUsage(AttributeTargets.Parameter, AllowMultiple = false)]
@@ -25,10 +22,7 @@ namespace TouhouCardEngine
     {
         public ItemNodeAttribute(int index)
         {
-            this.index = index;
         }
-
-        public int index { get; }
     }
 
     /// <summary>The generic list-node handler type that list-node methods name.</summary>
