@@ -29,13 +29,13 @@ namespace TouhouCardEngineDebug
     internal static class CardEngineLibrary { }
 }
 
-namespace TouhouCardEngine.Interfaces.FlowNodes
+namespace TouhouCardEngine.Interfaces.Requests
 {
     /// <summary>Placeholder so the namespace exists.</summary>
     internal static class CardEngineLibrary { }
 }
 
-namespace TouhouCardEngine.Interfaces.Requests
+namespace TouhouCardEngine.Interfaces.FlowNodes
 {
     /// <summary>Placeholder so the namespace exists.</summary>
     internal static class CardEngineLibrary { }
