@@ -12,6 +12,11 @@ namespace TouhouCardEngine
         public long cardPoolId { get; set; }
         public NodeDefineType type { get; set; }
         public string name { get; set; }
+        public string editorName => name;
+        public string category { get; set; }
+        /// <summary>Whether the action is kept only for old graphs, and what the library says about it.</summary>
+        public bool isObsolete { get; protected set; }
+        public string obsoleteMessage { get; protected set; }
         public PortDefine[] inputs { get; protected set; } = Array.Empty<PortDefine>();
         public PortDefine[] outputs { get; protected set; } = Array.Empty<PortDefine>();
 

@@ -14,6 +14,16 @@ namespace TouhouCardEngine
         public void addNode(Node node) => nodeList = nodeList.Append(node).ToArray();
         public int getUniqueNodeId() => nodeList.Length == 0 ? 1 : nodeList.Max(n => n.id) + 1;
 
+        /// <summary>The connections at the node's ports, read in the graph the node belongs to.</summary>
+        public IEnumerable<NodeConnection> getNodeConnections(Node node) => (node.graph ?? this).connections.Where(c => c.source.node == node || c.destination.node == node);
+
+        /// <summary>Adds the connections that the graph doesn't hold yet.</summary>
+        public void AddConnections(IEnumerable<NodeConnection> connections)
+        {
+            foreach (var connection in connections.ToArray())
+                if (!this.connections.Contains(connection)) this.connections.Add(connection);
+        }
+
         public ActionNode createActionNode(ActionDefine define)
         {
             var node = new ActionNode(getUniqueNodeId(), define) { graph = this };

@@ -9,10 +9,14 @@ namespace TouhouCardEngine
         public ActionNodeMethodAttribute(int id, string category, string editorName, NodeDefineType nodeDefineType, string[] obsoleteNames)
         {
             this.id = id;
+            this.category = category;
+            this.editorName = editorName;
             this.nodeDefineType = nodeDefineType;
         }
 
         public int id { get; }
+        public string category { get; }
+        public string editorName { get; }
         public NodeDefineType nodeDefineType { get; }
     }
 }

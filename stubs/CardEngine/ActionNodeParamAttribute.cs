@@ -12,9 +12,11 @@ namespace TouhouCardEngine
         public ActionNodeParamAttribute(string name, bool clearIfNull = false, bool isParams = false, bool isOut = false,
             bool eventOutParam = false, bool outParam = false)
         {
+            this.name = name;
             this.isOut = isOut || eventOutParam;
         }
 
+        public string name { get; }
         /// <summary>The port is an output that the method writes itself (or a control branch for a ControlInput).</summary>
         public bool isOut { get; }
     }

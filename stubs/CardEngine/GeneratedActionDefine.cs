@@ -5,6 +5,5 @@ namespace TouhouCardEngine
     {
         public ActionGraph actionGraph = new ActionGraph();
         public string fullKeyWithBrace => "{" + name + "}";
-        public string editorName => name;
     }
 }

@@ -23,6 +23,11 @@ namespace TouhouCardEngine
             this.method = method;
             parameters = method.GetParameters();
             defineId = attribute.id;
+            name = attribute.editorName;
+            category = attribute.category;
+            var obsolete = method.GetCustomAttribute<ObsoleteAttribute>();
+            isObsolete = obsolete != null;
+            obsoleteMessage = obsolete?.Message;
             type = attribute.nodeDefineType;
             var inputs = new List<PortDefine>();
             var outputs = new List<PortDefine>();
@@ -36,13 +41,13 @@ namespace TouhouCardEngine
                 var paramAttr = param.GetCustomAttribute<ActionNodeParamAttribute>();
                 if (paramAttr == null)
                     continue;
-                var port = new PortDefine(valueType(param.ParameterType), param.Name);
+                var port = new PortDefine(valueType(param.ParameterType), param.Name) { displayName = paramAttr.name };
                 (paramAttr.isOut || param.IsOut ? outputs : inputs).Add(port);
             }
             var returnType = method.ReturnType;
             returnsValue = returnType != typeof(void) && returnType != typeof(Task);
             if (returnsValue)
-                outputs.Add(new PortDefine(valueType(returnType), RETURN_PORT));
+                outputs.Add(new PortDefine(valueType(returnType), RETURN_PORT) { displayName = method.ReturnParameter.GetCustomAttribute<ActionNodeParamAttribute>()?.name });
             this.inputs = inputs.ToArray();
             this.outputs = outputs.ToArray();
         }

@@ -3,7 +3,13 @@ using System.Linq;
 
 namespace TouhouCardEngine
 {
-    public abstract class Port
+    public interface IPort
+    {
+        Node node { get; }
+        PortDefine define { get; }
+    }
+
+    public abstract class Port : IPort
     {
         protected Port(Node node, PortDefine define)
         {
