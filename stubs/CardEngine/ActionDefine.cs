@@ -9,16 +9,16 @@ namespace TouhouCardEngine
     public class ActionDefine
     {
         public int defineId { get; set; }
-        public long cardPoolId { get; set; }
-        public NodeDefineType type { get; set; }
-        public string name { get; set; }
-        public string editorName => name;
         public string category { get; set; }
         /// <summary>Whether the action is kept only for old graphs, and what the library says about it.</summary>
         public bool isObsolete { get; protected set; }
         public string obsoleteMessage { get; protected set; }
-        public PortDefine[] inputs { get; protected set; } = Array.Empty<PortDefine>();
-        public PortDefine[] outputs { get; protected set; } = Array.Empty<PortDefine>();
+        public long cardPoolId { get; set; }
+        public NodeDefineType type { get; set; }
+        public string name { get; set; }
+        public PortDefine[] inputs { get; set; } = Array.Empty<PortDefine>();
+        public PortDefine[] outputs { get; set; } = Array.Empty<PortDefine>();
+        public string editorName => name;
 
         /// <summary>Runs the node once and gives the values of the outputs the runtime writes (return value, C# out parameters).</summary>
         internal virtual Task<Dictionary<ValueOutput, object>> invoke(CardEngine game, Flow flow, ActionNode node, Dictionary<ValueOutput, object> cache)
