@@ -11,7 +11,7 @@ namespace Game
     /// The card pool editor's state shared by its screens: the pool being edited and the pools its cards may
     /// use (the pool and its dependencies, with theirs).
     /// </summary>
-    public class EditorManager : Manager
+    public partial class EditorManager : Manager
     {
         [Translate("卡池编辑器-规则类型名")]
         private const string RULE_NAME_PENALTY_DRAW = "疲劳抽牌";

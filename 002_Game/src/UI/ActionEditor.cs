@@ -26,6 +26,8 @@ namespace UI
 
         protected override string getName() => action.name;
 
+        protected override object getGraphObject() => action;
+
         protected override void setName(string name)
         {
             action.name = name;

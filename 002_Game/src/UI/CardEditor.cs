@@ -18,6 +18,7 @@ namespace UI
 
         [SerializeField] private CardPropertiesFoldout _propertiesFoldout;
         [SerializeField] private Button _addPropertyButton;
+        [SerializeField] private Button _addEffectButton;
         [SerializeField] private CreatePropertyItemDialog _createPropertyItemDialog;
         [SerializeField] private Button _copyButton;
         [SerializeField] private Button _newBuffButton;
@@ -51,6 +52,13 @@ namespace UI
             _propertiesFoldout.updateItems(items);
         }
 
+        private void onClickAddEffectButton()
+        {
+            card.effectList.Add(new GeneratedActiveEffect());
+            refreshEffects();
+            markUnsaved();
+        }
+
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
             var poolRef = getCardPoolReference(card.cardPoolId);
@@ -70,6 +78,7 @@ namespace UI
             base.Awake();
             _propertiesFoldout.onPropValueChanged += onPropValueChanged;
             _addPropertyButton.onClick.AddListener(onClickAddPropertyButton);
+            _addEffectButton.onClick.AddListener(onClickAddEffectButton);
             _createPropertyItemDialog.setTypes(new[] { ActionNodeValueType.integer, ActionNodeValueType.cardReference, ActionNodeValueType.buffReference }, new[] { "整数", "卡牌", "增益" }.Select(n => game.lang._(n)).ToArray());
             _createPropertyItemDialog.onConfirm += onConfirmCreateProperty;
             _createPropertyItemDialog.hide();

@@ -34,8 +34,11 @@ namespace UI
             updateEffectList(_effects);
             updateView();
             updateTitle();
-            return Task.CompletedTask;
+            return getGraphObject() is object graphObject ? _graphEditor.display(graphObject) : Task.CompletedTask;
         }
+
+        /// <summary>The action define or rule whose graph the editor opens with it; null for none.</summary>
+        protected virtual object getGraphObject() => null;
 
         protected abstract string getName();
         protected abstract void setName(string name);
@@ -76,6 +79,7 @@ namespace UI
             _nameInputField.onEndEdit.AddListener(onNameEndEdit);
             _saveButton.onClick.AddListener(save);
             _closeButton.onClick.AddListener(() => _ = scene.editor.closeEditor());
+            _graphEditor.onEdited += markUnsaved;
             gameObject.SetActive(false);
         }
 
@@ -93,6 +97,13 @@ namespace UI
         private void onClickEffect(int index)
         {
             _effectEditorCtrl.display(_effects[index]);
+            updateEffectList(_effects);
+            _ = _graphEditor.display(_effects[index]);
+        }
+
+        protected void refreshEffects()
+        {
+            _effects = getEffects();
             updateEffectList(_effects);
         }
 

@@ -11,6 +11,8 @@ namespace UI
 
         protected override string getName() => rule.name;
 
+        protected override object getGraphObject() => rule;
+
         protected override void setName(string name)
         {
             rule.name = name;

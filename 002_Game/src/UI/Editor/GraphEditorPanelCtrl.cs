@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using UnityEngine;
 
 namespace UI.Editor
@@ -7,5 +9,15 @@ namespace UI.Editor
     /// </summary>
     public class GraphEditorPanelCtrl : MonoBehaviour
     {
+        [SerializeField] private Controllers.ActionNodeGraphCtrl _actionNodeGraph;
+
+        public event Action onEdited
+        {
+            add => _actionNodeGraph.OnGraphEdited += value;
+            remove => _actionNodeGraph.OnGraphEdited -= value;
+        }
+
+        /// <summary>Opens the graph of an effect, an action define or a rule.</summary>
+        public Task display(object editObject) => _actionNodeGraph.display(editObject);
     }
 }

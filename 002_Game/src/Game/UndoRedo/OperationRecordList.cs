@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Game.UndoRedo
+{
+    /// <summary>An edit that can be taken back and done again.</summary>
+    public interface IOperation
+    {
+        Task undo();
+        Task redo();
+    }
+
+    /// <summary>
+    /// The edits in the order they were made. Undo takes back the last one not yet taken back; redo does it again.
+    /// A new edit drops the ones taken back.
+    /// </summary>
+    public class OperationRecordList
+    {
+        private readonly List<IOperation> _records = new List<IOperation>();
+        private int _count;
+
+        public void add(IOperation operation)
+        {
+            _records.RemoveRange(_count, _records.Count - _count);
+            _records.Add(operation);
+            _count = _records.Count;
+        }
+
+        public Task undo()
+        {
+            if (_count == 0) return Task.CompletedTask;
+            _count--;
+            return _records[_count].undo();
+        }
+
+        public Task redo()
+        {
+            if (_count == _records.Count) return Task.CompletedTask;
+            _count++;
+            return _records[_count - 1].redo();
+        }
+
+        public void clear()
+        {
+            _records.Clear();
+            _count = 0;
+        }
+    }
+}
