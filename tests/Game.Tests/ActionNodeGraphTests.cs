@@ -1,9 +1,11 @@
+using System.IO;
 using System.Linq;
 using Controllers;
 using TouhouCardEngine;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Host.Program;
 
 namespace Game.Tests
 {
@@ -37,6 +39,46 @@ namespace Game.Tests
         }
 
         static void click(Component root, string button) => root.GetComponentsInChildren<Button>().Single(b => b.name == button).onClick.Invoke();
+
+        const string GRAPH = "MainSceneCtrl/_cardEditor/_graphEditor/_actionNodeGraph/_ui/";
+
+        static void act(params string[] commands)
+        {
+            foreach (var command in commands)
+                run(command.Replace("~", GRAPH));
+        }
+
+        /// <summary>From the menu: a new pool, a card with an effect whose graph is a for-loop (3 times) setting the
+        /// current player's gem to the repeat count; saved, reloaded after a restart and run.</summary>
+        [Fact]
+        public void effectGraphMadeInTheEditorRunsAfterRestart()
+        {
+            startGame();
+            act("click MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/_editorButton", "click MainSceneCtrl/_editor/_cardPoolListObj/_addCardPoolButton");
+            until(() => find("MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton") != null);
+            act("click MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton");
+            until(() => find("MainSceneCtrl/_cardEditor/_addEffectButton") != null);
+            act("click MainSceneCtrl/_cardEditor/_addEffectButton", "click MainSceneCtrl/_cardEditor/_effectListItemTemplate(Clone)/_button",
+                "type ~_nodeInput 212002", "click ~_addNodeButton", "type ~_nodeInput 201002", "click ~_addNodeButton",
+                "type ~_nodeInput 101005", "click ~_addNodeButton", "wait 3",
+                "click ~_nodeList/Node1/_portList/Out_action/_button", "click ~_nodeList/Node2/_portList/In_enter/_button",
+                "click ~_nodeList/Node3/_portList/Out_return/_button", "click ~_nodeList/Node2/_portList/In_player/_button",
+                "click ~_nodeList/Node1/_portList/Out_repeatTime/_button", "click ~_nodeList/Node2/_portList/In_value/_button",
+                "type ~_nodeList/Node1/_portList/In_count/_valueInput 3", "type ~_nodeList/Node2/_portList/In_propName/_valueInput Gem",
+                "click MainSceneCtrl/_cardEditor/_saveButton", "click MainSceneCtrl/_cardEditor/_closeButton", "wait 3",
+                "click MainSceneCtrl/_editor/_editCardPoolPanelObj/_saveCardPoolButton");
+            until(() => Directory.Exists(Path.Combine(dataPath, "data", "CardPools")) && Directory.GetFiles(Path.Combine(dataPath, "data", "CardPools")).Length == 1);
+
+            var card = startGame().game.card;
+            until(() => card.getLocalCardPoolInfos().Count() == 1);
+            var (_, pool) = wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(card.getLocalCardPoolInfos().Single().cardPoolId)));
+            var graph = pool.cardDefineList.Single().getGeneratedEffects().Single().graph;
+            var player = new Player();
+            var game = new CardEngine(1, player) { currentPlayer = player };
+            var loop = graph.nodes.OfType<ActionNode>().Single(n => n.defineRef.defineId == 212002);
+            Assert.True(game.runActions(new Flow(), loop.getInputPort<ControlInput>("enter")).Wait(5000));
+            Assert.Equal(3, player.getProp("Gem"));
+        }
 
         [Fact]
         public void pastedNodesGetNewIdsAndKeepOnlyTheirOwnConnection()
