@@ -18,8 +18,9 @@ namespace Host
 
         /// <summary>
         /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
-        /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, hint texts in their
-        /// frames, the recovery panel's controls in its two stages, the editor's screen on the editor's object.
+        /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, the lobby on its networking
+        /// page, hint texts in their frames, the recovery panel's controls in its two stages, the lobby's rule list and
+        /// password dialog, the editor's screen on the editor's object.
         /// </summary>
         public static void start()
         {
@@ -39,6 +40,7 @@ namespace Host
                 scene.transform.Find("_editor").gameObject.AddComponent<UI.EditorPanel>();
             });
             Scenes.place(typeof(Controllers.MainSceneCtrl), "_menu", "_game/_ui/_mainUI/_mainMenu");
+            Scenes.place(typeof(Controllers.MainSceneCtrl), "_lan", "_game/_ui/_mainUI/_networkingPage");
             foreach (var (owner, frame, fields) in new[]
             {
                 (typeof(UI.PlayerInfoEditPanel), "_hintObj", new[] { "_hintText" }),
@@ -52,8 +54,17 @@ namespace Host
                     "_saveCardPoolButton", "_exportCardPoolButton", "_deleteCurCardPoolButton", "_returnToCardPoolViewButton", "_newCardButton", "_pasteCardButton",
                     "_ruleTypeDropdown", "_addRuleButton", "_ruleListRoot", "_ruleListItemTemplate", "_createEventRuleDialog",
                     "_dependencyListRoot", "_dependencyListItemTemplate", "_addCardPoolDepButton", "_updateCardPoolDepsButton" }),
+                (typeof(UI.CardPoolEditor), "_cardPoolViewPanelObj", new[] { "_cardPoolViewPanelCtrl", "_cancelCardPoolSelectButton" }),
+                (typeof(UI.CardPropertiesFoldout), "_contentsObj", new[] { "_propItemsRoot" }),
+                (typeof(UI.EditorCardListItem), "_countGameObject", new[] { "_countText" }),
+                (typeof(UI.CreatePropertyItemDialog), "_errorTipObj", new[] { "_errorTipText" }),
+                (typeof(UI.CreateActionPortDefineDialog), "_errorTipObj", new[] { "_errorTipText" }),
+                (typeof(UI.LANPanel), ".", new[] { "_roomList" }),
+                (typeof(UI.LANPanel), "_roomRuleDropdownList", new[] { "_customRuleButton", "_homebrewRuleButton" }),
+                (typeof(UI.LANPanel), "_passwordDialog", new[] { "_passwordInput", "_passwordConfirmButton", "_passwordCancelButton" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
+            Scenes.place(typeof(UI.CardPropertiesFoldout), "_propItemTemplate", "_contentsObj/_propItemTemplate", typeof(UI.PropertyItemField));
             Scenes.load(LOADING_SCENE, true);
         }
 

@@ -32,6 +32,13 @@ namespace UnityEngine
             }
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
+
+        /// <summary>Fills the list (cleared first) with the components, as Unity's list form does.</summary>
+        public void GetComponentsInParent<T>(bool includeInactive, System.Collections.Generic.List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponentsInParent<T>(includeInactive));
+        }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

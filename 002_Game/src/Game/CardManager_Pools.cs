@@ -501,16 +501,16 @@ namespace Game
         {
             var nodes = generated.actionGraph.nodes.Select(SerializeHelper.ToSerializable).ToList();
             var json = JsonHelper.toJson(nodes, false);
-            return new GeneratedActionDefine()
+            var clone = new GeneratedActionDefine()
             {
                 defineId = generated.defineId,
                 cardPoolId = cardPoolId,
                 type = generated.type,
                 name = generated.name,
-                inputs = generated.inputs.ToArray(),
-                outputs = generated.outputs.ToArray(),
                 actionGraph = SerializableNode.toGraph(JsonHelper.fromJson<List<SerializableNode>>(json), getLocalNodeDefiner()),
             };
+            clone.setPorts(generated.inputs.Where(p => p.type != typeof(ControlInput)).ToArray(), generated.outputs.Where(p => p.type != typeof(ControlInput)).ToArray());
+            return clone;
         }
 
         /// <summary>Copies a buff into a local pool under a new id, with its skins and the texts they use.</summary>
