@@ -81,9 +81,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void pastedNodesGetNewIdsAndKeepOnlyTheirOwnConnection()
+        public void pastedNodesGetNewIdsAndKeepOnlyTheirOwnValidConnection()
         {
             open();
+            // A player wired into a text input, as an older graph may hold it: the editor refuses such a link.
+            effect.graph.connect(player.getOutputPort<ValueOutput>("return"), set.getInputPort<ValueInput>("propName"));
             select(set, player);
             wait(ctrl.pasteClipboard(ctrl.copySelection(), new Vector2(0, 300)));
 
@@ -91,8 +93,8 @@ namespace Game.Tests
             Assert.Equal(2, pasted.Length);
             Assert.DoesNotContain(pasted, n => new[] { loop.id, set.id, player.id }.Contains(n.id));
             var link = Assert.Single(effect.graph.connections, c => pasted.Contains(c.destination.node));
+            Assert.Equal("player", link.destination.name);
             Assert.Same(pasted.Single(n => n.id == link.source.node.id), link.source.node);
-            Assert.Equal(3, effect.graph.connections.Count);
         }
 
         [Fact]

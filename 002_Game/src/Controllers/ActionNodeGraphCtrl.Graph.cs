@@ -51,13 +51,13 @@ namespace Controllers
         private void Awake()
         {
             _ui.onBackClick += () => hide();
-            _ui.onAddNodeClick += text => _ = addNode(text);
+            _ui.onAddNodeClick += async text => await addNode(text);
             _ui.onCopyClick += () =>
             {
                 var clipboard = copySelection();
                 if (clipboard != null) scene.editor.nodeClipboard = clipboard;
             };
-            _ui.onPasteClick += () => _ = pasteClipboard(scene.editor.nodeClipboard);
+            _ui.onPasteClick += async () => await pasteClipboard(scene.editor.nodeClipboard);
             _ui.onDeleteClick += deleteSelection;
             _ui.onUndoClick += async () => { await _recordList.undo(); callOnEdited(); };
             _ui.onRedoClick += async () => { await _recordList.redo(); callOnEdited(); };

@@ -572,7 +572,7 @@ namespace Controllers
 
             foreach (NodeConnection connection in clipGraph.connections)
             {
-                if (IsInvalidConnection(connection)) continue;
+                if (IsInvalidConnection(connection)) { graph.connections.Remove(connection); continue; }
 
                 connectPorts4UI(connection.source, connection.destination);
                 addOperationRecord(new ConnectOperation(this, connection));
