@@ -34,3 +34,9 @@ namespace TouhouCardEngine.Interfaces.Requests
     /// <summary>Placeholder so the namespace exists.</summary>
     internal static class CardEngineLibrary { }
 }
+
+namespace TouhouCardEngine.Interfaces.FlowNodes
+{
+    /// <summary>Placeholder so the namespace exists.</summary>
+    internal static class CardEngineLibrary { }
+}
