@@ -9,6 +9,10 @@ namespace TouhouCardEngine
     public class ActionDefine
     {
         public int defineId { get; set; }
+        public string category { get; set; }
+        /// <summary>Whether the action is kept only for old graphs, and what the library says about it.</summary>
+        public bool isObsolete { get; protected set; }
+        public string obsoleteMessage { get; protected set; }
         public long cardPoolId { get; set; }
         public NodeDefineType type { get; set; }
         public string name { get; set; }

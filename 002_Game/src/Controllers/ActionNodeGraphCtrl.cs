@@ -246,10 +246,10 @@ namespace Controllers
                 backText = game.lang._("返回"),
                 graphTypeNames = game.editor.getEditorPortTypeNames(),
                 graphTypeValues = typeValues,
-                eventNames = eventEditorNames,
-                eventValues = eventReferences,
-                eventTriggerTimeNames = eventTriggerTimeEditorNames,
-                eventTriggerTimeValues = eventTriggerTimes,
+                eventNames = scene.editor.eventEditorNames,
+                eventValues = scene.editor.eventReferences,
+                eventTriggerTimeNames = scene.editor.eventTriggerTimeEditorNames,
+                eventTriggerTimeValues = scene.editor.eventTriggerTimes,
                 cardTypeNames = game.editor.getCardTypeNames(),
                 cardTypeValues = cardTypeValues,
                 buffValues = game.editor.getBuffReferenceRecursions(),
@@ -572,7 +572,7 @@ namespace Controllers
 
             foreach (NodeConnection connection in clipGraph.connections)
             {
-                if (IsInvalidConnection(connection)) continue;
+                if (IsInvalidConnection(connection)) { graph.connections.Remove(connection); continue; }
 
                 connectPorts4UI(connection.source, connection.destination);
                 addOperationRecord(new ConnectOperation(this, connection));

@@ -18,6 +18,7 @@ namespace UI
 
         [SerializeField] private CardPropertiesFoldout _propertiesFoldout;
         [SerializeField] private Button _addPropertyButton;
+        [SerializeField] private Button _addEffectButton;
         [SerializeField] private CreatePropertyItemDialog _createPropertyItemDialog;
         [SerializeField] private Button _copyButton;
         [SerializeField] private Button _newBuffButton;
@@ -45,6 +46,13 @@ namespace UI
             _propertiesFoldout.updateItems(items);
         }
 
+        private void onClickAddEffectButton()
+        {
+            card.effectList.Add(new GeneratedActiveEffect());
+            refreshEffects();
+            markUnsaved();
+        }
+
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
             int index = cardPool.cardDefineList.FindIndex(c => c.id == card.id);
@@ -63,6 +71,7 @@ namespace UI
             _propertiesFoldout.onPropValueChanged += onPropValueChanged;
             _propertiesFoldout.onClickPropButton += onClickPropButton;
             _addPropertyButton.onClick.AddListener(onClickAddPropertyButton);
+            _addEffectButton.onClick.AddListener(onClickAddEffectButton);
             _createPropertyItemDialog.setTypes(new[] { ActionNodeValueType.integer, ActionNodeValueType.cardReference, ActionNodeValueType.buffReference }, new[] { "整数", "卡牌", "增益" }.Select(n => game.lang._(n)).ToArray());
             _createPropertyItemDialog.onConfirm += onConfirmCreateProperty;
             _createPropertyItemDialog.hide();
