@@ -19,7 +19,7 @@ namespace Host
         /// <summary>
         /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
         /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, hint texts in their
-        /// frames, the recovery panel's controls in its two stages.
+        /// frames, the recovery panel's controls in its two stages, the workshop's controls on its pages and panels.
         /// </summary>
         public static void start()
         {
@@ -36,6 +36,21 @@ namespace Host
                 (typeof(UI.RecoverPanel), "_hint", new[] { "_hintText" }),
                 (typeof(UI.RecoverPanel), "_container1RectTransform", new[] { "_emailInput", "_captchaInput", "_captchaImage", "_captchaButton", "_backButton", "_commitButton" }),
                 (typeof(UI.RecoverPanel), "_container2RectTransform", new[] { "_backButton2" }),
+                (typeof(UI.WorkshopPanel), "_browsePage", new[] { "_sortDropdown", "_searchInput", "_homeButton", "_mineButton", "_refreshButton", "_viewingUserText", "_loadingObject", "_warningObject", "_prevPageButton", "_nextPageButton", "_pageText" }),
+                (typeof(UI.WorkshopPanel), "_browsePage/_hotList", new[] { "_hotItemTemplate" }),
+                (typeof(UI.WorkshopPanel), "_browsePage/_browseList", new[] { "_browseItemTemplate" }),
+                (typeof(UI.WorkshopPanel), "_cardPoolDetailsPage", new[] { "_cardPoolNameText", "_cardPoolImage", "_deleteButton", "_creatorButton", "_stateText", "_cardPoolInfoTabButton", "_cardPoolCommentsTabButton", "_cardPoolInfoTab", "_cardPoolComments" }),
+                (typeof(UI.WorkshopPanel), "_cardPoolDetailsPage/_cardPoolInfoTab", new[] { "_cardPoolDetailsText", "_reviewsText" }),
+                (typeof(Controllers.WorkshopCtrl), "_ui/_cardPoolDetailsPage/_cardPoolInfoTab", new[] { "_cardPreviewList" }),
+                (typeof(UI.WorkshopPanel), "_cardDetailsPage", new[] { "_cardInfoTabButton", "_cardCommentsTabButton", "_cardInfoTab", "_cardComments" }),
+                (typeof(UI.WorkshopPanel), "_cardDetailsPage/_cardInfoTab", new[] { "_cardText", "_cardImage", "_characterImage" }),
+                (typeof(UI.WorkshopPanel), "_cardDetailsPage/_cardInfoTab/_sounds", new[] { "_soundTemplate" }),
+                (typeof(UI.WorkshopPanel), "_selectUploadPoolPanel", new[] { "_selectUploadPoolCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_selectUploadPoolPanel/_pools", new[] { "_selectUploadPoolTemplate" }),
+                (typeof(UI.WorkshopPanel), "_uploadPoolPanel", new[] { "_uploadPoolImage", "_uploadPoolText", "_descriptionInput", "_agreeRuleToggle", "_ruleViewButton", "_uploadConfirmButton", "_uploadCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_rulePanel", new[] { "_ruleText", "_ruleCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_commentDialog", new[] { "_commentInput", "_positiveToggle", "_submitCommentButton", "_commentDialogCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_downloadButton", new[] { "_downloadButtonText" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
             Scenes.load(LOADING_SCENE, true);

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace NitoriNetwork.Common
 {
-    public class ClientLogic
+    public partial class ClientLogic
     {
         readonly GameServer server;
         public ClientLogic(GameServer server)

@@ -11,7 +11,7 @@ using UnityEngine;
 namespace NitoriNetwork.Common
 {
     /// <summary>Every refusal is a NetClientException carrying the server's message.</summary>
-    public class GameServer
+    public partial class GameServer
     {
         public const string UNAUTHORIZED = "unauthorized";
         public const string STEAM_NOT_ASSOCIATED = "steamid is not associated";

@@ -31,12 +31,13 @@ namespace Controllers
         internal EditorCtrl editor => _editor;
 
         /// <summary>
-        /// The scene opens on the main menu page.
+        /// The scene opens on the main menu page; the workshop waits hidden until the menu opens it.
         /// </summary>
         void Start()
         {
             game.ui.mainUI.display(game.ui.mainUI.MainMenu);
             menu.display();
+            workshop.hide();
         }
     }
 }

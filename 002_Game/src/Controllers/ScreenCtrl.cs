@@ -47,17 +47,12 @@ namespace Controllers
         public Task display() => setVisible();
     }
 
-    // Until LANPanelCtrl.cs, WorkshopCtrl.cs and EditorCtrl.cs build, the menu opens these bare screens
+    // Until LANPanelCtrl.cs and EditorCtrl.cs build, the menu opens these bare screens
     // under their names; each class below goes when its file is brought into the build.
 
     class LANPanelCtrl : ScreenCtrl
     {
         public void display(bool online) => setVisible();
-    }
-
-    class WorkshopCtrl : ScreenCtrl
-    {
-        public Task display() => setVisible();
     }
 
     class EditorCtrl : ScreenCtrl

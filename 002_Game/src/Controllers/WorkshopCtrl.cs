@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Game;
+using MukioI18n;
 using TouhouCardEngine;
 using TouhouCardEngine.Shared;
 using TouhouHeartstone;
@@ -1611,7 +1613,7 @@ namespace Controllers
         {
             var poolResources = Game.CardManager.getCardPoolResources(poolInfo, cardPool);
             int downloadedCount = 0;
-            int resourceCount = poolResources.Length;
+            int resourceCount = workshopInfo.Resources.Count() + 1;
 
             var resources = workshopInfo.Resources.Prepend(workshopInfo.CoverImage);
             foreach (var resId in resources)
@@ -1648,7 +1650,7 @@ namespace Controllers
             }
             var path = await game.card.saveResourceBytes(poolInfo.cardPoolId, bytes, resType, resId, extension);
             // Each saved path is recorded for rollback by deleteDownloadedFiles.
-            _downloadedResources.Add(path);
+            _downloadedResources.Add(game.card.getFullResourcePath(poolInfo, resType, path));
         }
 
         void deleteDownloadedFiles()
@@ -1804,9 +1806,10 @@ namespace Controllers
                 // The pool lookup cache is cleared on every page load, so states such as reviewing
                 // or deleted are re-read from the server.
                 _cardPoolCacheDict.Clear();
-                // Old browse items are cleared right away, so they cannot be clicked while the new
-                // page loads.
+                // Old hot and browse items are cleared right away, so they cannot be clicked while the
+                // new page loads.
                 _ui.updateBrowseCardPools(Array.Empty<WorkshopCardPoolItemViewData>());
+                _ui.updateHotCardPools(Array.Empty<WorkshopCardPoolItemViewData>());
                 await loadPage(_page, _sorting);
                 var cardPoolItems = await getCurrentPageViewData();
                 // Page 0 of a hot sort fills the ranked hot list. All other pages fill the regular
@@ -2031,7 +2034,7 @@ namespace Controllers
 
         bool isHotBrowse(Sorting sorting)
         {
-            return sorting == Sorting.Rating || sorting == Sorting.Hottest;
+            return _viewingUser < 0 && (sorting == Sorting.Rating || sorting == Sorting.Hottest);
         }
         #endregion
 

@@ -31,6 +31,8 @@ namespace Game
         public CardManager card => _card;
         [SerializeField] private NetworkingManager _network;
         public NetworkingManager network => _network;
+        [SerializeField] private EditorManager _editor;
+        public EditorManager editor => _editor;
         [SerializeField] private TutorialManager _tutorial;
         public TutorialManager tutorial => _tutorial;
     }

@@ -9,7 +9,7 @@ namespace Game
     /// The game's side of the server connection: account requests, the remembered account and the
     /// session kept in PlayerPrefs, and the login again with that session (or Steam) at start.
     /// </summary>
-    public class NetworkingManager : Manager
+    public partial class NetworkingManager : Manager
     {
         const string PREF_REMEMBER_ACCOUNT = "RememberAccount";
         const string PREF_REMEMBERED_ACCOUNT = "RememberedAccount";

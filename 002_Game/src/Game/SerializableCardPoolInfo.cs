@@ -33,6 +33,8 @@ namespace Game
         public List<LocalizedString> names = new List<LocalizedString>();
         [Key(9)]
         public List<LocalizedResource> images = new List<LocalizedResource>();
+        [Key(10)]
+        public List<CardPoolReference> dependencies = new List<CardPoolReference>();
 
         public SerializableCardPoolInfo() { }
         public SerializableCardPoolInfo(Controllers.CardPoolInfo info)
@@ -47,6 +49,7 @@ namespace Game
             soundsDir = info.soundsDir;
             names = info.localizedStrings.Select(s => s.Clone()).ToList();
             images = info.localizedResources.Select(r => r.Clone()).ToList();
+            dependencies = info.dependencyRefs?.Select(d => new CardPoolReference(d.cardPoolId, d.version)).ToList() ?? new List<CardPoolReference>();
         }
         public Controllers.CardPoolInfo toInfo()
         {
@@ -62,6 +65,7 @@ namespace Game
                 soundsDir = soundsDir,
                 localizedStrings = names?.Select(s => s.Clone()).ToList() ?? new List<LocalizedString>(),
                 localizedResources = images?.Select(r => r.Clone()).ToList() ?? new List<LocalizedResource>(),
+                dependencyRefs = dependencies?.Select(d => new CardPoolReference(d.cardPoolId, d.version)).ToArray(),
             };
         }
     }

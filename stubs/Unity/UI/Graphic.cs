@@ -3,6 +3,7 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : EventSystems.UIBehaviour
     {
+        public Color color { get; set; } = Color.white;
         /// <summary>Nothing is drawn, so a tint has nothing to fade.</summary>
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { }
     }
