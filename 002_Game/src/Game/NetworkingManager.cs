@@ -22,6 +22,7 @@ namespace Game
         void Awake()
         {
             logic = new ClientLogic(new GameServer());
+            logic.RoomListChanged += list => onRoomListChanged?.Invoke(list);
         }
 
         /// <summary>
