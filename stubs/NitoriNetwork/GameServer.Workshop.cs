@@ -66,9 +66,24 @@ namespace NitoriNetwork.Common
 
         bool isResourceStored(string id) => Directory.Exists(workshopFolder) && Directory.GetDirectories(workshopFolder).Any(d => File.Exists(Path.Combine(d, id)));
 
-        Account member(string session)
+        /// <summary>
+        /// The account of a session that server.json still holds: a session another program on this machine ended
+        /// (a logout) has expired here too.
+        /// </summary>
+        Account user(string session)
         {
             var account = bySession(session);
+            if (!JsonSerializer.Deserialize<Data>(File.ReadAllText(file), json).sessions.ContainsKey(session))
+            {
+                data.sessions.Remove(session);
+                throw refuse(UNAUTHORIZED);
+            }
+            return account;
+        }
+
+        Account member(string session)
+        {
+            var account = user(session);
             if (account.guest) throw refuse("guest is not allowed");
             return account;
         }
@@ -134,14 +149,14 @@ namespace NitoriNetwork.Common
 
         internal WorkshopCardPoolInfo getCardPool(string session, long id, long version)
         {
-            bySession(session);
+            user(session);
             return copy(findPool(id, version).info);
         }
 
         /// <summary>An uploaded file by extension ("cardpool" for a pool's file) and id; fetching a pool file counts a download.</summary>
         internal byte[] getResource(string session, string ext, string id)
         {
-            bySession(session);
+            user(session);
             var path = resourcePath(ext, id);
             if (!File.Exists(path)) throw refuse("resource not found");
             if (ext == "cardpool" && workshop.pools.FirstOrDefault(p => p.info.ContentID == id) is WorkshopPool pool)
@@ -160,20 +175,20 @@ namespace NitoriNetwork.Common
 
         internal WorkshopRating getRating(string session, long poolId, int? cardId)
         {
-            bySession(session);
+            user(session);
             return rating(poolId, cardId);
         }
 
         internal WorkshopCardPoolReview[] getReviews(string session, long id, long version)
         {
-            bySession(session);
+            user(session);
             return copy(findPool(id, version).reviews.ToArray());
         }
 
         /// <summary>Newest first.</summary>
         internal WorkshopComment[] getComments(string session, long poolId, int? cardId, int offset, int count)
         {
-            bySession(session);
+            user(session);
             return workshop.comments.Where(c => c.pool == poolId && c.card == cardId).Reverse().Skip(offset).Take(count).ToArray();
         }
 
@@ -188,7 +203,7 @@ namespace NitoriNetwork.Common
 
         internal void deleteCardPool(string session, long id, long version)
         {
-            var account = bySession(session);
+            var account = user(session);
             var pool = findPool(id, version);
             if (pool.info.Author != account.uid) throw refuse("permission denied");
             pool.info.State = WorkshopCardPoolState.Deleted;
@@ -198,14 +213,14 @@ namespace NitoriNetwork.Common
         /// <summary>Every version a user uploaded, deleted ones too.</summary>
         internal WorkshopCardPoolInfo[] getUserCardPools(string session, long uid, int offset, int count, string sort)
         {
-            bySession(session);
+            user(session);
             return page(workshop.pools.Where(p => p.info.Author == uid), offset, count, sort);
         }
 
         /// <summary>The passed pools whose name or description holds the filter.</summary>
         internal WorkshopCardPoolInfo[] searchCardPools(string session, int offset, int count, string filter, string sort)
         {
-            bySession(session);
+            user(session);
             var pools = workshop.pools.Where(p => p.info.State == WorkshopCardPoolState.Pass);
             if (!string.IsNullOrEmpty(filter))
                 pools = pools.Where(p => (p.info.Name ?? "").Contains(filter, StringComparison.OrdinalIgnoreCase) || (p.info.Description ?? "").Contains(filter, StringComparison.OrdinalIgnoreCase));
