@@ -5,7 +5,7 @@ namespace Controllers
 {
     /// <summary>
     /// What is known of a card pool before its contents are read: its id, its version (the edit time), the
-    /// format it was saved in, the pools it depends on, and its name and cover image in each language.
+    /// format it was saved in, and its name and cover image in each language.
     /// </summary>
     public class CardPoolInfo : ICardPoolReference
     {
@@ -17,10 +17,10 @@ namespace Controllers
         public string imageResPathKey;
         public string texturesDir;
         public string soundsDir;
-        /// <summary>The pools, at their versions, whose cards this pool uses; null for none.</summary>
-        public CardPoolReference[] dependencyRefs;
         public List<LocalizedString> localizedStrings = new List<LocalizedString>();
         public List<LocalizedResource> localizedResources = new List<LocalizedResource>();
+        /// <summary>The pool versions this pool's cards may use; null for none.</summary>
+        public CardPoolReference[] dependencyRefs;
         long ICardPoolReference.CardPoolID => cardPoolId;
         int ICardPoolReference.CardPoolVersion => editTime;
         public string getCardPoolName(string language) => LocalizeHelper.localize(localizedStrings, cardPoolNameKey, language);

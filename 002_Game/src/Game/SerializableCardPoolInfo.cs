@@ -34,7 +34,9 @@ namespace Game
         [Key(9)]
         public List<LocalizedResource> images = new List<LocalizedResource>();
         [Key(10)]
-        public List<CardPoolReference> dependencies = new List<CardPoolReference>();
+        public long[] dependencyIds;
+        [Key(11)]
+        public int[] dependencyVersions;
 
         public SerializableCardPoolInfo() { }
         public SerializableCardPoolInfo(Controllers.CardPoolInfo info)
@@ -49,7 +51,8 @@ namespace Game
             soundsDir = info.soundsDir;
             names = info.localizedStrings.Select(s => s.Clone()).ToList();
             images = info.localizedResources.Select(r => r.Clone()).ToList();
-            dependencies = info.dependencyRefs?.Select(d => new CardPoolReference(d.cardPoolId, d.version)).ToList() ?? new List<CardPoolReference>();
+            dependencyIds = info.dependencyRefs?.Select(d => d.id).ToArray();
+            dependencyVersions = info.dependencyRefs?.Select(d => d.version).ToArray();
         }
         public Controllers.CardPoolInfo toInfo()
         {
@@ -65,7 +68,7 @@ namespace Game
                 soundsDir = soundsDir,
                 localizedStrings = names?.Select(s => s.Clone()).ToList() ?? new List<LocalizedString>(),
                 localizedResources = images?.Select(r => r.Clone()).ToList() ?? new List<LocalizedResource>(),
-                dependencyRefs = dependencies?.Select(d => new CardPoolReference(d.cardPoolId, d.version)).ToArray(),
+                dependencyRefs = dependencyIds?.Select((id, i) => new CardPoolReference(id, dependencyVersions[i])).ToArray(),
             };
         }
     }
