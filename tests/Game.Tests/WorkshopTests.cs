@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using NitoriNetwork.Common;
-using TouhouCardEngine;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -38,8 +37,7 @@ namespace Game.Tests
             }
         }
 
-        static GameObject at(string path) => find(path);
-        static string text(string path) => at(path).GetComponent<Text>().text;
+        static string text(string path) => find(path).GetComponent<Text>().text;
         static bool shown(string path)
         {
             try { return find(path).activeInHierarchy; } catch (ArgumentException) { return false; }
