@@ -57,12 +57,7 @@ namespace NitoriNetwork.Common
         /// <summary>What leaves the server is a copy, as if it went over the wire.</summary>
         static T copy<T>(T value) => JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(value, json), json);
 
-        string resourcePath(string ext, string id)
-        {
-            if (string.IsNullOrEmpty(ext) || string.IsNullOrEmpty(id) || ext.Any(c => !char.IsLetterOrDigit(c)) || id.Any(c => !char.IsLetterOrDigit(c) && c != '_' && c != '-'))
-                throw refuse("invalid resource");
-            return Path.Combine(workshopFolder, ext, id);
-        }
+        string resourcePath(string ext, string id) => Path.Combine(workshopFolder, ext, id);
 
         bool isResourceStored(string id) => Directory.Exists(workshopFolder) && Directory.GetDirectories(workshopFolder).Any(d => File.Exists(Path.Combine(d, id)));
 
@@ -196,7 +191,6 @@ namespace NitoriNetwork.Common
         {
             var account = member(session);
             if (!workshop.pools.Any(p => p.info.ID == poolId)) throw refuse("card pool not found");
-            if (string.IsNullOrWhiteSpace(content)) throw refuse("empty comment");
             workshop.comments.Add(new WorkshopComment { pool = poolId, card = cardId, uid = account.uid, content = content, createdAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
             saveWorkshop();
         }
