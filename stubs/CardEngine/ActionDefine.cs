@@ -14,6 +14,7 @@ namespace TouhouCardEngine
         public string name { get; set; }
         public PortDefine[] inputs { get; protected set; } = Array.Empty<PortDefine>();
         public PortDefine[] outputs { get; protected set; } = Array.Empty<PortDefine>();
+        public string editorName => name;
 
         /// <summary>Runs the node once and gives the values of the outputs the runtime writes (return value, C# out parameters).</summary>
         internal virtual Task<Dictionary<ValueOutput, object>> invoke(CardEngine game, Flow flow, ActionNode node, Dictionary<ValueOutput, object> cache)

@@ -7,6 +7,8 @@ namespace TouhouCardEngine
 {
     public class ActionGraph
     {
+        /// <summary>Set before graphs are copied; the stand-in's copies take the definer they are given, so nothing here reads it.</summary>
+        public static INodeDefiner defaultNodeDefiner { get; set; }
         public Node[] nodeList = Array.Empty<Node>();
         public IEnumerable<Node> nodes => nodeList;
         public List<NodeConnection> connections { get; } = new List<NodeConnection>();

@@ -9,8 +9,6 @@ namespace TouhouCardEngine
     {
         public ActionGraph actionGraph = new ActionGraph();
         public string fullKeyWithBrace => "{" + name + "}";
-        public string editorName => name;
-
         /// <summary>Declares the value ports of the action's node (an action also gets enter and exit): its inputs come out of
         /// the graph's entry node, and what reaches the graph's return node comes out on its outputs.</summary>
         public void setPorts(PortDefine[] inputs, PortDefine[] outputs)

@@ -1,5 +1,6 @@
 // Placeholder for the namespaces of the HSV colour pickers, the UMath, GameCore and SBoxApi libraries, the pooled
-// collections package, DOTween, and the SPIAN, AsPackage and Framework libraries, which the game only imports.
+// collections package, DOTween, the SPIAN, AsPackage and Framework libraries and the gallery plugin's MukioPlugins
+// namespace, which the game only imports.
 namespace HSVPicker { internal static class HSVPickerLibrary { } }
 namespace UMath { internal static class UMathLibrary { } }
 namespace GameCore { internal static class GameCoreLibrary { } }
@@ -10,3 +11,4 @@ namespace DG.Tweening { internal static class DOTweenLibrary { } }
 namespace SPIAN { internal static class SPIANLibrary { } }
 namespace AsPackage { internal static class AsPackageLibrary { } }
 namespace Framework { internal static class FrameworkLibrary { } }
+namespace MukioPlugins.NativeGallery { internal static class NativeGalleryLibrary { } }

@@ -1,4 +1,4 @@
-using Controllers.UI;
+using UI;
 using Game;
 using MukioI18n;
 using MukioPlugins.NativeGallery;
@@ -892,7 +892,7 @@ namespace Controllers
       var ls = poolInfo.getLocalizedString(poolInfo.cardPoolNameKey);
       if(ls==null)
       {
-        return false;
+        return poolInfo.cardPoolNameKey != null && Path.GetInvalidFileNameChars().Intersect(poolInfo.cardPoolNameKey).Count()>0;
       }
       // The pool name is likely used as a file name on save, so any translation holding a
       // character invalid in file names blocks saving.
@@ -1516,11 +1516,11 @@ namespace Controllers
     }
     private void startWaiting()
     {
-      scene.waitingBlocker.addWaitingTask(Controllers.UI.WaitingTask.Editor, null, false);
+      scene.waitingBlocker.addWaitingTask(WaitingTask.Editor, null, false);
     }
     private void endWaiting()
     {
-      scene.waitingBlocker.removeWaitingTask(Controllers.UI.WaitingTask.Editor);
+      scene.waitingBlocker.removeWaitingTask(WaitingTask.Editor);
     }
     private void startCardPoolListWaiting()
     {

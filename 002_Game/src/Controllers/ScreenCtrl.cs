@@ -47,12 +47,4 @@ namespace Controllers
     {
         public Task display() => setVisible();
     }
-
-    // Until EditorCtrl.cs builds, the menu opens this bare screen under its name; the class below goes
-    // when its file is brought into the build.
-
-    class EditorCtrl : ScreenCtrl
-    {
-        public void display(bool switchToView, int cardPoolIndex, bool reloadCardPool) => setVisible();
-    }
 }

@@ -497,13 +497,11 @@ namespace Game
                 .Select(s => JsonHelper.fromJson<SerializableBuffSkin>(JsonHelper.toJson(new SerializableBuffSkin(s), false)).toSkin()).ToArray();
         }
 
-        public ActionDefine cloneActionDefine(long cardPoolId, ActionDefine define)
+        public GeneratedActionDefine cloneActionDefine(long cardPoolId, GeneratedActionDefine generated)
         {
-            if (!(define is GeneratedActionDefine generated))
-                return define;
             var nodes = generated.actionGraph.nodes.Select(SerializeHelper.ToSerializable).ToList();
             var json = JsonHelper.toJson(nodes, false);
-            return new GeneratedActionDefine()
+            var clone = new GeneratedActionDefine()
             {
                 defineId = generated.defineId,
                 cardPoolId = cardPoolId,
@@ -511,6 +509,8 @@ namespace Game
                 name = generated.name,
                 actionGraph = SerializableNode.toGraph(JsonHelper.fromJson<List<SerializableNode>>(json), getLocalNodeDefiner()),
             };
+            clone.setPorts(generated.inputs.Where(p => p.type != typeof(ControlInput)).ToArray(), generated.outputs.Where(p => p.type != typeof(ControlInput)).ToArray());
+            return clone;
         }
 
         /// <summary>Copies a buff into a local pool under a new id, with its skins and the texts they use.</summary>

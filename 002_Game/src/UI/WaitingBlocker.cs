@@ -7,6 +7,7 @@ namespace UI
     public enum WaitingTask
     {
         UserAccount,
+        Editor,
         LoadWorkshop,
     }
 
