@@ -14,7 +14,7 @@ namespace TouhouHeartstone
         /// <summary>The defines made while a game runs (clones and conjoined defines): only these may be changed.</summary>
         static readonly ConditionalWeakTable<CardDefine, object> editables = new ConditionalWeakTable<CardDefine, object>();
 
-        public static int getCost(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.COST));
+        public static int getCost(this CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.COST));
         public static int getAttack(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.ATTACK));
         public static int getLife(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.LIFE));
         public static int getSpellDamage(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.SPELL_DAMAGE));

@@ -20,7 +20,7 @@ namespace Host
         /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
         /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, the lobby on its networking
         /// page, hint texts in their frames, the recovery panel's controls in its two stages, the lobby's rule list and
-        /// password dialog, the editor's screen on the editor's object.
+        /// password dialog, the editor's screen on the editor's object, the workshop's controls on its pages and panels.
         /// </summary>
         public static void start()
         {
@@ -62,6 +62,21 @@ namespace Host
                 (typeof(UI.LANPanel), ".", new[] { "_roomList" }),
                 (typeof(UI.LANPanel), "_roomRuleDropdownList", new[] { "_customRuleButton", "_homebrewRuleButton" }),
                 (typeof(UI.LANPanel), "_passwordDialog", new[] { "_passwordInput", "_passwordConfirmButton", "_passwordCancelButton" }),
+                (typeof(UI.WorkshopPanel), "_browsePage", new[] { "_sortDropdown", "_searchInput", "_homeButton", "_mineButton", "_refreshButton", "_viewingUserText", "_loadingObject", "_warningObject", "_prevPageButton", "_nextPageButton", "_pageText" }),
+                (typeof(UI.WorkshopPanel), "_browsePage/_hotList", new[] { "_hotItemTemplate" }),
+                (typeof(UI.WorkshopPanel), "_browsePage/_browseList", new[] { "_browseItemTemplate" }),
+                (typeof(UI.WorkshopPanel), "_cardPoolDetailsPage", new[] { "_cardPoolNameText", "_cardPoolImage", "_deleteButton", "_creatorButton", "_stateText", "_cardPoolInfoTabButton", "_cardPoolCommentsTabButton", "_cardPoolInfoTab", "_cardPoolComments" }),
+                (typeof(UI.WorkshopPanel), "_cardPoolDetailsPage/_cardPoolInfoTab", new[] { "_cardPoolDetailsText", "_reviewsText" }),
+                (typeof(Controllers.WorkshopCtrl), "_ui/_cardPoolDetailsPage/_cardPoolInfoTab", new[] { "_cardPreviewList" }),
+                (typeof(UI.WorkshopPanel), "_cardDetailsPage", new[] { "_cardInfoTabButton", "_cardCommentsTabButton", "_cardInfoTab", "_cardComments" }),
+                (typeof(UI.WorkshopPanel), "_cardDetailsPage/_cardInfoTab", new[] { "_cardText", "_cardImage", "_characterImage" }),
+                (typeof(UI.WorkshopPanel), "_cardDetailsPage/_cardInfoTab/_sounds", new[] { "_soundTemplate" }),
+                (typeof(UI.WorkshopPanel), "_selectUploadPoolPanel", new[] { "_selectUploadPoolCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_selectUploadPoolPanel/_pools", new[] { "_selectUploadPoolTemplate" }),
+                (typeof(UI.WorkshopPanel), "_uploadPoolPanel", new[] { "_uploadPoolImage", "_uploadPoolText", "_descriptionInput", "_agreeRuleToggle", "_ruleViewButton", "_uploadConfirmButton", "_uploadCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_rulePanel", new[] { "_ruleText", "_ruleCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_commentDialog", new[] { "_commentInput", "_positiveToggle", "_submitCommentButton", "_commentDialogCloseButton" }),
+                (typeof(UI.WorkshopPanel), "_downloadButton", new[] { "_downloadButtonText" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
             Scenes.place(typeof(UI.CardPropertiesFoldout), "_propItemTemplate", "_contentsObj/_propItemTemplate", typeof(UI.PropertyItemField));

@@ -47,12 +47,4 @@ namespace Controllers
     {
         public Task display() => setVisible();
     }
-
-    // Until WorkshopCtrl.cs builds, the menu opens these bare screens
-    // under their names; each class below goes when its file is brought into the build.
-
-    class WorkshopCtrl : ScreenCtrl
-    {
-        public Task display() => setVisible();
-    }
 }

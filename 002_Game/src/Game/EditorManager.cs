@@ -9,7 +9,7 @@ namespace Game
 {
     /// <summary>
     /// The card pool editor's state shared by its screens: the pool being edited and the pools its cards may
-    /// use (the pool and its dependencies, with theirs).
+    /// use (the pool and its dependencies, with theirs); and the names the editor gives a card's sounds.
     /// </summary>
     public partial class EditorManager : Manager
     {
@@ -82,5 +82,8 @@ namespace Game
             }
             return type.ToString();
         }
+
+        /// <summary>A skin's sound name (出场, 攻击, 死亡...) in the chosen language.</summary>
+        public string translateCardSoundName(string name) => game.lang._(name);
     }
 }
