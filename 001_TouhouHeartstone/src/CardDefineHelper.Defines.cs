@@ -12,7 +12,7 @@ namespace TouhouHeartstone
         public const string CHARACTER = "character";
 
         /// <summary>The defines made while a game runs (clones and conjoined defines): only these may be changed.</summary>
-        static readonly ConditionalWeakTable<CardDefine, object> editables = new ConditionalWeakTable<CardDefine, object>();
+        static readonly ConditionalWeakTable<CardDefine, object> _editables = new ConditionalWeakTable<CardDefine, object>();
 
         public static int getCost(this CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.COST));
         public static int getAttack(CardDefine card) => THHCard.toInt(card.getProp<object>(THHCard.ATTACK));
@@ -21,10 +21,10 @@ namespace TouhouHeartstone
         public static bool isToken(this CardDefine card) => card.getProp<bool>(IS_TOKEN);
 
         /// <summary>A define of a loaded card pool is shared by every card of it and is not changed by a game.</summary>
-        public static bool isEditable(CardDefine card) => editables.TryGetValue(card, out _);
+        public static bool isEditable(CardDefine card) => _editables.TryGetValue(card, out _);
         internal static CardDefine makeEditable(CardDefine card)
         {
-            editables.AddOrUpdate(card, null);
+            _editables.AddOrUpdate(card, null);
             return card;
         }
     }
