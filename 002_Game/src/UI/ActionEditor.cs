@@ -44,12 +44,7 @@ namespace UI
 
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
-            int index = cardPool.actionDefineList.FindIndex(a => a.defineId == action.defineId);
-            var saved = game.card.cloneActionDefine(action.cardPoolId, action);
-            if (index >= 0)
-                cardPool.actionDefineList[index] = saved;
-            else
-                cardPool.actionDefineList.Add(saved);
+            replaceOrAdd(cardPool.actionDefineList, a => a.defineId == action.defineId, game.card.cloneActionDefine(action.cardPoolId, action));
         }
 
         protected override void Awake()

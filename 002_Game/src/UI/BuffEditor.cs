@@ -95,12 +95,7 @@ namespace UI
 
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
-            int index = cardPool.buffDefineList.FindIndex(b => b.id == buff.id);
-            var saved = game.card.cloneBuffDefine(buff);
-            if (index >= 0)
-                cardPool.buffDefineList[index] = saved;
-            else
-                cardPool.buffDefineList.Add(saved);
+            replaceOrAdd(cardPool.buffDefineList, b => b.id == buff.id, game.card.cloneBuffDefine(buff));
             cardPool.buffSkinList.RemoveAll(s => s.buffId == buff.id);
             cardPool.buffSkinList.AddRange(displayInfo.skins.OfType<Game.BuffSkin>());
         }

@@ -55,12 +55,7 @@ namespace UI
 
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
-            int index = cardPool.cardDefineList.FindIndex(c => c.id == card.id);
-            var saved = game.card.cloneCardDefine(card);
-            if (index >= 0)
-                cardPool.cardDefineList[index] = saved;
-            else
-                cardPool.cardDefineList.Add(saved);
+            replaceOrAdd(cardPool.cardDefineList, c => c.id == card.id, game.card.cloneCardDefine(card));
             cardPool.cardSkinList.RemoveAll(s => s.id == card.id);
             cardPool.cardSkinList.AddRange(displayInfo.skins.OfType<CardSkinData>().Select(s => s.Clone()));
         }

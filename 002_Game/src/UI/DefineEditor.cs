@@ -47,6 +47,16 @@ namespace UI
         /// <summary>Puts the page's copy into its pool.</summary>
         protected abstract void saveToCardPool(Game.CardPool cardPool);
 
+        /// <summary>Puts the saved copy in the place of the pool's entry it matches, or adds it.</summary>
+        protected static void replaceOrAdd<T>(List<T> list, System.Predicate<T> match, T saved)
+        {
+            int index = list.FindIndex(match);
+            if (index >= 0)
+                list[index] = saved;
+            else
+                list.Add(saved);
+        }
+
         protected override void setUIEffects(string[] names, int activeIndex)
         {
             var viewData = new DeckListItemViewData[names.Length];

@@ -20,12 +20,7 @@ namespace UI
 
         protected override void saveToCardPool(Game.CardPool cardPool)
         {
-            int index = cardPool.ruleLogicList.FindIndex(r => r.id == rule.id);
-            var saved = game.card.cloneRuleLogic(rule.cardPoolId, rule);
-            if (index >= 0)
-                cardPool.ruleLogicList[index] = saved;
-            else
-                cardPool.ruleLogicList.Add(saved);
+            replaceOrAdd(cardPool.ruleLogicList, r => r.id == rule.id, game.card.cloneRuleLogic(rule.cardPoolId, rule));
         }
     }
 }
