@@ -17,6 +17,7 @@ namespace TouhouCardEngine
 
         public T getInputPort<T>(string name) where T : Port => inputList.OfType<T>().FirstOrDefault(p => p.name == name);
         public T getOutputPort<T>(string name) where T : Port => outputList.OfType<T>().FirstOrDefault(p => p.name == name);
+        public T[] getInputPorts<T>() where T : Port => inputList.OfType<T>().ToArray();
         public T[] getOutputPorts<T>() where T : Port => outputList.OfType<T>().ToArray();
     }
 }

@@ -1,7 +1,7 @@
-using System.IO;
 using System.Linq;
 using Controllers;
 using TouhouCardEngine;
+using TouhouHeartstone;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -48,12 +48,12 @@ namespace Game.Tests
                 run(command.Replace("~", GRAPH));
         }
 
-        /// <summary>From the menu: a new pool, a card with an effect whose graph is a for-loop (3 times) setting the
-        /// current player's gem to the repeat count; saved, reloaded after a restart and run.</summary>
+        /// <summary>From the menu: a new pool, a card with an effect whose graph is its entry followed by a for-loop (3 times)
+        /// setting the current player's gem to the repeat count; saved, reloaded after a restart and run as a card's effect runs.</summary>
         [Fact]
         public void effectGraphMadeInTheEditorRunsAfterRestart()
         {
-            startGame();
+            var scene = startGame();
             act("click MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/_editorButton", "click MainSceneCtrl/_editor/_cardPoolListObj/_addCardPoolButton");
             until(() => find("MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton") != null);
             act("click MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton");
@@ -62,22 +62,87 @@ namespace Game.Tests
                 "type ~_nodeInput 212002", "click ~_addNodeButton", "type ~_nodeInput 201002", "click ~_addNodeButton",
                 "type ~_nodeInput 101005", "click ~_addNodeButton", "wait 3",
                 "click ~_nodeList/Node1/_portList/Out_action/_button", "click ~_nodeList/Node2/_portList/In_enter/_button",
-                "click ~_nodeList/Node3/_portList/Out_return/_button", "click ~_nodeList/Node2/_portList/In_player/_button",
-                "click ~_nodeList/Node1/_portList/Out_repeatTime/_button", "click ~_nodeList/Node2/_portList/In_value/_button",
-                "type ~_nodeList/Node1/_portList/In_count/_valueInput 3", "type ~_nodeList/Node2/_portList/In_propName/_valueInput Gem",
+                "click ~_nodeList/Node2/_portList/Out_action/_button", "click ~_nodeList/Node3/_portList/In_enter/_button",
+                "click ~_nodeList/Node4/_portList/Out_return/_button", "click ~_nodeList/Node3/_portList/In_player/_button",
+                "click ~_nodeList/Node2/_portList/Out_repeatTime/_button", "click ~_nodeList/Node3/_portList/In_value/_button",
+                "type ~_nodeList/Node2/_portList/In_count/_valueInput 3", "type ~_nodeList/Node3/_portList/In_propName/_valueInput Gem",
                 "click MainSceneCtrl/_cardEditor/_saveButton", "click MainSceneCtrl/_cardEditor/_closeButton", "wait 3",
                 "click MainSceneCtrl/_editor/_editCardPoolPanelObj/_saveCardPoolButton");
-            until(() => Directory.Exists(Path.Combine(dataPath, "data", "CardPools")) && Directory.GetFiles(Path.Combine(dataPath, "data", "CardPools")).Length == 1);
+            until(() => !scene.editor.isCurrentCardPoolUnsaved());
 
             var card = startGame().game.card;
             until(() => card.getLocalCardPoolInfos().Count() == 1);
             var (_, pool) = wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(card.getLocalCardPoolInfos().Single().cardPoolId)));
-            var graph = pool.cardDefineList.Single().getGeneratedEffects().Single().graph;
+            var define = pool.cardDefineList.Single();
             var player = new Player();
             var game = new CardEngine(1, player) { currentPlayer = player };
-            var loop = graph.nodes.OfType<ActionNode>().Single(n => n.defineRef.defineId == 212002);
-            Assert.True(game.runActions(new Flow(), loop.getInputPort<ControlInput>("enter")).Wait(5000));
+            Assert.True(new Card(define).triggerCardDefineActiveEffect(game, define, new Card[0]).Wait(5000));
             Assert.Equal(3, player.getProp("Gem"));
+        }
+
+        /// <summary>An action made in the editor with an input n and an output result, its graph passing n from its entry
+        /// to its return; used as a node that sets the current player's Fatigue to its result.</summary>
+        [Fact]
+        public void editorMadeActionGivesItsResultAsANode()
+        {
+            var scene = startGame();
+            const string ACTION = "MainSceneCtrl/_actionEditor/", DIALOG = ACTION + "_createPortDialog/", NODES = ACTION + "_graphEditor/_actionNodeGraph/_ui/_nodeList/";
+            act("click MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/_editorButton", "click MainSceneCtrl/_editor/_cardPoolListObj/_addCardPoolButton");
+            until(() => find("MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton") != null);
+            act("click MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton");
+            until(() => find("MainSceneCtrl/_cardEditor/_newActionButton") != null);
+            act("click MainSceneCtrl/_cardEditor/_newActionButton", "type MainSceneCtrl/_cardEditor/_createActionDefineDialog/_nameInputField pass",
+                "click MainSceneCtrl/_cardEditor/_createActionDefineDialog/_confirmButton", "click " + ACTION + "_addInputButton",
+                "type " + DIALOG + "_propertyName n", "click " + DIALOG + "_confirmButton", "click " + ACTION + "_addOutputButton",
+                "type " + DIALOG + "_propertyName result", "click " + DIALOG + "_confirmButton", "wait 3",
+                "click " + NODES + "Node1/_portList/Out_exit/_button", "click " + NODES + "Node2/_portList/In_enter/_button",
+                "click " + NODES + "Node1/_portList/Out_n/_button", "click " + NODES + "Node2/_portList/In_result/_button",
+                "click " + ACTION + "_saveButton");
+
+            var card = scene.game.card;
+            var action = card.getLocalCardPool(scene.game.editor.currentCardPoolId).actionDefineList.Single();
+            var graph = new ActionGraph();
+            var call = graph.createActionNode(action);
+            var set = graph.createActionNode(card.getActionDefine(CardManager.builtinCardPoolReference, 201002));
+            call.setInputDefaultValue("n", 5);
+            set.setInputDefaultValue("propName", "Fatigue");
+            graph.connect(call.getOutputPort<ControlOutput>("exit"), set.getInputPort<ControlInput>("enter"));
+            graph.connect(call.getOutputPort<ValueOutput>("result"), set.getInputPort<ValueInput>("value"));
+            graph.connect(graph.createActionNode(card.getActionDefine(CardManager.builtinCardPoolReference, 101005)).getOutputPort<ValueOutput>("return"), set.getInputPort<ValueInput>("player"));
+            var player = new Player();
+            Assert.True(new CardEngine(1, player) { currentPlayer = player }.runActions(new Flow(), call.getInputPort<ControlInput>("enter")).Wait(5000));
+            Assert.Equal(5, player.getProp("Fatigue"));
+        }
+
+        /// <summary>The property name of "设置卡牌属性" chosen from the list of card properties.</summary>
+        [Fact]
+        public void cardPropertyPortTakesTheValueChosenFromItsList()
+        {
+            open();
+            var setCard = effect.graph.createActionNode(ctrl.game.card.getActionDefine(CardManager.builtinCardPoolReference, 202037));
+            wait(ctrl.display(effect));
+            run("select MainSceneCtrl/graph/_ui/_nodeList/Node4/_portList/In_propName/_valueDropdown 2");
+            var chosen = ctrl.game.editor.getTranslatedCardProperties().ElementAt(1).value;
+            Assert.Equal(new CardPropertySetterName(chosen), Assert.IsType<CardPropertySetterName>(setCard.getInputDefaultValue("propName", 0)));
+        }
+
+        /// <summary>Linking another player into the set's player input replaces the link; undo brings the old one back,
+        /// redo replaces it again.</summary>
+        [Fact]
+        public void undoOfAReplacingLinkBringsTheOldLinkBack()
+        {
+            open();
+            var other = effect.graph.createActionNode(player.define);
+            wait(ctrl.display(effect));
+            run("click MainSceneCtrl/graph/_ui/_nodeList/Node4/_portList/Out_return/_button");
+            run("click MainSceneCtrl/graph/_ui/_nodeList/Node2/_portList/In_player/_button");
+            Node source() => effect.graph.connections.FirstOrDefault(c => c.destination.name == "player")?.source.node;
+            Assert.Same(other, source());
+
+            click(ctrl, "_undoButton");
+            Assert.Same(player, source());
+            click(ctrl, "_redoButton");
+            Assert.Same(other, source());
         }
 
         [Fact]

@@ -65,6 +65,7 @@ namespace Controllers
             _ui.onNodeDocumentClick += view => showNodeDocument(getActionNode(view));
             _ui.onPortClick += (view, port) => onPortClick(port);
             _ui.onPortValueChanged += (view, port, text) => setInputValue(port, text);
+            _ui.onPortOptionChosen += (view, port, index) => setInputOption(port, index);
             _nodeDocument.Hide();
             gameObject.SetActive(false);
         }
@@ -152,8 +153,7 @@ namespace Controllers
         private Task applyNode(Node node)
         {
             var view = _ui.addNodeView(node);
-            var inputs = node is ActionNode actionNode ? actionNode.inputPorts : new List<Port>();
-            view.display(node, "#" + node.id + " " + getNodeTitle(node), CanNodeOpenDocument(node), inputs, node.getOutputPorts<Port>());
+            view.display(node, "#" + node.id + " " + getNodeTitle(node), CanNodeOpenDocument(node), node.getInputPorts<Port>(), node.getOutputPorts<Port>());
             updatePortViews(node);
             return Task.CompletedTask;
         }
@@ -220,10 +220,11 @@ namespace Controllers
             var before = graph.connections.ToArray();
             var connection = graph.connect(output, input);
             // A value input takes one source and a control output one target: the link it replaces goes.
-            foreach (var replaced in before.Except(graph.connections))
-                connectPorts4UI(replaced.source, replaced.destination);
+            var replaced = before.Except(graph.connections).ToArray();
+            foreach (var link in replaced)
+                connectPorts4UI(link.source, link.destination);
             connectPorts4UI(output, input);
-            addOperationRecord(new ConnectOperation(this, connection));
+            addOperationRecord(new ConnectOperation(this, connection, replaced));
         }
 
         /// <summary>A link must go from an output of one node of the graph to an input of another: a chain to an
@@ -262,23 +263,23 @@ namespace Controllers
             updatePortViews(destination.node);
         }
 
-        /// <summary>Each input shows where it is wired from, or the constant it takes (a number, truth value or text);
-        /// each output where it goes.</summary>
+        /// <summary>Each input shows where it is wired from, or the constant it takes (a number, truth value or text,
+        /// or one of the list its type has); each output where it goes.</summary>
         private void updatePortViews(Node node)
         {
             var view = _ui.getNodeView(node);
             if (view == null) return;
-            if (node is ActionNode actionNode)
+            var actionNode = node as ActionNode;
+            foreach (var port in node.getInputPorts<Port>())
             {
-                foreach (var port in actionNode.inputPorts)
-                {
-                    var source = graph.connections.FirstOrDefault(c => c.destination == port)?.source;
-                    string text = translatePortName(port) + (source != null ? " ← #" + source.node.id + " " + translatePortName(source) : "");
-                    var type = port.define.type;
-                    bool typed = type.IsPrimitive || type == typeof(string) || type == typeof(object);
-                    string value = port is ValueInput && source == null && typed ? Convert.ToString(actionNode.getInputDefaultValue(port.name, 0)) ?? "" : null;
-                    view.setPort(port, text, value);
-                }
+                var source = graph.connections.FirstOrDefault(c => c.destination == port)?.source;
+                string text = translatePortName(port) + (source != null ? " ← #" + source.node.id + " " + translatePortName(source) : "");
+                var type = port.define.type;
+                bool typed = type.IsPrimitive || type == typeof(string) || type == typeof(object);
+                bool constant = actionNode != null && port is ValueInput && source == null;
+                string value = constant && typed ? Convert.ToString(actionNode.getInputDefaultValue(port.name, 0)) ?? "" : null;
+                var options = constant ? _ui.getValueOptions(type) : null;
+                view.setPort(port, text, value, options?.Select(o => o.name).ToArray(), options == null ? -1 : Array.FindIndex(options, o => Equals(o.value, actionNode.getInputDefaultValue(port.name, 0))));
             }
             foreach (var port in node.getOutputPorts<Port>())
             {
@@ -303,6 +304,14 @@ namespace Controllers
                 return;
             }
             node.setInputDefaultValue(port.name, value);
+            callOnEdited();
+        }
+
+        /// <summary>The constant of an unwired input chosen from its type's list; none for an index before the list.</summary>
+        private void setInputOption(Port port, int index)
+        {
+            if (!(port.node is ActionNode node)) return;
+            node.setInputDefaultValue(port.name, index < 0 ? null : _ui.getValueOptions(port.define.type)[index].value);
             callOnEdited();
         }
 

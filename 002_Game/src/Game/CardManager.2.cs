@@ -568,11 +568,13 @@ namespace Game {
                 // for example ids 2 and 7 give 8.
                 var maxId = Math.Max(0, ruleLogicList.Count > 0 ? ruleLogicList.Max(def => def.id) : 0);
                 var actionGraph = new ActionGraph();
+                actionGraph.addNode(new GameRuleEntryNode() { id = 1, graph = actionGraph });
                 // The logic is not added to the pool here; two calls before addRuleLogic would get
                 // the same id.
                 var logic = new GeneratedRuleGameLogic(type) {
                     cardPoolId = cardPoolId,
                     id = maxId + 1,
+                    graph = actionGraph,
                 };
                 return logic;
             }
@@ -587,9 +589,11 @@ namespace Game {
                 var ruleLogicList = cardPool.ruleLogicList;
                 var maxId = Math.Max(0, ruleLogicList.Count > 0 ? ruleLogicList.Max(def => def.id) : 0);
                 var actionGraph = new ActionGraph();
+                actionGraph.addNode(new EventRuleEntryNode() { id = 1, graph = actionGraph });
                 var logic = new GeneratedRuleEventLogic(time) {
                     cardPoolId = cardPoolId,
                     id = maxId + 1,
+                    graph = actionGraph,
                 };
                 return logic;
             }

@@ -507,9 +507,12 @@ namespace Game
                 cardPoolId = cardPoolId,
                 type = generated.type,
                 name = generated.name,
-                actionGraph = SerializableNode.toGraph(JsonHelper.fromJson<List<SerializableNode>>(json), getLocalNodeDefiner()),
             };
-            clone.setPorts(generated.inputs.Where(p => p.type != typeof(ControlInput)).ToArray(), generated.outputs.Where(p => p.type != typeof(ControlInput)).ToArray());
+            clone.actionGraph = SerializableNode.toGraph(JsonHelper.fromJson<List<SerializableNode>>(json), getLocalNodeDefiner(), graph =>
+            {
+                clone.actionGraph = graph;
+                clone.setPorts(generated.inputs.Where(p => p.type != typeof(ControlInput)).ToArray(), generated.outputs.Where(p => p.type != typeof(ControlInput)).ToArray());
+            });
             return clone;
         }
 

@@ -46,9 +46,12 @@ namespace Game
                 cardPoolId = cardPoolId,
                 name = name,
                 type = (NodeDefineType)type,
-                actionGraph = SerializableNode.toGraph(nodes, definer),
             };
-            define.setPorts(toPorts(inputs, typeFinder), toPorts(outputs, typeFinder));
+            define.actionGraph = SerializableNode.toGraph(nodes, definer, graph =>
+            {
+                define.actionGraph = graph;
+                define.setPorts(toPorts(inputs, typeFinder), toPorts(outputs, typeFinder));
+            });
             return define;
         }
 

@@ -52,13 +52,15 @@ namespace Game
             node.posY = posY;
             return node;
         }
-        /// <summary>The graph of the nodes, each rebuilt from its define, with the links between their ports.</summary>
-        public static ActionGraph toGraph(IEnumerable<SerializableNode> nodes, INodeDefiner definer)
+        /// <summary>The graph of the nodes, each rebuilt from its define, with the links between their ports; givePorts
+        /// gives the nodes whose ports their graph's owner declares (an action's entry and return) those ports first.</summary>
+        public static ActionGraph toGraph(IEnumerable<SerializableNode> nodes, INodeDefiner definer, Action<ActionGraph> givePorts = null)
         {
             var stored = (nodes ?? Enumerable.Empty<SerializableNode>()).ToArray();
             var graph = new ActionGraph() { nodeList = stored.Select(n => n.toNode(definer)).ToArray() };
             foreach (var node in graph.nodeList)
                 node.graph = graph;
+            givePorts?.Invoke(graph);
             for (int i = 0; i < stored.Length; i++)
             {
                 foreach (var link in stored[i].links ?? new List<SerializableConnection>())

@@ -77,6 +77,7 @@ namespace UI
             _createPortDialog.hide();
             markUnsaved();
             updateView();
+            _ = _graphEditor.display(action);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Game;
 using TouhouCardEngine;
 using UnityEngine;
 using UnityEngine.UI;
@@ -41,6 +43,7 @@ namespace UI
         public event Action<NodeView> onNodeDocumentClick;
         public event Action<NodeView, Port> onPortClick;
         public event Action<NodeView, Port, string> onPortValueChanged;
+        public event Action<NodeView, Port, int> onPortOptionChosen;
 
         private void Awake()
         {
@@ -58,6 +61,32 @@ namespace UI
         {
             _properties = properties;
             _backText.text = properties.backText;
+        }
+
+        /// <summary>The names and values that a constant of the type is chosen from, as the properties list them (a text
+        /// made the type's own constant); null for a type without a list.</summary>
+        public (string name, object value)[] getValueOptions(Type type)
+        {
+            var p = _properties;
+            var cardProperties = (p.cardProperties.Select(c => c.name).ToArray(), p.cardProperties.Select(c => c.value).ToArray());
+            var lists = new Dictionary<Type, (string[] names, IEnumerable values)>
+            {
+                { typeof(CardPropertySetterName), cardProperties },
+                { typeof(CardPropertyGetterName), cardProperties },
+                { typeof(CardDefinePropertySetterName), cardProperties },
+                { typeof(CardDefinePropertyGetterName), cardProperties },
+                { typeof(PileName), (p.pileNames, p.pileValues) },
+                { typeof(EventReference), (p.eventNames, p.eventValues) },
+                { typeof(EventTriggerTime), (p.eventTriggerTimeNames, p.eventTriggerTimeValues) },
+                { typeof(CardType), (p.cardTypeNames, p.cardTypeValues) },
+                { typeof(KeywordName), (p.keywordNames, p.keywordValues) },
+                { typeof(CardTagName), (p.cardTagNames, p.cardTagValues) },
+                { typeof(EffectTag), (p.effectTagNames, p.effectTagValues) },
+                { typeof(BuffReference), (p.buffValues.Select(b => b.ToString()).ToArray(), p.buffValues) },
+                { typeof(TypeName), (p.graphTypeNames, p.graphTypeValues) },
+            };
+            if (!lists.TryGetValue(type, out var list)) return null;
+            return list.names.Zip(list.values.Cast<object>(), (name, value) => (name, value is string text ? Activator.CreateInstance(type, text) : value)).ToArray();
         }
 
         /// <summary>Removes every node view and centres the view on the origin.</summary>
@@ -92,6 +121,7 @@ namespace UI
             view.onDocumentClick += v => onNodeDocumentClick?.Invoke(v);
             view.onPortClick += (v, p) => onPortClick?.Invoke(v, p);
             view.onPortValueChanged += (v, p, text) => onPortValueChanged?.Invoke(v, p, text);
+            view.onPortOptionChosen += (v, p, index) => onPortOptionChosen?.Invoke(v, p, index);
             _nodeViews.Add(view);
             return view;
         }

@@ -48,7 +48,9 @@ namespace UI
 
         private void onClickAddEffectButton()
         {
-            card.effectList.Add(new GeneratedActiveEffect());
+            var effect = new GeneratedActiveEffect();
+            effect.graph.addNode(new ActiveEntryNode() { id = 1, graph = effect.graph });
+            card.effectList.Add(effect);
             refreshEffects();
             markUnsaved();
         }
@@ -209,6 +211,8 @@ namespace UI
                 name = name,
                 type = typeIndex == 0 ? NodeDefineType.Action : NodeDefineType.Function,
             };
+            action.actionGraph.addNode(new GeneratedActionEntryNode() { id = 1, graph = action.actionGraph });
+            action.actionGraph.addNode(new GeneratedActionReturnNode() { id = 2, graph = action.actionGraph });
             action.setPorts(new PortDefine[0], new PortDefine[0]);
             cardPool.actionDefineList.Add(action);
             _createActionDefineDialog.hide();

@@ -30,6 +30,7 @@ namespace UI
         public event Action<NodeView> onDocumentClick;
         public event Action<NodeView, Port> onPortClick;
         public event Action<NodeView, Port, string> onPortValueChanged;
+        public event Action<NodeView, Port, int> onPortOptionChosen;
 
         private void Awake()
         {
@@ -50,14 +51,16 @@ namespace UI
                 view.port = port;
                 view.onClick += v => onPortClick?.Invoke(this, v.port);
                 view.onValueChanged += (v, text) => onPortValueChanged?.Invoke(this, v.port, text);
+                view.onOptionChosen += (v, index) => onPortOptionChosen?.Invoke(this, v.port, index);
                 _portViews.Add(view);
             }
         }
 
-        /// <summary>Sets the port's text, and the constant it takes when it is given one (null hides the field).</summary>
-        public void setPort(Port port, string text, string value)
+        /// <summary>Sets the port's text, and the constant it takes when it is given one (null hides the field), or the names
+        /// of the list it is chosen from (null hides the list) with the index of the chosen one.</summary>
+        public void setPort(Port port, string text, string value, string[] options = null, int chosen = -1)
         {
-            _portViews.FirstOrDefault(v => v.port == port)?.display(text, value);
+            _portViews.FirstOrDefault(v => v.port == port)?.display(text, value, options, chosen);
         }
     }
 }

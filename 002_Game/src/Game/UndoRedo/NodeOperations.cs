@@ -50,26 +50,33 @@ namespace Game.UndoRedo
         }
     }
 
-    /// <summary>Two ports connected; undo disconnects them.</summary>
+    /// <summary>Two ports connected, in the place of the links the new one replaced; undo disconnects them and puts
+    /// those back.</summary>
     class ConnectOperation : IOperation
     {
         private readonly ActionNodeGraphCtrl _ctrl;
         private readonly NodeConnection _connection;
+        private readonly NodeConnection[] _replaced;
 
-        public ConnectOperation(ActionNodeGraphCtrl ctrl, NodeConnection connection)
+        public ConnectOperation(ActionNodeGraphCtrl ctrl, NodeConnection connection, NodeConnection[] replaced = null)
         {
             _ctrl = ctrl;
             _connection = connection;
+            _replaced = replaced ?? new NodeConnection[0];
         }
 
         public Task undo()
         {
             _ctrl.removeConnection(_connection);
+            foreach (var connection in _replaced)
+                _ctrl.addConnection(connection);
             return Task.CompletedTask;
         }
 
         public Task redo()
         {
+            foreach (var connection in _replaced)
+                _ctrl.removeConnection(connection);
             _ctrl.addConnection(_connection);
             return Task.CompletedTask;
         }
