@@ -1,4 +1,4 @@
-// Stand-in for the card engine's CardPoolReferenceHelper: plain references and comparison by id and version.
+// Stand-in for the card engine's CardPoolReferenceHelper: plain references, and comparison by pool id (whether two references name the same pool).
 namespace TouhouCardEngine.Shared
 {
     public static class CardPoolReferenceHelper
@@ -10,7 +10,7 @@ namespace TouhouCardEngine.Shared
         public static bool CompareCardPool(ICardPoolReference a, ICardPoolReference b)
         {
             if (a == null || b == null) return a == null && b == null;
-            return a.CardPoolID == b.CardPoolID && a.CardPoolVersion == b.CardPoolVersion;
+            return a.CardPoolID == b.CardPoolID;
         }
     }
 }

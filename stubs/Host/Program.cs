@@ -20,7 +20,8 @@ namespace Host
         /// What the scene files would hold: the loading scene whose loader names the main scene, and where the main
         /// scene puts what the filling alone wouldn't: the menu on the main UI's menu page, the lobby on its networking
         /// page, hint texts in their frames, the recovery panel's controls in its two stages, the lobby's rule list and
-        /// password dialog, the editor's screen on the editor's object, the workshop's controls on its pages and panels.
+        /// password dialog, the editor's screen on the editor's object, the nested editors' card-select panel hidden,
+        /// the workshop's controls on its pages and panels.
         /// </summary>
         public static void start()
         {
@@ -79,6 +80,7 @@ namespace Host
                 (typeof(UI.WorkshopPanel), "_downloadButton", new[] { "_downloadButtonText" }),
             })
                 foreach (var field in fields) Scenes.place(owner, field, frame + "/" + field);
+            Scenes.placeHidden(typeof(UI.CardPoolEditor), "_cardPoolViewPanelObj", "_cardPoolViewPanelObj");
             Scenes.place(typeof(UI.CardPropertiesFoldout), "_propItemTemplate", "_contentsObj/_propItemTemplate", typeof(UI.PropertyItemField));
             Scenes.load(LOADING_SCENE, true);
         }

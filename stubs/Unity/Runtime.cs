@@ -141,6 +141,12 @@ namespace UnityStandIn
             place(owner, field, path);
             SceneFiller.placedComponents[(owner, field)] = components;
         }
+        /// <summary>As place, and the object there starts hidden, as the scene saved it.</summary>
+        public static void placeHidden(Type owner, string field, string path)
+        {
+            place(owner, field, path);
+            SceneFiller.hidden.Add((owner, field));
+        }
         internal static void clear() { map.Clear(); pending.Clear(); loaded.Clear(); }
 
         internal static AsyncOperation loadAsync(string name, bool single)

@@ -22,6 +22,7 @@ namespace UnityStandIn
         /// <summary>Scene data: the path, under its owner's object, of the object a field names (see Scenes.place).</summary>
         internal static readonly Dictionary<(Type, string), string> places = new Dictionary<(Type, string), string>();
         internal static readonly Dictionary<(Type, string), Type[]> placedComponents = new Dictionary<(Type, string), Type[]>();
+        internal static readonly HashSet<(Type, string)> hidden = new HashSet<(Type, string)>();
 
         internal static bool isSerialized(FieldInfo f) =>
             !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
@@ -67,6 +68,7 @@ namespace UnityStandIn
                     ? placed(f.FieldType, at(owner, path), placedComponents.TryGetValue((f.DeclaringType, f.Name), out var extra) ? extra : null)
                     : create(f.FieldType, f.Name, target as Component, owner, level);
                 if (value != null) f.SetValue(target, value);
+                if (hidden.Contains((f.DeclaringType, f.Name))) at(owner, path).setActiveRaw(false);
             }
         }
 

@@ -147,5 +147,80 @@ namespace Game.Tests
             Assert.Equal("Pool One", find(POOL + "_cardPoolNameInputField").GetComponent<InputField>().text);
             Assert.Equal("Fairy", text(EDITOR + "_cardPoolViewPanelCtrl/_cardListItemTemplate(Clone)/_card/_nameText"));
         }
+
+        [Fact]
+        public void coverPickedInEditorTravelsWithExportedPool()
+        {
+            var picked = Path.Combine(dataPath, "cover.png");
+            var package = Path.Combine(dataPath, "out", "pool.dcpp");
+            var image = new Texture2D(8, 8);
+            image.SetPixels32(Enumerable.Repeat(new Color32(255, 0, 0, 255), 64).ToArray());
+            openEditor();
+            File.WriteAllBytes(picked, image.EncodeToPNG());
+            createPool("Pool One");
+            act("pick " + picked, "click " + POOL + "_editCardPoolImageButton");
+            save();
+            act("pick " + package, "click " + POOL + "_exportCardPoolButton");
+            until(() => File.Exists(package));
+            File.Delete(picked);
+
+            System.Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(dataPath, "fresh"));
+            openEditor();
+            act("pick " + package, "click " + LIST + "_importCardPoolButton", "click " + DIALOG + "Buttons/Confirm");
+            until(() => find(LIST + "_cardPoolListRoot").transform.Cast<Transform>().Any(t => t.gameObject.activeSelf));
+            act("click " + LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)/_button");
+            var cover = find(POOL + "_cardPoolImage").GetComponent<Image>().sprite;
+            Assert.NotNull(cover);
+            Assert.Equal((8, 8), (cover.texture.width, cover.texture.height));
+            Assert.True(cover.texture.GetPixel(3, 4).r > 0.8f);
+        }
+
+        [Fact]
+        public void discardedBuffEditIsGoneWhenBuffIsOpenedAgain()
+        {
+            const string BUFF = "MainSceneCtrl/_buffEditor/";
+            const string PROP = CARD + "_propertiesFoldout/_contentsObj/_propItemsRoot/_propItemTemplate(Clone)/";
+            openEditor();
+            createPool("Pool One");
+            newCard("Fairy");
+            act("click " + CARD + "_newBuffButton", "type " + BUFF + "_nameInputField Shield", "click " + BUFF + "_saveButton", "click " + BUFF + "_closeButton",
+                "click " + CARD + "_addPropertyButton", "type " + CARD + "_createPropertyItemDialog/_propertyName shield",
+                "select " + CARD + "_createPropertyItemDialog/_typeDropdown 2", "click " + CARD + "_createPropertyItemDialog/_confirmButton",
+                "type " + PROP + "_valueInputField 1", "click " + PROP + "_openButton",
+                "type " + BUFF + "_nameInputField Temp", "click " + BUFF + "_closeButton", "click " + PROP + "_openButton");
+
+            Assert.Equal("· Shield ·", text(BUFF + "_titleText"));
+        }
+
+        [Fact]
+        public void nestedEditorOpensWithoutCardSelectPanel()
+        {
+            openEditor();
+            createPool("Pool One");
+            newCard("Fairy");
+
+            Assert.False(find(CARD + "_cardPoolViewPanelObj").activeSelf);
+        }
+
+        [Fact]
+        public void resavedDependencyIsNotOfferedAgain()
+        {
+            openEditor();
+            createPool("Pool A");
+            save();
+            act("click " + POOL + "_returnToCardPoolViewButton");
+            createPool("Pool B");
+            act("click " + POOL + "_addCardPoolDepButton", "toggle MainSceneCtrl/_cardPoolMultiSelectPanel/_poolItemTemplate(Clone)",
+                "click MainSceneCtrl/_cardPoolMultiSelectPanel/_confirmButton");
+            save();
+            act("click " + POOL + "_returnToCardPoolViewButton", "click " + LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)[0]/_button",
+                "type " + POOL + "_cardPoolNameInputField Pool A2");
+            save();
+            act("click " + POOL + "_returnToCardPoolViewButton", "click " + LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)[1]/_button",
+                "click " + POOL + "_addCardPoolDepButton");
+
+            Assert.True(find("MainSceneCtrl/_cardPoolMultiSelectPanel").activeSelf);
+            Assert.DoesNotContain(find("MainSceneCtrl/_cardPoolMultiSelectPanel").transform.Cast<Transform>(), t => t.gameObject.activeSelf && t.name == "_poolItemTemplate(Clone)");
+        }
     }
 }

@@ -1451,7 +1451,7 @@ namespace Controllers
         // 如果所有编辑堆栈没有该对象的绑定页面了，就去除该页面
         if (!_displayObjectStack.Contains(remove))
         {
-          removeDisplayPageOfObject(remove);
+          removeDisplayPageOfObject(remove.getObj());
         }
         CardPoolDisplayObject objToDisplay = _displayObjectStack.Peek();
         var objPage = getDisplayPage(objToDisplay);

@@ -344,7 +344,8 @@ namespace Game {
                     // so they must not be consumed after the values change.
                     var infoResourcesUsedThis = cardPoolInfo.localizedResources.Where((res) => res.getAllTranslations(true).Contains(cachePath));
                     var resourcesUsedThis = cardPool.localizedResourceList.Where((res) => res.getAllTranslations(true).Contains(cachePath));
-                    if (infoResourcesUsedThis.Count() + resourcesUsedThis.Count() > 0) {
+                    var isCover = cardPoolInfo.imageResPathKey == cachePath;
+                    if (isCover || infoResourcesUsedThis.Count() + resourcesUsedThis.Count() > 0) {
                         // Saved at quality 90; the file name comes from a hash of the content, so
                         // identical images share one file.
                         var pathKey = await saveImage(cardPoolId, sprite.texture, true, 90);
@@ -357,11 +358,6 @@ namespace Game {
                         foreach (var res in infoResourcesUsedThis) {
                             if (res.value == cachePath) {
                                 res.value = pathKey;
-                                // The pool's cover image key follows its resource entry only when
-                                // that entry's value matched the old path.
-                                if (cardPoolInfo.imageResPathKey == cachePath) {
-                                    cardPoolInfo.imageResPathKey = pathKey;
-                                }
                             }
                             foreach (var lang in res.getAllLanguages()) {
                                 if (res.getTranslation(lang) == cachePath) {
@@ -386,6 +382,13 @@ namespace Game {
                                     res.setTranslation(lang, pathKey);
                                 }
                             }
+                        }
+                        // A picked cover becomes a resource entry of the pool's info, as the other
+                        // images are, so export and workshop upload take its file.
+                        if (isCover) {
+                            cardPoolInfo.imageResPathKey = pathKey;
+                            if (LocalizeHelper.getLocalizedObject<string, LocalizedResource>(cardPoolInfo.localizedResources, pathKey) == null)
+                                cardPoolInfo.localizedResources.Add(new LocalizedResource(pathKey));
                         }
                     }
                 } else if (obj is AudioClip audio) {
