@@ -24,13 +24,13 @@ namespace NitoriNetwork.Common
         public PublicBasicUserInfo UserInfo { get; private set; }
         public RoomData CurrentRoom { get; private set; }
 
-        static async Task<T> request<T>(Func<T> send)
+        async Task<T> request<T>(Func<T> send)
         {
             await Task.Yield();
-            return send();
+            return server.serve(send);
         }
 
-        static Task request(Action send) => request(() => { send(); return true; });
+        Task request(Action send) => request(() => { send(); return true; });
 
         public Task<string> GetEULAAndPrivacyPolicy() => request(() => GameServer.EULA);
 

@@ -60,20 +60,26 @@ namespace NitoriNetwork.Common
         /// <summary>Runs the change on the live rooms of the shared list and writes the list back, unless the change refuses.</summary>
         T rooms<T>(Func<List<Room>, T> change)
         {
+            using (var stream = locked(roomsFile))
+            {
+                var list = stream.Length == 0 ? new List<Room>() : JsonSerializer.Deserialize<List<Room>>(stream, json);
+                list.RemoveAll(r => !running(r.hostProcess));
+                var result = change(list);
+                stream.SetLength(0);
+                stream.Position = 0;
+                JsonSerializer.Serialize(stream, list, json);
+                return result;
+            }
+        }
+
+        /// <summary>The file opened for this program alone, once the program holding it lets go.</summary>
+        static FileStream locked(string path)
+        {
             for (int tries = 0; ; tries++)
             {
                 try
                 {
-                    using (var stream = new FileStream(roomsFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
-                    {
-                        var list = stream.Length == 0 ? new List<Room>() : JsonSerializer.Deserialize<List<Room>>(stream, json);
-                        list.RemoveAll(r => !running(r.hostProcess));
-                        var result = change(list);
-                        stream.SetLength(0);
-                        stream.Position = 0;
-                        JsonSerializer.Serialize(stream, list, json);
-                        return result;
-                    }
+                    return new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
                 }
                 catch (IOException) when (tries < 100)
                 {

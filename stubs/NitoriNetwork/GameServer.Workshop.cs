@@ -61,20 +61,7 @@ namespace NitoriNetwork.Common
 
         bool isResourceStored(string id) => Directory.Exists(workshopFolder) && Directory.GetDirectories(workshopFolder).Any(d => File.Exists(Path.Combine(d, id)));
 
-        /// <summary>
-        /// The account of a session that server.json still holds: a session another program on this machine ended
-        /// (a logout) has expired here too.
-        /// </summary>
-        Account user(string session)
-        {
-            var account = bySession(session);
-            if (!JsonSerializer.Deserialize<Data>(File.ReadAllText(file), json).sessions.ContainsKey(session))
-            {
-                data.sessions.Remove(session);
-                throw refuse(UNAUTHORIZED);
-            }
-            return account;
-        }
+        Account user(string session) => bySession(session);
 
         Account member(string session)
         {

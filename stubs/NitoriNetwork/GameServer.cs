@@ -1,5 +1,6 @@
 // Stand-in for the game's server: accounts, sessions, Steam links, recovery requests and the EULA, kept in
-// server.json under the GAME_SERVER_PATH folder (default: "server" under the persistent data path).
+// server.json under the GAME_SERVER_PATH folder (default: "server" under the persistent data path), read on each
+// request under a lock, so programs started on this machine share it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,7 +38,7 @@ namespace NitoriNetwork.Common
 
         static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
         readonly string file;
-        readonly Data data;
+        Data data;
 
         public GameServer()
         {
@@ -45,7 +46,19 @@ namespace NitoriNetwork.Common
             if (string.IsNullOrEmpty(folder)) folder = Path.Combine(Application.persistentDataPath, "server");
             Directory.CreateDirectory(folder);
             file = Path.Combine(folder, "server.json");
-            data = File.Exists(file) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(file), json) : new Data();
+            data = load();
+        }
+
+        Data load() => File.Exists(file) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(file), json) : new Data();
+
+        /// <summary>Runs a request on what server.json holds now; no other program's request runs meanwhile.</summary>
+        internal T serve<T>(Func<T> request)
+        {
+            using (locked(file + ".lock"))
+            {
+                data = load();
+                return request();
+            }
         }
 
         void save() => File.WriteAllText(file, JsonSerializer.Serialize(data, json));

@@ -69,6 +69,40 @@ namespace Game.Tests
             Assert.Equal(other.CurrentRoom.ID, scene.game.network.logic.CurrentRoom.ID);
         }
 
+        [Fact]
+        public void emptyAddressIsRefusedAsMalformed()
+        {
+            start();
+            act("click " + MENU + "_lanButton", "click ~_connectButton");
+            Assert.Equal("输入的地址格式有误", dialogText);
+        }
+
+        [Fact]
+        public void roomScreenShowsWhereToConnectAndThePlayers()
+        {
+            start();
+            wait(other.GuestLogin());
+            wait(other.CreateRoom("Ann's room", "", 0, scene.game.network.getPorts()));
+            act("click " + MENU + "_lanButton", "click " + ITEM + "_joinButton");
+
+            Assert.Equal("IP：" + ClientLogic.LocalAddress, find("MainSceneCtrl/_room/_additionText").GetComponent<Text>().text);
+            Assert.Equal(other.UserInfo.Name + ", " + System.Environment.UserName, find("MainSceneCtrl/_room/_playersText").GetComponent<Text>().text);
+        }
+
+        [Fact]
+        public void sessionLoggedOutByAnotherProgramEndsInLoginExpiredAtRoomCreation()
+        {
+            start();
+            wait(scene.game.network.guestLogin());
+            var another = new ClientLogic(new GameServer());
+            wait(another.Resume(scene.game.network.logic.session));
+            wait(another.Logout());
+            act("click " + MENU + "_serverButton", "click ~_createRoomButton", "click ~_roomRuleDropdownList/_homebrewRuleButton");
+
+            Assert.Equal("登录状态失效，请重新进行登录", dialogText);
+            Assert.False(scene.game.network.logic.Logined);
+        }
+
         /// <summary>Opening the lobby again from a room hands straight over to the room and keeps the lobby hidden.</summary>
         [Fact]
         public void createdRoomIsEnteredAndListedAndLobbyStaysHiddenWhenOpenedAgain()

@@ -67,6 +67,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void accountRegisteredHereSurvivesRegistrationByAnotherProgram()
+        {
+            start();
+            var other = new NitoriNetwork.Common.ClientLogic(new NitoriNetwork.Common.GameServer());
+            register("dora@example.org", "Dora", "secret", "secret");
+            wait(other.Register("uma@example.org", "secret", "Uma", "zh-CN"));
+
+            start();
+            act("click ~_playerInfoPanel/_loginButton");
+            login("dora@example.org", "secret");
+            Assert.True(loggedIn);
+        }
+
+        [Fact]
         public void wrongPasswordShowsServersMessage()
         {
             start();

@@ -1,5 +1,8 @@
+using System.Linq;
 using System.Threading.Tasks;
 using TouhouCardEngine;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Controllers
 {
@@ -20,10 +23,18 @@ namespace Controllers
         }
     }
 
-    /// <summary>The room a match is set up in.</summary>
+    /// <summary>The room a match is set up in: the line the lobby adds (on LAN, where others connect) and the players' names.</summary>
     class RoomCtrl : ScreenCtrl
     {
-        public Task display(RoomData room, string addition, RoomMode mode) => setVisible();
+        [SerializeField] private Text _additionText;
+        [SerializeField] private Text _playersText;
+
+        public Task display(RoomData room, string addition, RoomMode mode)
+        {
+            _additionText.text = addition;
+            _playersText.text = string.Join(", ", room.playerDataList.Select(p => p.name));
+            return setVisible();
+        }
     }
 
     class ChatCtrl : ScreenCtrl

@@ -34,6 +34,7 @@ namespace Game
         public void parseAddress(string address, int defaultPort, out string host, out int port)
         {
             var uri = new Uri("tcp://" + address.Trim());
+            if (uri.Host == "" || uri.UserInfo != "" || uri.PathAndQuery != "/" || uri.Fragment != "") throw new UriFormatException(address);
             host = uri.Host;
             port = uri.IsDefaultPort ? defaultPort : uri.Port;
         }
