@@ -125,6 +125,12 @@ namespace BattleExample
             Runtime.runFrame();
             Console.WriteLine($"effect: {effect.state} after {Time.time - start:0.00} s more, onFinished raised: {raised}, removed: {effect == null}");
 
+            var bolt = manager.playEffect(boltDefine(), table.SelfField.transform, table.EnemyField.transform, null);
+            Runtime.runUntil(() => bolt.time > 0.51f);
+            var half = bolt.transform.position;
+            Runtime.runUntil(() => bolt.time > 1.01f);
+            Console.WriteLine($"projectile {v(table.SelfField.transform.position)} to {v(table.EnemyField.transform.position)}: at 0.5 s {v(half)}, at 1 s {v(bolt.transform.position)} facing {v(bolt.transform.forward)}");
+
             new GameObject("SEManager").AddComponent<SEManager>();
             var sound = manager.playCardSound();
             Runtime.runFrame();
@@ -152,6 +158,19 @@ namespace BattleExample
             builtin.defineName = "Spark";
             builtin.duration = 0.3f;
             builtin.colorTargets = builtin.getPossibleColorTargets();
+            return builtin.toAnimationDefine();
+        }
+
+        /// <summary>A projectile prefab: flies from its source to its target along its curves in 1 s, shown for 1.5 s.</summary>
+        public static AnimationDefine boltDefine()
+        {
+            var prefab = new GameObject("Bolt");
+            prefab.SetActive(false);
+            new GameObject("Root").transform.SetParent(prefab.transform);
+            prefab.AddComponent<ProjectileEffect>();
+            var builtin = prefab.AddComponent<BuiltinEffect>();
+            builtin.defineName = "Bolt";
+            builtin.duration = 1.5f;
             return builtin.toAnimationDefine();
         }
 

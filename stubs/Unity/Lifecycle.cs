@@ -1,5 +1,5 @@
-// The Unity stand-in's lifecycle calls: Awake, OnEnable, Start, Update, LateUpdate, OnDisable and
-// OnDestroy, found by name (private too) and called as Unity calls them; and coroutines.
+// The Unity stand-in's lifecycle calls: Awake, OnEnable, Start, Update, LateUpdate, OnDisable,
+// OnDestroy and OnTransformParentChanged, found by name (private too) and called as Unity calls them; and coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,6 +71,15 @@ namespace UnityStandIn
             }
             foreach (var child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) activeChanged(child.gameObject, nowActive);
+        }
+
+        /// <summary>OnTransformParentChanged on the moved object and its children, active and awake ones.</summary>
+        internal static void parentChanged(GameObject go)
+        {
+            if (!go.activeInHierarchy) return;
+            foreach (var c in go.components.ToArray())
+                if (c.awoken) call(c, "OnTransformParentChanged");
+            foreach (var child in go.transform.children.ToArray()) parentChanged(child.gameObject);
         }
 
         internal static void enabledChanged(Behaviour b)

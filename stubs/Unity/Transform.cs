@@ -66,6 +66,7 @@ namespace UnityEngine
             if (_parent != null) _parent.children.Add(this);
             else Runtime.roots.Add(gameObject);
             if (wasActive != gameObject.activeInHierarchy) Lifecycle.activeChanged(gameObject, !wasActive);
+            Lifecycle.parentChanged(gameObject);
         }
         /// <summary>Finds a descendant by a relative path ("a/b"), inactive ones included.</summary>
         public Transform Find(string path)

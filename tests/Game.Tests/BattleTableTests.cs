@@ -102,6 +102,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void projectileMadeFromItsDefineFliesFromSourceToTarget()
+        {
+            var source = manager.table.SelfField.transform;
+            var target = manager.table.EnemyField.transform;
+            var effect = manager.playEffect(BattleExample.Program.boltDefine(), source, target, null);
+
+            Runtime.runFrame();
+            Assert.Equal(source.position, effect.transform.position);
+            Assert.True(Runtime.runUntil(() => effect.time > 1.1f));
+            Assert.Equal(target.position, effect.transform.position);
+        }
+
+        [Fact]
+        public void recolouringOneEndOfATwoColourGradientKeepsTheOther()
+        {
+            var define = (UnityAnimationDefine)BattleExample.Program.sparkDefine();
+            var blue = new Color(0, 0, 1);
+            define.prefab.transform.Find("Root/Sparks").GetComponent<ParticleSystem>().main.startColor =
+                new ParticleSystem.MinMaxGradient { mode = ParticleSystemGradientMode.TwoColors, colorMin = Color.white, colorMax = blue };
+            var red = new ColorModifyData { animationRef = define.getDefineRef(), targetIndex = 0, color = new Color(1, 0, 0) };
+
+            var effect = manager.playEffect(define, manager.table.SelfField.transform, null, new[] { red });
+            var startColor = effect.transform.Find("Root/Sparks").GetComponent<ParticleSystem>().main.startColor;
+            Assert.Equal(red.color, startColor.colorMin);
+            Assert.Equal(blue, startColor.colorMax);
+        }
+
+        [Fact]
+        public void lightFactorParentedUnderTheTableAfterCreationDimsTheLight()
+        {
+            var light = manager.transform.Find("_light").GetComponent<Light>();
+            var factor = new GameObject("Dim").AddComponent<TableLightFactor>();
+            factor.targetIntensity = 0.4f;
+            factor.transform.SetParent(manager.table.transform);
+
+            Runtime.runFrame();
+            Assert.Equal(0.4f, light.intensity);
+        }
+
+        [Fact]
         public void lightAndShakeFactorsMoveTheTableAndSettleWhenReleased()
         {
             var table = manager.table;

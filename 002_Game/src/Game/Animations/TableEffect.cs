@@ -486,10 +486,7 @@ namespace Game.Animations
         //colorIndex: 0以及1代表taregt[index].pair.first and pair.second, 其余的代表pair.gradient.colorKeys的索引
         private static ParticleSystem.MinMaxGradient modifyMinMaxGradient(ParticleSystem.MinMaxGradient input, int index, Color color)
         {
-            // Starts from a fresh gradient of the same mode, so in two-value modes the unmodified
-            // side is not carried over from input.
-            var result = new ParticleSystem.MinMaxGradient();
-            result.mode = input.mode;
+            var result = input;
             switch (input.mode)
             {
                 case ParticleSystemGradientMode.Color:
