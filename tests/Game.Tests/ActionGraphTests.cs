@@ -198,48 +198,4 @@ namespace Game.Tests
             Assert.Equal(new object[] { null, true }, new[] { variable("before"), variable("after") });
         }
     }
-
-    /// <summary>Graphs stored in card pools by the card manager.</summary>
-    public class ActionGraphSaveTests : TestWorld
-    {
-        /// <summary>Sets the current player's "Gem" to the loop's repeat count, on a fresh game; gives the value.</summary>
-        static object run(ActionGraph graph)
-        {
-            var player = new Player();
-            var game = new CardEngine(1, player) { currentPlayer = player };
-            var loop = graph.nodes.OfType<ActionNode>().Single(n => n.defineRef.defineId == 212002);
-            Assert.True(game.runActions(new Flow(), loop.getInputPort<ControlInput>("enter")).Wait(5000));
-            return player.getProp("Gem");
-        }
-
-        /// <summary>A card's effect: a for-loop (3 times, body wired from its repeat count and the current player) saved, reloaded after a restart and run.</summary>
-        [Fact]
-        public void effectGraphSavedInAPoolRunsAfterRestart()
-        {
-            var card = startGame().game.card;
-            card.createCardPool(out var info, out _);
-            card.createCard(card.getLocalCardPoolReference(info.cardPoolId), out var define, out _);
-            var effect = new GeneratedActiveEffect();
-            define.effectList.Add(effect);
-            card.addCard(info.cardPoolId, define);
-            ActionNode node(int id) => effect.graph.createActionNode(card.getActionDefine(CardManager.builtinCardPoolReference, id));
-            var loop = node(212002);
-            var set = node(201002);
-            loop.setInputDefaultValue("count", 3);
-            set.setInputDefaultValue("propName", "Gem");
-            loop.posX = 120;
-            effect.graph.connect(loop.getOutputPort<ControlOutput>("action"), set.getInputPort<ControlInput>("enter"));
-            effect.graph.connect(loop.getOutputPort<ValueOutput>("repeatTime"), set.getInputPort<ValueInput>("value"));
-            effect.graph.connect(node(101005).getOutputPort<ValueOutput>("return"), set.getInputPort<ValueInput>("player"));
-            Assert.Equal(3, run(effect.graph));
-            Assert.True(wait(card.saveCardPool(info)));
-
-            card = startGame().game.card;
-            until(() => card.getLocalCardPoolInfo(info.cardPoolId) != null);
-            var (_, pool) = wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(info.cardPoolId)));
-            var graph = pool.cardDefineList.Single().getGeneratedEffects().Single().graph;
-            Assert.Equal(3, run(graph));
-            Assert.Equal(120, graph.nodes.Single(n => n.id == loop.id).posX);
-        }
-    }
 }

@@ -42,14 +42,11 @@ namespace Game.Tests
 
         const string GRAPH = "MainSceneCtrl/_cardEditor/_graphEditor/_actionNodeGraph/_ui/";
 
-        static void act(params string[] commands)
-        {
-            foreach (var command in commands)
-                run(command.Replace("~", GRAPH));
-        }
+        protected override string screen => GRAPH;
 
         /// <summary>From the menu: a new pool, a card with an effect whose graph is its entry followed by a for-loop (3 times)
-        /// setting the current player's gem to the repeat count; saved, reloaded after a restart and run as a card's effect runs.</summary>
+        /// setting the current player's gem to the repeat count; saved, reloaded after a restart with its nodes where the editor put them
+        /// and run as a card's effect runs.</summary>
         [Fact]
         public void effectGraphMadeInTheEditorRunsAfterRestart()
         {
@@ -74,6 +71,7 @@ namespace Game.Tests
             until(() => card.getLocalCardPoolInfos().Count() == 1);
             var (_, pool) = wait(card.getOrLoadCardPool(card.getLocalCardPoolReference(card.getLocalCardPoolInfos().Single().cardPoolId)));
             var define = pool.cardDefineList.Single();
+            Assert.Equal(4, define.getGeneratedEffects().Single().graph.nodes.Select(n => n.posX).Distinct().Count());
             var player = new Player();
             var game = new CardEngine(1, player) { currentPlayer = player };
             Assert.True(new Card(define).triggerCardDefineActiveEffect(game, define, new Card[0]).Wait(5000));

@@ -20,29 +20,6 @@ namespace Game.Tests
             return card;
         }
 
-        /// <summary>Creates and saves a pool with two cards (one named in two languages) and a buff that adds 2 attack.</summary>
-        static Controllers.CardPoolInfo createPool(CardManager card)
-        {
-            card.createCardPool(out var info, out var pool);
-            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
-            card.setCardPoolName(info, "SOURCE", "测试卡池");
-            for (int i = 0; i < 2; i++)
-            {
-                card.createCard(poolRef, out var define, out var skin);
-                define.propDict["attack"] = i + 1;
-                card.addCard(info.cardPoolId, define);
-                card.addCardSkin(info.cardPoolId, skin);
-                card.setCardName(poolRef, skin, "zh-CN", "妖精" + i);
-            }
-            card.setCardName(poolRef, card.getCardSkin(poolRef, 1), "en-US", "Fairy");
-            pool.buffDefineList.Add(new GeneratedBuffDefine { id = 1, cardPoolId = info.cardPoolId, propModifierList = { new AttackModifier { value = 2 } } });
-            var buffSkin = new BuffSkin { buffId = 1, nameKey = "buff" };
-            pool.buffSkinList.Add(buffSkin);
-            card.setBuffName(poolRef, buffSkin, "zh-CN", "强化");
-            Assert.True(wait(card.saveCardPool(info)));
-            return info;
-        }
-
         [Fact]
         public void savedPoolWithTwoCardsAndBuffLoadsBackAfterRestart()
         {
@@ -135,16 +112,7 @@ namespace Game.Tests
         public void exportedPoolWithPickedImageImportsIntoFreshDataFolder()
         {
             var card = startGame().game.card;
-            var picked = Path.Combine(dataPath, "picked.png");
-            var image = new Texture2D(64, 32);
-            image.SetPixels32(Enumerable.Repeat(new Color32(255, 0, 0, 255), 64 * 32).ToArray());
-            File.WriteAllBytes(picked, image.EncodeToPNG());
-            FileDialogs.pick(picked);
-            var sprite = wait(card.selectExternalImage(512, 512));
             var info = createPool(card);
-            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
-            card.setCardImagePath(poolRef, card.getCardSkin(poolRef, 1), "zh-CN", card.getResourcePath(sprite));
-            Assert.True(wait(card.saveCardPool(info)));
             var package = Path.Combine(dataPath, "out", "pool.dcpp");
             FileDialogs.pick(package);
             Assert.Equal("测试卡池.dcpp", wait(card.exportCardPool(info)));
@@ -153,9 +121,9 @@ namespace Game.Tests
             card = startGame().game.card;
             FileDialogs.pick(package);
             Assert.True(wait(card.importCardPool()));
-            poolRef = card.getLocalCardPoolReference(info.cardPoolId);
+            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
             var loaded = wait(card.loadCardImage(poolRef, 1, false));
-            Assert.Equal((64, 32), (loaded.texture.width, loaded.texture.height));
+            Assert.Equal((8, 8), (loaded.texture.width, loaded.texture.height));
             Assert.True(loaded.texture.GetPixel(3, 4).r > 0.8f);
             Assert.Equal("Fairy", card.getLocalizedCardName(poolRef, card.getCardSkin(poolRef, 1), "en-US"));
         }

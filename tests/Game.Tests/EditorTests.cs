@@ -16,20 +16,8 @@ namespace Game.Tests
         const string POOL = EDITOR + "_editCardPoolPanelObj/";
         const string LIST = EDITOR + "_cardPoolListObj/";
         const string CARD = "MainSceneCtrl/_cardEditor/";
-        const string DIALOG = "MainSceneCtrl/_game/_ui/_dialog/Window/";
         Controllers.MainSceneCtrl scene;
 
-        void act(params string[] commands)
-        {
-            foreach (var command in commands)
-            {
-                run(command);
-                until(() => !Runtime.context.hasPending);
-                Runtime.runFrames(3);
-            }
-        }
-
-        static string text(string path) => find(path).GetComponent<Text>().text;
         CardPool pool => scene.game.card.getLocalCardPool(scene.game.editor.currentCardPoolId);
 
         void openEditor()

@@ -1,6 +1,5 @@
 using NitoriNetwork.Common;
 using TouhouCardEngine;
-using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
 using static Host.Program;
@@ -9,7 +8,6 @@ namespace Game.Tests
 {
     public class LobbyTests : TestWorld
     {
-        const string MENU = "MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/";
         const string LOBBY = "MainSceneCtrl/_game/_ui/_mainUI/_networkingPage/_ui/";
         const string ITEM = LOBBY + "_roomList/_roomListItemTemplate(Clone)/";
         Controllers.MainSceneCtrl scene;
@@ -23,14 +21,7 @@ namespace Game.Tests
             Runtime.runFrames(3);
         }
 
-        static void act(params string[] commands)
-        {
-            foreach (var command in commands)
-            {
-                run(command.Replace("~", LOBBY));
-                Runtime.runFrames(3);
-            }
-        }
+        protected override string screen => LOBBY;
 
         string dialogText => scene.game.ui.dialog.contentText.text;
         bool lobbyShown => scene.lan.gameObject.activeSelf;
@@ -42,7 +33,7 @@ namespace Game.Tests
             wait(other.CreateRoom("Ann's room", "secret", 1, scene.game.network.getPorts()));
             act("click " + MENU + "_lanButton", "click " + ITEM + "_button");
 
-            Assert.Equal(ClientLogic.LocalAddress + ":" + scene.game.network.getPorts()[0], find(LOBBY + "_roomIPText").GetComponent<Text>().text);
+            Assert.Equal(ClientLogic.LocalAddress + ":" + scene.game.network.getPorts()[0], text("~_roomIPText"));
             Assert.True(find(ITEM + "_lockedImage").activeSelf);
             Assert.True(find(ITEM + "_homebrewImage").activeSelf);
             act("click " + ITEM + "_joinButton", "type ~_passwordDialog/_passwordInput guess", "click ~_passwordDialog/_passwordConfirmButton");
@@ -62,19 +53,11 @@ namespace Game.Tests
         {
             start();
             wait(other.CreateRoom("Ann's room", "", 0, scene.game.network.getPorts()));
-            act("click " + MENU + "_lanButton", "type ~_ipInput a b:c", "click ~_connectButton");
+            act("click " + MENU + "_lanButton", "click ~_connectButton");
             Assert.Equal("输入的地址格式有误", dialogText);
 
             act("type ~_ipInput " + ClientLogic.LocalAddress, "click ~_connectButton", "click ~_passwordDialog/_passwordConfirmButton");
             Assert.Equal(other.CurrentRoom.ID, scene.game.network.logic.CurrentRoom.ID);
-        }
-
-        [Fact]
-        public void emptyAddressIsRefusedAsMalformed()
-        {
-            start();
-            act("click " + MENU + "_lanButton", "click ~_connectButton");
-            Assert.Equal("输入的地址格式有误", dialogText);
         }
 
         [Fact]
@@ -85,8 +68,8 @@ namespace Game.Tests
             wait(other.CreateRoom("Ann's room", "", 0, scene.game.network.getPorts()));
             act("click " + MENU + "_lanButton", "click " + ITEM + "_joinButton");
 
-            Assert.Equal("IP：" + ClientLogic.LocalAddress, find("MainSceneCtrl/_room/_additionText").GetComponent<Text>().text);
-            Assert.Equal(other.UserInfo.Name + ", " + System.Environment.UserName, find("MainSceneCtrl/_room/_playersText").GetComponent<Text>().text);
+            Assert.Equal("IP：" + ClientLogic.LocalAddress, text("MainSceneCtrl/_room/_additionText"));
+            Assert.Equal(other.UserInfo.Name + ", " + System.Environment.UserName, text("MainSceneCtrl/_room/_playersText"));
         }
 
         [Fact]

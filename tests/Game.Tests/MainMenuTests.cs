@@ -11,22 +11,10 @@ namespace Game.Tests
 {
     public class MainMenuTests : TestWorld
     {
-        const string MENU = "MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/";
-        const string DIALOG = "MainSceneCtrl/_game/_ui/_dialog/Window/Buttons/";
         Controllers.MainSceneCtrl scene;
 
-        /// <summary>Typed as on the host's input, each followed by the frames the answers take.</summary>
-        static void act(params string[] commands)
-        {
-            foreach (var command in commands)
-            {
-                run(command.Replace("~", MENU));
-                Runtime.runFrames(3);
-            }
-        }
-
+        protected override string screen => MENU;
         static GameObject at(string path) => find(MENU + path);
-        static string text(string path) => at(path).GetComponent<Text>().text;
         bool loggedIn => scene.game.network.logic.Logined;
 
         void start()
@@ -35,7 +23,7 @@ namespace Game.Tests
             Runtime.runFrames(3);
         }
 
-        static void register(string email, string nickname, string password, string repeat)
+        void register(string email, string nickname, string password, string repeat)
         {
             act("click ~_playerInfoPanel/_loginButton", "click ~_loginPanel/_registerButton",
                 "type ~_registerPanel/_emailInput " + email, "type ~_registerPanel/_nicknameInput " + nickname,
@@ -43,7 +31,7 @@ namespace Game.Tests
                 "click ~_registerPanel/_registerButton");
         }
 
-        static void login(string email, string password)
+        void login(string email, string password)
         {
             act("type ~_loginPanel/_usernameInput " + email, "type ~_loginPanel/_passwordInput " + password, "click ~_loginPanel/_loginButton");
         }
@@ -58,11 +46,11 @@ namespace Game.Tests
             login("ann@example.org", "secret");
 
             Assert.True(loggedIn);
-            Assert.Equal("Ann", text("_playerInfoPanel/_nameText"));
+            Assert.Equal("Ann", text("~_playerInfoPanel/_nameText"));
             Assert.False(at("_loginPanel").activeSelf);
             start();
             Assert.True(loggedIn);
-            Assert.Equal("Ann", text("_playerInfoPanel/_nameText"));
+            Assert.Equal("Ann", text("~_playerInfoPanel/_nameText"));
             Assert.Equal("ann@example.org", at("_loginPanel/_usernameInput").GetComponent<InputField>().text);
         }
 
@@ -88,7 +76,7 @@ namespace Game.Tests
             login("ann@example.org", "guess");
 
             Assert.False(loggedIn);
-            Assert.Equal("wrong password", text("_loginPanel/_messageText"));
+            Assert.Equal("wrong password", text("~_loginPanel/_messageText"));
         }
 
         [Fact]
@@ -96,9 +84,9 @@ namespace Game.Tests
         {
             start();
             register("", "Ann", "secret", "secret");
-            Assert.Equal("邮箱不能为空", text("_registerPanel/_messageText"));
+            Assert.Equal("邮箱不能为空", text("~_registerPanel/_messageText"));
             act("type ~_registerPanel/_emailInput ann@example.org", "type ~_registerPanel/_repeatPasswordInput secrets", "click ~_registerPanel/_registerButton");
-            Assert.Equal("两次输入的密码不匹配", text("_registerPanel/_messageText"));
+            Assert.Equal("两次输入的密码不匹配", text("~_registerPanel/_messageText"));
         }
 
         [Fact]
@@ -106,14 +94,14 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("STEAM_ID", "76561190000000001");
             start();
-            act("click " + DIALOG + "Template(Clone)[1]", "click ~_playerInfoPanel/_loginButton", "click ~_loginPanel/_steamLoginButton");
+            act("click " + DIALOG + "Buttons/Template(Clone)[1]", "click ~_playerInfoPanel/_loginButton", "click ~_loginPanel/_steamLoginButton");
             Assert.Equal(typeof(Controllers.MainMenuCtrl).GetField("STEAMBINDING_NOT_REGISTERED", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
                 scene.game.ui.dialog.contentText.text);
-            act("click " + DIALOG + "Confirm", "type ~_registerViaSteamPanel/_emailInput sam@example.org",
+            act("click " + DIALOG + "Buttons/Confirm", "type ~_registerViaSteamPanel/_emailInput sam@example.org",
                 "type ~_registerViaSteamPanel/_nicknameInput Sam", "click ~_registerViaSteamPanel/_registerButton");
 
             Assert.True(loggedIn);
-            Assert.Equal("Sam", text("_playerInfoPanel/_nameText"));
+            Assert.Equal("Sam", text("~_playerInfoPanel/_nameText"));
             Assert.False(at("_registerViaSteamPanel").activeSelf);
         }
 

@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.Linq;
 using NitoriNetwork.Common;
-using UnityEngine;
-using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
 using static Host.Program;
@@ -12,8 +9,6 @@ namespace Game.Tests
 {
     public class WorkshopTests : TestWorld
     {
-        const string MENU = "MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/";
-        const string DIALOG = "MainSceneCtrl/_game/_ui/_dialog/Window/";
         const string W = "MainSceneCtrl/_workshop/_ui/";
         Controllers.MainSceneCtrl scene;
 
@@ -28,16 +23,6 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        static void act(params string[] commands)
-        {
-            foreach (var command in commands)
-            {
-                run(command);
-                Runtime.runFrames(3);
-            }
-        }
-
-        static string text(string path) => find(path).GetComponent<Text>().text;
         static bool shown(string path)
         {
             try { return find(path).activeInHierarchy; } catch (ArgumentException) { return false; }
@@ -58,31 +43,6 @@ namespace Game.Tests
             var mail = name.ToLowerInvariant() + "@example.org";
             try { wait(net.register(new AccountInfo("secret", mail, name, "zh-CN"))); } catch (NetClientException) { }
             Assert.True(wait(net.login(mail, "secret")));
-        }
-
-        /// <summary>A saved pool whose two cards show two picked images.</summary>
-        Controllers.CardPoolInfo createPool(string name)
-        {
-            var card = scene.game.card;
-            card.createCardPool(out var info, out var pool);
-            var poolRef = card.getLocalCardPoolReference(info.cardPoolId);
-            card.setCardPoolName(info, "SOURCE", name);
-            for (int i = 0; i < 2; i++)
-            {
-                card.createCard(poolRef, out var define, out var skin);
-                card.addCard(info.cardPoolId, define);
-                card.addCardSkin(info.cardPoolId, skin);
-                card.setCardName(poolRef, skin, "zh-CN", "妖精" + i);
-                var picked = Path.Combine(dataPath, $"picked{i}.png");
-                var image = new Texture2D(8, 8);
-                image.SetPixels32(Enumerable.Repeat(new Color32((byte)(100 * i), 0, 0, 255), 64).ToArray());
-                File.WriteAllBytes(picked, image.EncodeToPNG());
-                FileDialogs.pick(picked);
-                var sprite = wait(card.selectExternalImage(512, 512));
-                card.setCardImagePath(poolRef, skin, "zh-CN", card.getResourcePath(sprite));
-            }
-            Assert.True(wait(card.saveCardPool(info)));
-            return info;
         }
 
         void openWorkshop()
@@ -123,7 +83,7 @@ namespace Game.Tests
         public void poolUploadedByOneUserIsFoundBySearchAndDownloadedByAnother()
         {
             startAs("ann", "Ann");
-            var info = createPool("湖之妖精");
+            var info = createPool(scene.game.card);
             openWorkshop();
             Assert.Equal("卡池上传成功，请等待工作人员进行审核。", upload());
 
@@ -131,7 +91,7 @@ namespace Game.Tests
             openWorkshop();
             act("type " + W + "_browsePage/_searchInput fairies");
             until(() => shown(W + "_browsePage/_hotList/_hotItemTemplate(Clone)"));
-            Assert.StartsWith("1. 湖之妖精 - Ann", text(W + "_browsePage/_hotList/_hotItemTemplate(Clone)"));
+            Assert.StartsWith("1. 测试卡池 - Ann", text(W + "_browsePage/_hotList/_hotItemTemplate(Clone)"));
             viewFirstHotPool();
             act("click " + W + "_downloadButton");
             until(() => shown(W + "_hintText"));
@@ -150,14 +110,14 @@ namespace Game.Tests
         public void cancelledDownloadLeavesNoWrittenFile()
         {
             startAs("ann", "Ann");
-            var info = createPool("湖之妖精");
+            var info = createPool(scene.game.card);
             openWorkshop();
             upload();
 
             startAs("bob", "Bob");
             openWorkshop();
             viewFirstHotPool();
-            act("click " + W + "_downloadButton");
+            run("click " + W + "_downloadButton");
             until(() => filesIn("bob", "Textures").Length > 0);
             run("click " + W + "_downloadButton");
             until(() => text(W + "_downloadButton/_downloadButtonText") == "下载");
@@ -171,7 +131,7 @@ namespace Game.Tests
         public void guestsCommentIsRefused()
         {
             startAs("ann", "Ann");
-            createPool("湖之妖精");
+            createPool(scene.game.card);
             openWorkshop();
             upload();
 
@@ -188,7 +148,7 @@ namespace Game.Tests
         public void deletingPoolThatIsNotYoursIsRefused()
         {
             startAs("ann", "Ann");
-            var info = createPool("湖之妖精");
+            var info = createPool(scene.game.card);
             openWorkshop();
             upload();
 
