@@ -5,7 +5,6 @@ namespace TouhouHeartstone
     /// <summary>A drawn card goes to the grave because the hand is full.</summary>
     public class BurnEventDefine : EventDefine
     {
-        public const string CARD = "卡牌";
         public BurnEventDefine() : base(0, "爆牌") { }
     }
 }

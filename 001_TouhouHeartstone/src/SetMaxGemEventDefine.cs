@@ -5,8 +5,6 @@ namespace TouhouHeartstone
     /// <summary>The player's most gem is set to var 值.</summary>
     public class SetMaxGemEventDefine : EventDefine
     {
-        public const string PLAYER = "玩家";
-        public const string VALUE = "值";
         public SetMaxGemEventDefine() : base(0, "设置灵力上限") { }
     }
 }

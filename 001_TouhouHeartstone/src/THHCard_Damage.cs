@@ -58,22 +58,9 @@ namespace TouhouHeartstone
         public static Task<EventArg> damageByRandom(this Card[] cards, CardEngine game, Card source, int value) => massDamage(new SplitDamageEventDefine(), cards, game, source, value, (targets, a) => targets.damageByRandomObsolete(game, a.getVar<Card>(DamageEventDefine.SOURCE), a.getVar<int>(DamageEventDefine.VALUE)));
 
         /// <summary>Count different random cards take the damage.</summary>
-        public static Task<EventArg[]> damageByRandomCountObsolete(this Card[] cards, CardEngine game, Card source, int value, int count) => pickRandom(cards, game, count).damageObsolete(game, source, value);
+        public static Task<EventArg[]> damageByRandomCountObsolete(this Card[] cards, CardEngine game, Card source, int value, int count) => cards.Where(c => c != null).randomTake(game, count).ToArray().damageObsolete(game, source, value);
 
-        public static Task<EventArg> damageByRandomCount(this Card[] cards, CardEngine game, Card source, int value, int count) => pickRandom(cards, game, count).damage(game, source, value);
-
-        static Card[] pickRandom(Card[] cards, CardEngine game, int count)
-        {
-            var left = cards.Where(c => c != null).ToList();
-            var picked = new List<Card>();
-            while (picked.Count < count && left.Count > 0)
-            {
-                var card = left[game.randomInt(0, left.Count - 1)];
-                left.Remove(card);
-                picked.Add(card);
-            }
-            return picked.ToArray();
-        }
+        public static Task<EventArg> damageByRandomCount(this Card[] cards, CardEngine game, Card source, int value, int count) => cards.Where(c => c != null).randomTake(game, count).ToArray().damage(game, source, value);
 
         static Task<EventArg> massDamage(EventDefine define, Card[] cards, CardEngine game, Card source, int value, Func<Card[], EventArg, Task<EventArg[]>> deal)
         {

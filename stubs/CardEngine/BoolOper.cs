@@ -4,6 +4,5 @@ namespace TouhouCardEngine
     public enum BoolOper
     {
         Equal,
-        NotEqual,
     }
 }

@@ -1,10 +1,4 @@
 // Stand-in for the card engine's namespaces that the game's files only import: each needs one type to exist.
-namespace TouhouCardEngine.Interfaces
-{
-    /// <summary>Placeholder so the namespace exists.</summary>
-    internal static class CardEngineLibrary { }
-}
-
 namespace TouhouCardEngine.Shared.References
 {
     /// <summary>Placeholder so the namespace exists.</summary>

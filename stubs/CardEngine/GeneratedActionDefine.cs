@@ -8,7 +8,6 @@ namespace TouhouCardEngine
     public class GeneratedActionDefine : ActionDefine
     {
         public ActionGraph actionGraph = new ActionGraph();
-        public string fullKeyWithBrace => "{" + name + "}";
         /// <summary>Declares the value ports of the action's node (an action also gets enter and exit): its inputs come out of
         /// the graph's entry node, and what reaches the graph's return node comes out on its outputs.</summary>
         public void setPorts(PortDefine[] inputs, PortDefine[] outputs)

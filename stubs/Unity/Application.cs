@@ -8,7 +8,7 @@ using UnityStandIn;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
+    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
     public static class Application
     {
@@ -72,7 +72,6 @@ namespace UnityEngine
         {
             if (load().Remove(key)) File.WriteAllText(file, JsonSerializer.Serialize(values));
         }
-        public static void Save() { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -135,7 +134,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
     public static class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)

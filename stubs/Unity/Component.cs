@@ -22,15 +22,12 @@ namespace UnityEngine
         /// <summary>Calls the method of that name taking the value on every script of the object.</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
             foreach (var c in gameObject.GetComponents<MonoBehaviour>())
             {
                 var m = c.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                 if (m == null || m.GetParameters().Length != 1) continue;
                 m.Invoke(c, new[] { value });
-                received = true;
             }
-            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         /// <summary>Fills the list (cleared first) with the components, as Unity's list form does.</summary>
@@ -41,7 +38,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public class Behaviour : Component
     {
@@ -63,7 +60,5 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.start(this, routine);
         public void StopCoroutine(Coroutine routine) => Coroutines.stop(routine);
-        public void StopCoroutine(IEnumerator routine) => Coroutines.stop(this, routine);
-        public void StopAllCoroutines() => Coroutines.stopAll(this);
     }
 }

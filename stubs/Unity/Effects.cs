@@ -4,10 +4,10 @@ using System;
 
 namespace UnityEngine
 {
-    public enum GradientMode { Blend, Fixed, PerceptualBlend }
-    public enum ColorSpace { Uninitialized = -1, Gamma = 0, Linear = 1 }
+    public enum GradientMode { Blend }
+    public enum ColorSpace { Gamma = 0, Linear = 1 }
     public enum ParticleSystemGradientMode { Color, Gradient, TwoColors, TwoGradients, RandomColor }
-    public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
+    public enum ParticleSystemStopBehavior { StopEmitting }
 
     [Serializable]
     public struct GradientColorKey

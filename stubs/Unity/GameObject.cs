@@ -77,27 +77,5 @@ namespace UnityEngine
                 if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
         }
-
-        /// <summary>Finds an active object by name or by a path from a root ("a/b").</summary>
-        public static GameObject Find(string name)
-        {
-            var parts = name.TrimStart('/').Split('/');
-            foreach (var root in Runtime.roots.ToArray())
-            {
-                if (root.destroyed || !root.activeSelf) continue;
-                if (parts.Length > 1)
-                {
-                    if (root.name != parts[0]) continue;
-                    var t = root.transform.Find(string.Join("/", parts.Skip(1)));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                else
-                {
-                    var found = root.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == name);
-                    if (found != null) return found.gameObject;
-                }
-            }
-            return null;
-        }
     }
 }

@@ -125,7 +125,7 @@ namespace UnityStandIn
 
         internal static Coroutine start(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, root = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             running.Add(co);
             advance(co);
@@ -137,10 +137,6 @@ namespace UnityStandIn
             if (co == null) return;
             co.done = true;
             running.Remove(co);
-        }
-        internal static void stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (var co in running.Where(c => ReferenceEquals(c.owner, owner) && c.root == routine).ToArray()) stop(co);
         }
         internal static void stopAll(MonoBehaviour owner)
         {
@@ -172,10 +168,6 @@ namespace UnityStandIn
                     case IEnumerator nested when !(top.Current is CustomYieldInstruction):
                         co.stack.Push(nested);
                         continue;
-                    case WaitForSeconds wait:
-                        float until = Time.time + wait.seconds;
-                        co.waitUntil = () => Time.time >= until;
-                        return;
                     case CustomYieldInstruction custom:
                         co.waitUntil = () => !custom.keepWaiting;
                         return;
@@ -200,17 +192,11 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal Func<bool> waitUntil;
         internal bool done;
     }
     public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -223,11 +209,5 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
 }

@@ -46,16 +46,6 @@ namespace UnityEngine
         /// <summary>The local position under this transform that lands on the world position.</summary>
         public Vector3 InverseTransformPoint(Vector3 position) => position - this.position;
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent.children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Insert(System.Math.Max(0, System.Math.Min(index, _parent.children.Count)), this);
-        }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
             if (_parent == newParent) return;

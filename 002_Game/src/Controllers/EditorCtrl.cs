@@ -933,7 +933,7 @@ namespace Controllers
       var poolInfo = game.card.getCardPoolInfo(path);
       if (!game.card.tryGetCardPool(poolInfo, out _))
       {
-        await game.card.loadLocalCardPool(path, true);
+        await game.card.loadLocalCardPool(path);
       }
     }
     private Task readCardPoolByIdAsync(ICardPoolReference cardPoolRef)
@@ -1130,7 +1130,7 @@ namespace Controllers
         var cardPoolRef = game.card.getLocalCardPoolReference(cardPoolId);
         string path = game.card.getCardPoolPath(cardPoolRef);
         await game.card.loadLocalCardPoolInfoAsync(path);
-        await game.card.loadLocalCardPool(path, false);
+        await game.card.loadLocalCardPool(path);
       }
       // Cached pages and the info clone for this pool are dropped so the next open starts from the
       // reloaded data.

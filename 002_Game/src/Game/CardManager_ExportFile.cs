@@ -349,7 +349,7 @@ namespace Game
 
                         // Loading comes last, so the pool appears only after all of its files are
                         // on disk.
-                        await loadLocalCardPool(definePath, false);
+                        await loadLocalCardPool(definePath);
                     }
                 }
             }

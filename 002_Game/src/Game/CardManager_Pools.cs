@@ -91,7 +91,7 @@ namespace Game
         }
 
         /// <summary>Reads a pool file and keeps its info and contents; throws FormatException when the file can't be read.</summary>
-        public async Task loadLocalCardPool(string path, bool trySetCardPoolType)
+        public async Task loadLocalCardPool(string path)
         {
             var (info, pool) = await parseCardPoolFile(path);
             if (info.cardPoolId == STANDARD_POOL_ID)
@@ -136,7 +136,7 @@ namespace Game
             var path = getCardPoolPath(cardPoolRef);
             if (path != null)
             {
-                await loadLocalCardPool(path, trySetCardPoolType);
+                await loadLocalCardPool(path);
                 return tryGetCardPool(cardPoolRef, out pool) ? (getCardPoolInfo(cardPoolRef), pool) : (null, null);
             }
             if (game.cache.FileExists(ResourceType.CardPool, CardPoolReference.GetResourceID(cardPoolRef.CardPoolID, cardPoolRef.CardPoolVersion)))

@@ -21,7 +21,7 @@ namespace Game
     {
         static readonly object _initLock = new object();
         static readonly MessagePackSerializerOptions _binaryOptions = MessagePackSerializerOptions.Standard.WithResolver(TypelessContractlessStandardResolver.Instance);
-        static readonly string[] _dataNamespaces = { "TouhouCardEngine", "TouhouHeartstone", "Game", "Controllers", "UI" };
+        static readonly string[] _dataNamespaces = { typeof(TouhouCardEngine.CardDefine).Namespace, typeof(TouhouHeartstone.THHCard).Namespace, typeof(JsonHelper).Namespace, typeof(Controllers.MainSceneCtrl).Namespace, typeof(UI.RoomItemViewData).Namespace };
         public static bool isInited { get; private set; }
 
         /// <summary>Makes every data class of the game and the card engine known by its type name, so a tagged value reads back as its own type.</summary>

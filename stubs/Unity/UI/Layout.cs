@@ -20,7 +20,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, WorldSpace }
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }
