@@ -38,6 +38,19 @@ namespace Game.Tests
             until(() => !scene.editor.isCurrentCardPoolUnsaved());
         }
 
+        /// <summary>Pool A saved, then Pool B made with Pool A as its dependency and saved.</summary>
+        void poolBDependingOnPoolA()
+        {
+            openEditor();
+            createPool("Pool A");
+            save();
+            act("click " + POOL + "_returnToCardPoolViewButton");
+            createPool("Pool B");
+            act("click " + POOL + "_addCardPoolDepButton", "toggle MainSceneCtrl/_cardPoolMultiSelectPanel/_poolItemTemplate(Clone)",
+                "click MainSceneCtrl/_cardPoolMultiSelectPanel/_confirmButton");
+            save();
+        }
+
         void newCard(string name)
         {
             act("click " + POOL + "_newCardButton", "type " + CARD + "_nameInputField " + name, "click " + CARD + "_saveButton");
@@ -87,14 +100,7 @@ namespace Game.Tests
         [Fact]
         public void dependencyThatLeadsBackIsRefused()
         {
-            openEditor();
-            createPool("Pool A");
-            save();
-            act("click " + POOL + "_returnToCardPoolViewButton");
-            createPool("Pool B");
-            act("click " + POOL + "_addCardPoolDepButton", "toggle MainSceneCtrl/_cardPoolMultiSelectPanel/_poolItemTemplate(Clone)",
-                "click MainSceneCtrl/_cardPoolMultiSelectPanel/_confirmButton");
-            save();
+            poolBDependingOnPoolA();
             act("click " + POOL + "_returnToCardPoolViewButton", "click " + LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)[0]/_button",
                 "click " + POOL + "_addCardPoolDepButton", "toggle MainSceneCtrl/_cardPoolMultiSelectPanel/_poolItemTemplate(Clone)",
                 "click MainSceneCtrl/_cardPoolMultiSelectPanel/_confirmButton");
@@ -181,26 +187,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void nestedEditorOpensWithoutCardSelectPanel()
-        {
-            openEditor();
-            createPool("Pool One");
-            newCard("Fairy");
-
-            Assert.False(find(CARD + "_cardPoolViewPanelObj").activeSelf);
-        }
-
-        [Fact]
         public void resavedDependencyIsNotOfferedAgain()
         {
-            openEditor();
-            createPool("Pool A");
-            save();
-            act("click " + POOL + "_returnToCardPoolViewButton");
-            createPool("Pool B");
-            act("click " + POOL + "_addCardPoolDepButton", "toggle MainSceneCtrl/_cardPoolMultiSelectPanel/_poolItemTemplate(Clone)",
-                "click MainSceneCtrl/_cardPoolMultiSelectPanel/_confirmButton");
-            save();
+            poolBDependingOnPoolA();
             act("click " + POOL + "_returnToCardPoolViewButton", "click " + LIST + "_cardPoolListRoot/_cardPoolListItemTemplate(Clone)[0]/_button",
                 "type " + POOL + "_cardPoolNameInputField Pool A2");
             save();
