@@ -61,11 +61,9 @@ namespace NitoriNetwork.Common
 
         bool isResourceStored(string id) => Directory.Exists(workshopFolder) && Directory.GetDirectories(workshopFolder).Any(d => File.Exists(Path.Combine(d, id)));
 
-        Account user(string session) => bySession(session);
-
         Account member(string session)
         {
-            var account = user(session);
+            var account = bySession(session);
             if (account.guest) throw refuse("guest is not allowed");
             return account;
         }
@@ -131,14 +129,14 @@ namespace NitoriNetwork.Common
 
         internal WorkshopCardPoolInfo getCardPool(string session, long id, long version)
         {
-            user(session);
+            bySession(session);
             return copy(findPool(id, version).info);
         }
 
         /// <summary>An uploaded file by extension ("cardpool" for a pool's file) and id; fetching a pool file counts a download.</summary>
         internal byte[] getResource(string session, string ext, string id)
         {
-            user(session);
+            bySession(session);
             var path = resourcePath(ext, id);
             if (!File.Exists(path)) throw refuse("resource not found");
             if (ext == "cardpool" && workshop.pools.FirstOrDefault(p => p.info.ContentID == id) is WorkshopPool pool)
@@ -157,20 +155,20 @@ namespace NitoriNetwork.Common
 
         internal WorkshopRating getRating(string session, long poolId, int? cardId)
         {
-            user(session);
+            bySession(session);
             return rating(poolId, cardId);
         }
 
         internal WorkshopCardPoolReview[] getReviews(string session, long id, long version)
         {
-            user(session);
+            bySession(session);
             return copy(findPool(id, version).reviews.ToArray());
         }
 
         /// <summary>Newest first.</summary>
         internal WorkshopComment[] getComments(string session, long poolId, int? cardId, int offset, int count)
         {
-            user(session);
+            bySession(session);
             return workshop.comments.Where(c => c.pool == poolId && c.card == cardId).Reverse().Skip(offset).Take(count).ToArray();
         }
 
@@ -184,7 +182,7 @@ namespace NitoriNetwork.Common
 
         internal void deleteCardPool(string session, long id, long version)
         {
-            var account = user(session);
+            var account = bySession(session);
             var pool = findPool(id, version);
             if (pool.info.Author != account.uid) throw refuse("permission denied");
             pool.info.State = WorkshopCardPoolState.Deleted;
@@ -194,14 +192,14 @@ namespace NitoriNetwork.Common
         /// <summary>Every version a user uploaded, deleted ones too.</summary>
         internal WorkshopCardPoolInfo[] getUserCardPools(string session, long uid, int offset, int count, string sort)
         {
-            user(session);
+            bySession(session);
             return page(workshop.pools.Where(p => p.info.Author == uid), offset, count, sort);
         }
 
         /// <summary>The passed pools whose name or description holds the filter.</summary>
         internal WorkshopCardPoolInfo[] searchCardPools(string session, int offset, int count, string filter, string sort)
         {
-            user(session);
+            bySession(session);
             var pools = workshop.pools.Where(p => p.info.State == WorkshopCardPoolState.Pass);
             if (!string.IsNullOrEmpty(filter))
                 pools = pools.Where(p => (p.info.Name ?? "").Contains(filter, StringComparison.OrdinalIgnoreCase) || (p.info.Description ?? "").Contains(filter, StringComparison.OrdinalIgnoreCase));
