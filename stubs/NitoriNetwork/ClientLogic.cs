@@ -73,9 +73,10 @@ namespace NitoriNetwork.Common
         public Task LinkSteam(string steamTicket) => request(() => server.linkSteam(session, steamTicket));
         public Task UnlinkSteam() => request(() => server.unlinkSteam(session));
         public Task<bool> IsSteamLinked() => request(() => server.isSteamLinked(session));
-        public Task RequestRecovery(string mail) => request(() => server.requestRecovery(mail));
+        /// <summary>The server's captcha images are blank, so the typed captcha goes with the request unchecked.</summary>
+        public Task RequestRecovery(string mail, string captcha) => request(() => server.requestRecovery(mail));
         public Task SetName(string name) => request(() => server.setName(session, name));
-        public Task SetPassword(string password) => request(() => server.setPassword(session, password));
+        public Task SetPassword(string oldPassword, string password) => request(() => server.setPassword(session, oldPassword, password));
 
         public async Task Logout()
         {

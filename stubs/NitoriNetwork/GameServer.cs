@@ -167,9 +167,12 @@ namespace NitoriNetwork.Common
             save();
         }
 
-        internal void setPassword(string session, string password)
+        /// <summary>An account that has a password changes it only with that password.</summary>
+        internal void setPassword(string session, string oldPassword, string password)
         {
-            setPassword(bySession(session), password);
+            var account = bySession(session);
+            if (account.hash != null && account.hash != hash(oldPassword, account.salt)) throw refuse("wrong password");
+            setPassword(account, password);
             save();
         }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError, DataProcessingError }
         internal Uri uri;
@@ -35,6 +35,9 @@ namespace UnityEngine.Networking
             }
             return new UnityWebRequestAsyncOperation();
         }
+
+        /// <summary>Lets go of the downloaded clip; whoever took it keeps it.</summary>
+        public void Dispose() => clip = null;
 
         static AudioClip decodeWav(byte[] bytes, string name)
         {

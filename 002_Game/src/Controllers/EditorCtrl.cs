@@ -1015,10 +1015,11 @@ namespace Controllers
         try
         {
           startWaiting();
-          await saveCardPool();
+          save = await saveCardPool();
         }
         catch (Exception ex)
         {
+          save = false;
           Debug.LogException(ex);
           game.ui.dialog.ShowConfirm(game.i18n._("错误"), ex.Message, null);
         }
@@ -1027,8 +1028,8 @@ namespace Controllers
           endWaiting();
         }
       }
-      // The callback gets the player's choice, not whether the write succeeded; a save that throws
-      // still reports true.
+      // The callback gets true only when the pool was saved; a declined, failed or throwing save
+      // reports false.
       onEndAction?.Invoke(save);
     }
     private async Task<bool> saveCardPool()

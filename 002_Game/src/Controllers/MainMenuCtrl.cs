@@ -615,7 +615,7 @@ namespace Controllers
             try
             {
                 startWaiting(panel);
-                if (await game.network.recoverRequest(email))
+                if (await game.network.recoverRequest(email, info.captcha))
                 {
                     // A false result without an exception keeps the panel on its first stage and
                     // shows no message.
@@ -685,7 +685,7 @@ namespace Controllers
             }
         }
 
-        async void onPlayerInfoEditPasswordConfirmClickedCallback(string newPassword, string repeatPassword)
+        async void onPlayerInfoEditPasswordConfirmClickedCallback(string oldPassword, string newPassword, string repeatPassword)
         {
             _ui.hidePlayerEditMessage();
             if (string.IsNullOrEmpty(newPassword))
@@ -703,7 +703,7 @@ namespace Controllers
             try
             {
                 startWaiting(panel);
-                await game.network.changeUserPassword(newPassword);
+                await game.network.changeUserPassword(oldPassword, newPassword);
                 string message = game.lang._(NETMANAGER_EDIT_PASSWORD_SUCCESSFULLY);
                 _ui.showPlayerEditMessage(message);
                 updatePlayerInfo();

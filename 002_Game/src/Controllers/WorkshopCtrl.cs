@@ -286,7 +286,9 @@ namespace Controllers
                 string message = game.lang._(WARNING_QUIT_WHILE_DOWNLOADING);
                 if (await game.ui.dialog.ShowQuestionAsync(dialogTitle, message))
                 {
-                    _downloadCts.Cancel();
+                    // The download may have ended while the question was open, and its token
+                    // source with it.
+                    _downloadCts?.Cancel();
                 }
                 else
                 {

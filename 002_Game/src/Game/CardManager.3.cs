@@ -114,7 +114,7 @@ namespace Game
             var texture = SEManager.GenerateWaveTexture(clip, width, height, 24);
             sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             sprite.name = clip.name;
-            _soundSpriteDict.Add(path, sprite);
+            _soundSpriteDict[path] = sprite;
             return sprite;
         }
 
@@ -153,6 +153,8 @@ namespace Game
             {
                 Debug.LogError("没有打开文件的权限");
                 NativeFilePicker.OpenSettings();
+                // The picker calls back only when it may open, so a refusal completes the task with null.
+                tcs.SetResult(null);
             }
             return tcs.Task;
         }
@@ -238,6 +240,7 @@ namespace Game
                 {
                     tcs.SetException(new InvalidOperationException(request.error));
                 }
+                request.Dispose();
             };
             return tcs.Task;
         }
@@ -461,6 +464,9 @@ namespace Game
                         tmp.SetPixel(x, y, color);
                     }
                 }
+                // A halving made here is dropped once halved again; the texture passed in is the caller's.
+                if (times > 1)
+                    UnityEngine.Object.Destroy(texture);
                 texture = tmp;
             }
             return texture;
@@ -477,6 +483,7 @@ namespace Game
             // Images that already fit are never upscaled. The same instance is returned, not a
             // copy.
             if (downscaleFactor <= 1) return original;
+            var input = original;
             if (downscaleFactor >= 2)
             {
                 // The limit passed here is twice the target, so halving stops while up to a 2x
@@ -500,6 +507,9 @@ namespace Game
                 }
             }
             resized.Apply();
+            // The halved copy is dropped once the resized one is drawn from it.
+            if (original != input)
+                UnityEngine.Object.Destroy(original);
             return resized;
         }
 
@@ -541,7 +551,11 @@ namespace Game
             // This crop is centered. When the resized image is smaller than the target, the offset
             // is negative and CropImage clamps it, so the result can be smaller than maxWidth by
             // maxHeight.
-            return CropImage(resized, (resized.width - maxWidth) / 2, (resized.height - maxHeight) / 2, maxWidth, maxHeight);
+            var cropped = CropImage(resized, (resized.width - maxWidth) / 2, (resized.height - maxHeight) / 2, maxWidth, maxHeight);
+            // The resized copy is dropped once cropped; the texture passed in is the caller's.
+            if (resized != image)
+                UnityEngine.Object.Destroy(resized);
+            return cropped;
         }
 
         async void onAwake_Sprite()
@@ -571,17 +585,27 @@ namespace Game
                 var tex = getResourceFromCache<Sprite>(path);
                 if (tex == null)
                 {
-                    // The image is read at full size and as readable, because the resize and crop
-                    // code reads its pixels.
-                    var texture = ResizeAndCropImage(NativeGallery.LoadImageAtPath(path, -1, false, true), width, height);
-                    tex = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
-                    addResourceToCache(path, tex);
+                    try
+                    {
+                        // The image is read at full size and as readable, because the resize and crop
+                        // code reads its pixels.
+                        var texture = ResizeAndCropImage(NativeGallery.LoadImageAtPath(path, -1, false, true), width, height);
+                        tex = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
+                        addResourceToCache(path, tex);
+                    }
+                    catch (Exception e)
+                    {
+                        // An image that can't be read or resized fails the task, as a sound load does.
+                        tcs.SetException(e);
+                        return;
+                    }
                 }
                 tcs.SetResult(tex);
             }, "", "image/*") == NativeGallery.Permission.Denied)
             {
                 Debug.LogError("没有打开相册的权限");
                 NativeGallery.OpenSettings();
+                tcs.SetResult(null);
             }
             return tcs.Task;
         }

@@ -55,11 +55,10 @@ namespace Game
                 }
             }
 
-            // This lookup runs before the null check on localCPId, so a pool missing from
-            // _localCardPoolDict throws here instead of returning null.
-            CardPool localCardPool = _localCardPoolDict[CardPoolReferenceHelper.ToReference(cardPoolInfo)];
+            // A pool with no local entry or no loaded pool exports nothing and returns null.
+            _localCardPoolDict.TryGetValue(CardPoolReferenceHelper.ToReference(cardPoolInfo), out CardPool localCardPool);
 
-            if (localCPId == null)
+            if (localCPId == null || localCardPool == null)
                 return null;
 
             string cpName = getCardPoolName(cardPoolInfo);

@@ -50,16 +50,20 @@ namespace Game {
         /// <summary>
         /// 从卡组中挑选出满足条件的卡牌，如果有
         /// </summary>
-        public static async Task<Card[]> filterEffectiveCard(this CardEngine game, Flow flow, Card card, ControlInput condition) {
+        public static async Task<Card[]> filterEffectiveCard(this CardEngine game, Flow flow, Card card, ControlInput condition, ActionNode node) {
             // Only the deck of the card's owner is scanned. With no condition, every deck card is
             // returned in deck order.
             var deck = THHPlayer.getDeck(card.owner);
             var cardList = new List<Card>();
             var conditionOutput = condition?.node.getOutputPorts<ValueOutput>().FirstOrDefault();
+            // As in filterCardsEffective, each deck card is bound to filteringCard before the
+            // condition runs.
+            var filteringCardOutput = node.getOutputPort<ValueOutput>("filteringCard");
             for (int i = 0; i < deck.count; i++) {
                 bool value = true;
                 if (conditionOutput != null) {
                     flow.EnterScope();
+                    flow.setValue(filteringCardOutput, deck[i]);
                     value = await game.getValue<bool>(flow, conditionOutput);
                     flow.ExitScope();
                 }

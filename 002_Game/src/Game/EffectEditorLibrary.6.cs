@@ -319,7 +319,7 @@ namespace Game
             var cardDefines = new CardDefine[cards.Length];
             for (int i = 0; i < cards.Length; i++)
             {
-                cardDefines[i] = cards[i].define;
+                cardDefines[i] = cards[i]?.define;
             }
             return cardDefines;
         }
@@ -488,7 +488,7 @@ namespace Game
         [return: ActionNodeParam("可收藏", false, false, false)]
         public static bool isCardDefineCollectible([ActionNodeParam("卡牌定义", false, false, false)] CardDefine card)
         {
-            return !card.isMaster() && !card.isSkill() && !card.isToken();
+            return card != null && !card.isMaster() && !card.isSkill() && !card.isToken();
         }
 
         [ObsoletedKeyMethod(202030, "卡牌定义", "触发卡牌定义宣言")]

@@ -225,9 +225,11 @@ namespace Game
                 return false;
             if (!ignoreOrder)
                 return arrayA.SequenceEqual(arrayB);
-            // Equal counts are checked first, then membership through isSubset. For example, [a,
-            // b] and [b, a] pass, while [a] and [a, b] fail on count.
-            return arrayA.Count() == arrayB.Count() && ((IEnumerable<object>)arrayA).isSubset(arrayB);
+            // Equal counts are checked first, then membership through isSubset, then that each
+            // element occurs as often in both. For example, [a, b] and [b, a] pass, while [a] and
+            // [a, b] fail on count and [a, a, b] and [a, b, b] on occurrences.
+            return arrayA.Count() == arrayB.Count() && ((IEnumerable<object>)arrayA).isSubset(arrayB)
+                && arrayA.All(e => arrayA.Count(x => GraphTypeHelper.graphEqualityComparer.Equals(x, e)) == arrayB.Count(x => GraphTypeHelper.graphEqualityComparer.Equals(x, e)));
         }
 
         [THHActionMethod(111034, "集合运算", "获取元素在集合中的位置")]

@@ -41,9 +41,9 @@ namespace Game {
         /// 会同时比较卡池id和事件名
         /// </summary>
         public static EventDefine FindEventDefine(this IEnumerable<EventDefine> list, EventReference eventRef) {
-            // The card pool id must match only for a current-name match. An obsolete name matches
-            // in any card pool.
-            return list.FirstOrDefault(e => ((e.cardPoolId == eventRef.cardPoolId && e.eventName == eventRef.eventName)
+            // The card pool id must match for a current-name match and for an obsolete-name match
+            // alike.
+            return list.FirstOrDefault(e => e.cardPoolId == eventRef.cardPoolId && (e.eventName == eventRef.eventName
             || e.obsoleteNames != null
                 && e.obsoleteNames.Contains(eventRef.eventName)));
         }

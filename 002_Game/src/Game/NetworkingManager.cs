@@ -142,9 +142,9 @@ namespace Game
             clearUserInfo();
         }
 
-        public async Task<bool> recoverRequest(string email)
+        public async Task<bool> recoverRequest(string email, string captcha)
         {
-            await logic.RequestRecovery(email);
+            await logic.RequestRecovery(email, captcha);
             return true;
         }
 
@@ -154,7 +154,7 @@ namespace Game
             await logic.UpdateUserInfo();
         }
 
-        public Task changeUserPassword(string newPassword) => logic.SetPassword(newPassword);
+        public Task changeUserPassword(string oldPassword, string newPassword) => logic.SetPassword(oldPassword, newPassword);
 
         public bool checkExceptionUnauthorized(Exception e)
         {

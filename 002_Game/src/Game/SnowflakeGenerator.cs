@@ -34,7 +34,8 @@ namespace Game
 
         public long NewId()
         {
-            var timestamp = (long) DateTime.Now.Subtract(startTime).TotalSeconds;
+            // UTC does not move back when daylight saving time ends, as local time does.
+            var timestamp = (long) DateTime.UtcNow.Subtract(startTime).TotalSeconds;
             // A clock moved backwards would risk duplicate IDs, so this fails instead.
             if (timestamp < lastTimestamp)
                 throw new SnowflakeException("当前时间戳早于上一次生成时的时间戳。");

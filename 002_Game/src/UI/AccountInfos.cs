@@ -26,5 +26,6 @@ namespace UI
     public class RecoverInfo
     {
         public string email;
+        public string captcha;
     }
 }

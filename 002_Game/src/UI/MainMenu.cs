@@ -63,10 +63,10 @@ namespace UI
 
         public event Action<string> onPlayerInfoEditNicknameConfirmClick;
         /// <summary>
-        /// Arguments are the new password and its repeat, in that order; comparing them is left to
-        /// the subscriber.
+        /// Arguments are the old password, the new password and its repeat, in that order; comparing
+        /// them is left to the subscriber.
         /// </summary>
-        public event Action<string, string> onPlayerInfoEditPasswordConfirmClick;
+        public event Action<string, string, string> onPlayerInfoEditPasswordConfirmClick;
         /// <summary>
         /// The flag is passed through as the edit panel's unbind argument, so true means unbind.
         /// </summary>
@@ -341,7 +341,7 @@ namespace UI
             _editorButton.onClick.AddListener(onEditorButtonClickCallback);
 
             _playerInfoEditPanel.onClickNicknameConfirmBtn += (nickname) => onPlayerInfoEditNicknameConfirmClick?.Invoke(nickname);
-            _playerInfoEditPanel.onClickPasswordConfirmBtn += (newPassword, repeatPassword) => onPlayerInfoEditPasswordConfirmClick?.Invoke(newPassword, repeatPassword);
+            _playerInfoEditPanel.onClickPasswordConfirmBtn += (oldPassword, newPassword, repeatPassword) => onPlayerInfoEditPasswordConfirmClick?.Invoke(oldPassword, newPassword, repeatPassword);
             _playerInfoEditPanel.onClickSteamBindBtn += (unbind) => onPlayerInfoEditSteamBindClick?.Invoke(unbind);
 
             _registerPanel.onCaptchaClick += onRegisterCaptchaClickCallback;

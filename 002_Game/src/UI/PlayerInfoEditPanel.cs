@@ -84,9 +84,9 @@ public class PlayerInfoEditPanel : MonoBehaviour
     {
         _closeBtn?.onClick.AddListener(Hide);
         _nicknameConfirmBtn?.onClick.AddListener(() => onClickNicknameConfirmBtn?.Invoke(_nicknameField.text));
-        // Only the new and repeated password are passed on. The old password field is never read
-        // here.
-        _passwordConfirmBtn?.onClick.AddListener(() => onClickPasswordConfirmBtn?.Invoke(_newPassField.text, _repeatPassField.text));
+        // The old password is passed on with the new and repeated one, so the change can be checked
+        // against it.
+        _passwordConfirmBtn?.onClick.AddListener(() => onClickPasswordConfirmBtn?.Invoke(_oldPassField.text, _newPassField.text, _repeatPassField.text));
         _steamBindButton?.onClick.AddListener(() => onClickSteamBindBtn?.Invoke(false));
         _steamUnbindButton?.onClick.AddListener(() => onClickSteamBindBtn?.Invoke(true));
     }
@@ -129,7 +129,7 @@ public class PlayerInfoEditPanel : MonoBehaviour
     }
 
     public event Action<string> onClickNicknameConfirmBtn;
-    public event Action<string, string> onClickPasswordConfirmBtn;
+    public event Action<string, string, string> onClickPasswordConfirmBtn;
     public event Action<bool> onClickSteamBindBtn;
 }
 }

@@ -63,13 +63,14 @@ namespace UI
             _captchaImage.sprite = sprite;
         }
         /// <summary>
-        /// Only the email is read. The captcha field is not included.
+        /// The email and the typed captcha.
         /// </summary>
         public RecoverInfo getRecoverInfo()
         {
             return new RecoverInfo()
             {
-                email = _emailInput.text
+                email = _emailInput.text,
+                captcha = _captchaInput.text
             };
         }
 

@@ -28,13 +28,13 @@ namespace Game.Animations
 
             if (_scaleByDistance)
             {
-                var v3 = toTarget;
+                // Every axis stretches by the distance along the facing direction, so the stretch
+                // does not depend on the world orientation of the line.
+                var v3 = Vector3.one * toTarget.magnitude;
                 v3.Scale(_scaleMultiplier);
                 //scaling
                 float xScale = Mathf.Lerp(1, v3.x, _scaleFactors.x);
                 float yScale = Mathf.Lerp(1, v3.y, _scaleFactors.y);
-                // The offset is in world axes, not along the facing direction, so the stretch
-                // depends on the world orientation of the line.
                 float zScale = Mathf.Lerp(1, v3.z, _scaleFactors.z);
                 var localScale = new Vector3(xScale, yScale, zScale);
                 if (_scaleRoot)

@@ -41,9 +41,10 @@ namespace Game.BattleTable
             if (_factors.Count > 0)
             {
                 var value = _factors.Max(f => f.shakeValue);
-                // If the strongest factor is zero, the camera keeps whatever offset it had last.
+                // If the strongest factor is zero, the camera rests at its rest position.
                 if (value == 0)
                 {
+                    _camera.transform.localPosition = Vector3.zero;
                     return;
                 }
 
