@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Game.Animations;
 using Game.BattleTable;
 using TouhouCardEngine;
@@ -130,6 +131,61 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void meshesWithoutColourComponentsAreOfferedWhiteAndTakeTheirGroupsColours()
+        {
+            var prefab = new GameObject("Blade");
+            prefab.SetActive(false);
+            var root = new GameObject("Root");
+            root.transform.SetParent(prefab.transform);
+            var edge = new GameObject("Edge");
+            edge.transform.SetParent(root.transform);
+            edge.AddComponent<MeshRenderer>();
+            prefab.AddComponent<AreaEffect>();
+            var builtin = prefab.AddComponent<BuiltinEffect>();
+            builtin.duration = 1;
+
+            var offered = builtin.getPossibleColorTargets();
+            Assert.Equal(Color.white, Assert.Single(offered).color);
+            Assert.Equal(ColorTarget.FromMesh("Root/Edge"), Assert.Single(offered[0].targets));
+            builtin.colorTargets = offered.Append(new ColorTargetGroup
+                { color = Color.white, targets = new[] { ColorTarget.FromMeshAnimator("Root/Edge", 1) } }).ToArray();
+            var define = builtin.toAnimationDefine();
+            var red = new Color(1, 0, 0);
+            var blue = new Color(0, 0, 1);
+            var modifies = new[]
+            {
+                new ColorModifyData { animationRef = define.getDefineRef(), targetIndex = 0, color = red },
+                new ColorModifyData { animationRef = define.getDefineRef(), targetIndex = 1, color = blue },
+            };
+
+            var effect = manager.playEffect(define, manager.table.SelfField.transform, null, modifies);
+            Runtime.runFrame();
+            Assert.Equal(EffectState.Started, effect.state);
+            var mesh = effect.transform.Find("Root/Edge");
+            Assert.Equal(red, mesh.GetComponent<MeshRendererController>().color);
+            var keys = mesh.GetComponent<MeshRendererAnimator>().gradient.colorKeys;
+            Assert.Equal(new[] { Color.white, blue }, keys.Select(k => k.color));
+        }
+
+        [Fact]
+        public void vectorEffectScaledByDistanceStretchesToTheLengthBetweenItsEnds()
+        {
+            var prefab = new GameObject("Beam");
+            prefab.SetActive(false);
+            var vector = prefab.AddComponent<VectorEffect>();
+            typeof(VectorEffect).GetField("_scaleByDistance", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(vector, true);
+            var builtin = prefab.AddComponent<BuiltinEffect>();
+            builtin.duration = 1;
+            var source = manager.table.SelfField.transform;
+            var target = new GameObject("Target").transform;
+            target.position = source.position + new Vector3(2, 0, 0);
+
+            var effect = manager.playEffect(builtin.toAnimationDefine(), source, target, null);
+            Runtime.runFrame();
+            Assert.Equal(new Vector3(1, 2, 1), effect.transform.localScale);
+        }
+
+        [Fact]
         public void lightFactorParentedUnderTheTableAfterCreationDimsTheLight()
         {
             var light = manager.transform.Find("_light").GetComponent<Light>();
@@ -156,6 +212,10 @@ namespace Game.Tests
             Runtime.runFrame();
             Assert.Equal(0.3f, light.intensity);
             Assert.InRange(camera.localPosition.magnitude, 1e-6f, 0.5f);
+
+            shake.GetComponent<TableShakeFactor>().shakeValue = 0;
+            Runtime.runFrame();
+            Assert.Equal(Vector3.zero, camera.localPosition);
 
             table.MulliganLightFactor.gameObject.SetActive(false);
             Object.Destroy(shake);
