@@ -119,6 +119,7 @@ namespace Game.Tests
 
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(dataPath, "fresh"));
             card = startGame().game.card;
+            Assert.Null(wait(card.exportCardPool(info)));
             FileDialogs.pick(package);
             Assert.True(wait(card.importCardPool()));
             var poolRef = card.getLocalCardPoolReference(info.cardPoolId);

@@ -122,6 +122,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void failedSaveBeforeLeavingKeepsThePoolAndItsEdit()
+        {
+            var picked = Path.Combine(dataPath, "cover.png");
+            openEditor();
+            File.WriteAllBytes(picked, new Texture2D(8, 8).EncodeToPNG());
+            createPool("Pool One");
+            save();
+            var textures = Path.Combine(dataPath, "data", "Textures");
+            Directory.Delete(textures, true);
+            File.WriteAllText(textures, "");
+            act("type " + POOL + "_cardPoolNameInputField Pool Two", "pick " + picked, "click " + POOL + "_editCardPoolImageButton",
+                "click " + EDITOR + "_returnButton", "click " + DIALOG + "Buttons/Template(Clone)[0]");
+
+            Assert.True(find(POOL).activeInHierarchy);
+            Assert.Equal("Pool Two", find(POOL + "_cardPoolNameInputField").GetComponent<InputField>().text);
+        }
+
+        [Fact]
         public void exportedPoolImportsBackAfterItIsDeleted()
         {
             var package = Path.Combine(dataPath, "out", "pool.dcpp");
