@@ -43,6 +43,30 @@ namespace Game.Tests
             var turnStart = await THHGame.turnStart(game, second);
             var damage = (await new[] { a }.damageObsolete(game, null, 1))[0];
             Assert.Equal(new object[] { turnStart, damage }, await value(node(108006)));
+            Assert.Equal(new object[] { turnStart, damage }, ((EventRecord[])await value(node(109005))).Select(r => r.eventArg));
+        }
+
+        /// <summary>The deck filter binds each deck card to the node's filteringCard before the has-tag condition reads it.</summary>
+        [Fact]
+        public async Task theDeckFilterKeepsTheDeckCardsThatMeetTheCondition()
+        {
+            var deck = new Pile(nameof(PileFlag.deck), 0);
+            first.addPile(game, deck);
+            deck.insert(a, -1);
+            deck.insert(b, -1);
+            var filter = node(-7);
+            var hasTag = node(102033, ("tag", new CardTagName("x")));
+            wire(filter, "filteringCard", hasTag, "card");
+            wire(hasTag, "return", filter, "condition");
+            var head = filter.getInputPort<ControlInput>("condition").srcPort;
+            Assert.Equal(new[] { a }, await game.filterEffectiveCard(flow, b, new ControlInput(head.node, head.define), filter));
+        }
+
+        [Fact]
+        public void anEventFoundByAnObsoleteNameIsTheOneOfTheReferencedPool()
+        {
+            var pools = new[] { new EventDefine(1, "new1", "old"), new EventDefine(2, "new2", "old") };
+            Assert.Same(pools[1], pools.FindEventDefine(new EventReference(2, "old")));
         }
 
         [Fact]
