@@ -80,6 +80,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void passwordChangeNeedsTheOldPassword()
+        {
+            start();
+            register("ann@example.org", "Ann", "secret", "secret");
+            login("ann@example.org", "secret");
+            void change(string old) => act("click ~_playerInfoPanel/_editButton", "type ~_playerInfoEditPanel/_oldPassField " + old,
+                "type ~_playerInfoEditPanel/_newPassField better", "type ~_playerInfoEditPanel/_repeatPassField better",
+                "click ~_playerInfoEditPanel/_passwordConfirmBtn");
+            void relogin(string password)
+            {
+                act("click ~_playerInfoPanel/_logoutButton", "click ~_playerInfoPanel/_loginButton");
+                login("ann@example.org", password);
+                Assert.True(loggedIn);
+            }
+
+            change("guess");
+            Assert.Equal("wrong password", text("~_playerInfoEditPanel/_hintObj/_hintText"));
+            relogin("secret");
+            change("secret");
+            Assert.Equal("修改密码成功。", text("~_playerInfoEditPanel/_hintObj/_hintText"));
+            relogin("better");
+        }
+
+        [Fact]
         public void registeringChecksTheFormBeforeAsking()
         {
             start();
