@@ -26,7 +26,7 @@ namespace Controllers
         /// %s的房间
         /// </summary>
         [TranslateMsg("参数为玩家名称")]
-        const string NETMANAGER_HOME = "{0}的房间";
+        const string ROOM_NAME_TEMPLATE = "{0}的房间";
 
         /// <summary>
         /// $无法创建房间
@@ -65,7 +65,7 @@ namespace Controllers
         /// <summary>
         /// Maps the rule dropdown index to a rule value; an index past the end throws.
         /// </summary>
-        private static readonly int[] createRoomRules = new int[] { 0, 1 };
+        private static readonly int[] createRoomRules = new int[] { TouhouHeartstone.GameRuleMode.CUSTOM, TouhouHeartstone.GameRuleMode.HOMEBREW };
 
         [SerializeField]
         LANPanel _ui;
@@ -214,7 +214,7 @@ namespace Controllers
             if (isLan)
             {
                 //创建房间 - 默认规则
-                string name = lang._(NETMANAGER_HOME, network.logic.GetSelfInfo().name);
+                string name = lang._(ROOM_NAME_TEMPLATE, network.logic.GetSelfInfo().name);
                 await createRoom(name);
             }
             else
@@ -229,7 +229,7 @@ namespace Controllers
             int rule = createRoomRules[index];
 
             //网络创建与加入房间
-            string name = lang._(NETMANAGER_HOME, network.logic.GetSelfInfo().name);
+            string name = lang._(ROOM_NAME_TEMPLATE, network.logic.GetSelfInfo().name);
             await createRoom(name, "", rule);
         }
 
@@ -292,7 +292,7 @@ namespace Controllers
                 roomName = obj.RoomName,
                 canJoin = obj.PlayerCount < obj.MaxPlayerCount,
                 locked = obj.IsLocked,
-                homebrew = obj.Mode == 1,
+                homebrew = obj.Mode == TouhouHeartstone.GameRuleMode.HOMEBREW,
             };
             item.update(viewData);
         }
@@ -308,7 +308,7 @@ namespace Controllers
         /// The loading image is shown for the whole call and always hidden in finally, even if
         /// opening the room panel throws.
         /// </summary>
-        async Task createRoom(string name = "", string password = "", int rule = 0)
+        async Task createRoom(string name = "", string password = "", int rule = TouhouHeartstone.GameRuleMode.CUSTOM)
         {
             _ui.setLoadingImageVisible(true);
             try

@@ -25,7 +25,7 @@ namespace Controllers
         const string TASK_DOWNLOADING = "下载中（{0}%）";
 
         [TranslateMsg("创意工坊-描述文本模板，{0}为年，{1}为月，{2}为日，{3}为小时，{4}为分钟")]
-        const string TASK_DATETIME_TEMPLATE = "{0}年{1}月{2}日 {3}:{4}";
+        const string DATETIME_TEMPLATE = "{0}年{1}月{2}日 {3}:{4}";
 
         [TranslateMsg("创意工坊-排序方法")]
         const string SORTING_HOTTEST = "最热门";
@@ -802,7 +802,7 @@ namespace Controllers
                     {
                         return game.lang._(ERROR_UPLOADING_CARDPOOL_HAS_OUTDATED_DEPENDENCY);
                     }
-                    var workshopInfo = await getWorkshopCardPoolFile(dep);
+                    var workshopInfo = await getWorkshopCardPoolInfo(dep);
                     if (workshopInfo == null)
                     {
                         notUploadedDependencies.Add(dep);
@@ -855,7 +855,7 @@ namespace Controllers
             // There are three cases: no server record, so upload the file first; PendingResource,
             // so resume with the resources the server still lists; anything else, so this version
             // is already uploaded and nothing is sent.
-            var workshopInfo = await getWorkshopCardPoolFile(info);
+            var workshopInfo = await getWorkshopCardPoolInfo(info);
             string[] pendingResources;
             if (workshopInfo == null)
             {
@@ -896,8 +896,7 @@ namespace Controllers
         {
             var poolPath = game.card.getCardPoolPath(poolRef);
             var bytes = TouhouCardEngine.Compression.compress(await game.fileManager.readBinaryFile(poolPath));
-            var pendingResources = await game.network.uploadWorkshopCardPool(desc, bytes);
-            return pendingResources;
+            return await game.network.uploadWorkshopCardPool(desc, bytes);
         }
 
         async Task<string[]> uploadCardPoolResources(CardPoolInfo poolInfo, string[] resources)
@@ -933,9 +932,9 @@ namespace Controllers
                 var path = game.card.getFullResourcePath(poolInfo, resType, resPath);
                 // The server stores each resource under its file extension with the dot removed,
                 // for example "png". Downloads must ask with the same extension.
-                var resType2 = Path.GetExtension(resPath).TrimStart('.');
+                var extension = Path.GetExtension(resPath).TrimStart('.');
                 var bytes = await game.card.loadResourceBytes(resType, path);
-                await game.network.uploadWorkshopResource(resType2, res, bytes);
+                await game.network.uploadWorkshopResource(extension, res, bytes);
                 uploadedResources += 1;
                 // For example, after 2 of 4 resources the progress is 0.25 + 0.75 * 0.5 = 0.625.
                 // Skipped empty ids are not counted, so the bar can stop below 1.
@@ -944,16 +943,16 @@ namespace Controllers
             return notFoundResources.ToArray();
         }
 
-        Task<NitoriNetwork.Common.WorkshopCardPoolInfo> getWorkshopCardPoolFile(ICardPoolReference poolRef)
+        Task<NitoriNetwork.Common.WorkshopCardPoolInfo> getWorkshopCardPoolInfo(ICardPoolReference poolRef)
         {
             if (poolRef == null)
             {
                 return Task.FromResult<NitoriNetwork.Common.WorkshopCardPoolInfo>(null);
             }
-            return getWorkshopCardPoolFile(poolRef.CardPoolID, poolRef.CardPoolVersion);
+            return getWorkshopCardPoolInfo(poolRef.CardPoolID, poolRef.CardPoolVersion);
         }
 
-        async Task<NitoriNetwork.Common.WorkshopCardPoolInfo> getWorkshopCardPoolFile(long id, int version)
+        async Task<NitoriNetwork.Common.WorkshopCardPoolInfo> getWorkshopCardPoolInfo(long id, int version)
         {
             // Lookups are cached per id and version pair, for example "42_3". Only successful
             // lookups are stored, so a failed lookup returns null and is tried again on the next
@@ -1024,7 +1023,7 @@ namespace Controllers
         {
             try
             {
-                var workshopInfo = await getWorkshopCardPoolFile(coverInfo.ID, (int)coverInfo.Version);
+                var workshopInfo = await getWorkshopCardPoolInfo(coverInfo.ID, (int)coverInfo.Version);
                 if (!canOpenCardPoolPreview(workshopInfo, out var reason))
                 {
                     string str = game.lang._("错误");
@@ -1096,7 +1095,7 @@ namespace Controllers
             // result keeps the UTC kind. For example, 0 becomes 1970-01-01 08:00 in a UTC+8 zone.
             DateTime dateTime = DateTime.UnixEpoch.AddSeconds(workshopInfo.CreatedAt);
             dateTime += TimeZoneInfo.Local.GetUtcOffset(dateTime);
-            string dateTimeStr = game.lang._(TASK_DATETIME_TEMPLATE, dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute);
+            string dateTimeStr = game.lang._(DATETIME_TEMPLATE, dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute);
 
             string dependenciesStr = await getWorkshopCardPoolDependenciesName(workshopInfo);
 
@@ -1167,7 +1166,7 @@ namespace Controllers
                         dependencyNames.Add(game.lang._("·{0}（版本{1}）", game.card.getCardPoolName(innateInfo), dep.Version));
                         continue;
                     }
-                    var workshopDep = await getWorkshopCardPoolFile(dep.ID, dep.Version);
+                    var workshopDep = await getWorkshopCardPoolInfo(dep.ID, dep.Version);
                     if (workshopDep != null)
                     {
                         var name = game.lang._("·{0}（版本{1}）", workshopDep.Name, dep.Version);
@@ -1194,8 +1193,8 @@ namespace Controllers
             bool downloading = _downloadTask != null;
             // The button works during a download, so it can cancel. Otherwise it works only while
             // viewing a pool that is not deleted and whose preview caching has finished.
-            bool downloadingOrDeleted = viewingPool && _viewingCardPool.State != NitoriNetwork.Common.WorkshopCardPoolState.Deleted && _previewCacheTask == null;
-            bool interactable = downloading || downloadingOrDeleted;
+            bool canStartDownload = viewingPool && _viewingCardPool.State != NitoriNetwork.Common.WorkshopCardPoolState.Deleted && _previewCacheTask == null;
+            bool interactable = downloading || canStartDownload;
             // The detail view shows the download button while a pool is open or a download runs.
             // Otherwise it shows upload.
             _ui.switchUploadOrDownloadButton(downloading || viewingPool);
@@ -1205,8 +1204,8 @@ namespace Controllers
         async Task<WorkshopCommentViewData[]> getCardPoolCommentsViewData(long cardPoolId)
         {
             // Comments are paged by offset. With 20 per page, page 2 starts at offset 40.
-            var c = await game.network.getWorkshopCardPoolComments(cardPoolId, _cardPoolCommentPage * _cardPoolCommentPerPage, _cardPoolCommentPerPage);
-            return c.Select(c => getCardPoolCommentViewData(c)).ToArray();
+            var comments = await game.network.getWorkshopCardPoolComments(cardPoolId, _cardPoolCommentPage * _cardPoolCommentPerPage, _cardPoolCommentPerPage);
+            return comments.Select(c => getCardPoolCommentViewData(c)).ToArray();
         }
 
         async Task updateCardPoolComments(long cardPoolId)
@@ -1250,8 +1249,8 @@ namespace Controllers
 
         async Task<WorkshopCommentViewData[]> getCardCommentsViewData(long cardPoolId, int cardId)
         {
-            var c = await game.network.getWorkshopCardComments(cardPoolId, cardId, _cardCommentPage * _cardCommentPerPage, _cardCommentPerPage);
-            return c.Select(c => getCardCommentViewData(c)).ToArray();
+            var comments = await game.network.getWorkshopCardComments(cardPoolId, cardId, _cardCommentPage * _cardCommentPerPage, _cardCommentPerPage);
+            return comments.Select(c => getCardCommentViewData(c)).ToArray();
         }
 
         async Task updateCardComments(long cardPoolId, int cardId)
@@ -1371,8 +1370,8 @@ namespace Controllers
                 // Resources already in the cache, or with no matching local path, are not fetched.
                 if (!string.IsNullOrEmpty(resPath) && !game.cache.FileExists(resType, resId))
                 {
-                    var resType2 = Path.GetExtension(resPath).TrimStart('.');
-                    var bytes = await game.network.getWorkshopResource(resType2, resId);
+                    var extension = Path.GetExtension(resPath).TrimStart('.');
+                    var bytes = await game.network.getWorkshopResource(extension, resId);
                     await game.cache.SaveCache(resType, resId, bytes);
                     token.ThrowIfCancellationRequested();
                 }
@@ -1491,9 +1490,9 @@ namespace Controllers
 
         async Task<NitoriNetwork.Common.WorkshopCardPoolInfo[]> getDownloadPoolAllDependencies(NitoriNetwork.Common.WorkshopCardPoolInfo workshopInfo)
         {
-            var set = new List<NitoriNetwork.Common.WorkshopCardPoolInfo>();
-            await getDownloadPoolDependenciesChain(workshopInfo, set);
-            return set.ToArray();
+            var dependencies = new List<NitoriNetwork.Common.WorkshopCardPoolInfo>();
+            await getDownloadPoolDependenciesChain(workshopInfo, dependencies);
+            return dependencies.ToArray();
         }
 
         /// <summary>
@@ -1501,7 +1500,7 @@ namespace Controllers
         /// dependencies are visited, and the ID check stops cycles and repeats. Only the ID is
         /// compared, so when two versions of one pool are reachable, the first one met is kept.
         /// </summary>
-        async Task getDownloadPoolDependenciesChain(NitoriNetwork.Common.WorkshopCardPoolInfo workshopInfo, List<NitoriNetwork.Common.WorkshopCardPoolInfo> downloadedSet)
+        async Task getDownloadPoolDependenciesChain(NitoriNetwork.Common.WorkshopCardPoolInfo workshopInfo, List<NitoriNetwork.Common.WorkshopCardPoolInfo> collectedDependencies)
         {
             var dependencies = await getCardPoolDependencies(workshopInfo);
             if (dependencies == null)
@@ -1510,10 +1509,10 @@ namespace Controllers
             }
             foreach (var dep in dependencies)
             {
-                if (!downloadedSet.Exists(p => p.ID == dep.ID))
+                if (!collectedDependencies.Exists(p => p.ID == dep.ID))
                 {
-                    downloadedSet.Add(dep);
-                    await getDownloadPoolDependenciesChain(dep, downloadedSet);
+                    collectedDependencies.Add(dep);
+                    await getDownloadPoolDependenciesChain(dep, collectedDependencies);
                 }
             }
         }
@@ -1531,7 +1530,7 @@ namespace Controllers
             var deps = new List<NitoriNetwork.Common.WorkshopCardPoolInfo>();
             foreach (var dep in workshopInfo.Dependencies)
             {
-                var depInfo = await getWorkshopCardPoolFile(dep.ID, dep.Version);
+                var depInfo = await getWorkshopCardPoolInfo(dep.ID, dep.Version);
                 if (depInfo != null)
                 {
                     deps.Add(depInfo);
@@ -1849,16 +1848,14 @@ namespace Controllers
             {
                 var count = getMaxPoolCountOfPage(page, false);
                 var offset = getPoolPageOffset(page, false);
-                var cardPools = await game.network.getWorkshopUserCardPools(_viewingUser, offset, count, sortStr);
-                _currentPageCardPools = cardPools;
+                _currentPageCardPools = await game.network.getWorkshopUserCardPools(_viewingUser, offset, count, sortStr);
             }
             else
             {
                 var hot = isHotBrowse(sorting);
                 var count = getMaxPoolCountOfPage(page, hot);
                 var offset = getPoolPageOffset(page, hot);
-                var cardPools = await game.network.searchWorkshopPageCardPools(offset, count, _searchFilter, sortStr);
-                _currentPageCardPools = cardPools;
+                _currentPageCardPools = await game.network.searchWorkshopPageCardPools(offset, count, _searchFilter, sortStr);
             }
         }
 
@@ -1910,7 +1907,7 @@ namespace Controllers
             {
                 image = sprite,
                 name = info.Name,
-                hasPrivatePools = info.State == NitoriNetwork.Common.WorkshopCardPoolState.PendingResource,
+                isPendingResource = info.State == NitoriNetwork.Common.WorkshopCardPoolState.PendingResource,
                 isWarning = info.State == NitoriNetwork.Common.WorkshopCardPoolState.Updated || info.State == NitoriNetwork.Common.WorkshopCardPoolState.NotPass || info.State == NitoriNetwork.Common.WorkshopCardPoolState.ReviewingOlderVersion,
                 isError = info.State == NitoriNetwork.Common.WorkshopCardPoolState.Deleted,
                 isWaiting = info.State == NitoriNetwork.Common.WorkshopCardPoolState.Reviewing || info.State == NitoriNetwork.Common.WorkshopCardPoolState.ReviewingOlderVersion,
@@ -1976,7 +1973,7 @@ namespace Controllers
             // pool creation time.
             DateTime dateTime = DateTime.UnixEpoch.AddSeconds(comment.CreatedAt);
             dateTime += TimeZoneInfo.Local.GetUtcOffset(dateTime);
-            string timeText = game.lang._(TASK_DATETIME_TEMPLATE, dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute);
+            string timeText = game.lang._(DATETIME_TEMPLATE, dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute);
             return new WorkshopCommentViewData
             {
                 comment = comment.Content,
@@ -1992,7 +1989,7 @@ namespace Controllers
             // pool creation time.
             DateTime dateTime = DateTime.UnixEpoch.AddSeconds(comment.CreatedAt);
             dateTime += TimeZoneInfo.Local.GetUtcOffset(dateTime);
-            string timeText = game.lang._(TASK_DATETIME_TEMPLATE, dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute);
+            string timeText = game.lang._(DATETIME_TEMPLATE, dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute);
             return new WorkshopCommentViewData
             {
                 comment = comment.Content,
@@ -2095,17 +2092,17 @@ namespace Controllers
                 // The character is looked up among the viewed pool and its dependencies, at the
                 // versions they reference.
                 var localPoolRefs = workshopInfo.Dependencies.Select(d => new CardPoolReference(d.ID, d.Version)).Prepend(new CardPoolReference(workshopInfo.ID, (int)workshopInfo.Version));
-                var characterRef2 = cardManager.getCardPoolReferenceInEnv(characterRef.cardPoolId, localPoolRefs);
-                if (characterRef2 != null)
+                var characterPoolRef = cardManager.getCardPoolReferenceInEnv(characterRef.cardPoolId, localPoolRefs);
+                if (characterPoolRef != null)
                 {
-                    Game.CardPool character = (await cardManager.getOrLoadCardPool(characterRef2)).Item2;
-                    if (character != null)
+                    Game.CardPool characterPool = (await cardManager.getOrLoadCardPool(characterPoolRef)).Item2;
+                    if (characterPool != null)
                     {
-                        CardDefine characterDefine = character.cardDefineList.FirstOrDefault(d => d.id == characterRef.defineId);
+                        CardDefine characterDefine = characterPool.cardDefineList.FirstOrDefault(d => d.id == characterRef.defineId);
                         if (characterDefine != null)
                         {
                             var characterIcon = await cardManager.loadCardImage(characterDefine, true);
-                            var characterName = cardManager.getCardName(characterRef2, characterDefine.id);
+                            var characterName = cardManager.getCardName(characterPoolRef, characterDefine.id);
                             return (characterIcon, characterName);
                         }
                     }

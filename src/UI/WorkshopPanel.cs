@@ -229,7 +229,7 @@ namespace UI
         /// <summary>"number. name - author (rating)", then the state marks.</summary>
         static string getItemText(WorkshopCardPoolItemViewData item)
         {
-            var marks = (item.hasPrivatePools ? " [pending]" : "") + (item.isWaiting ? " [waiting]" : "") + (item.isWarning ? " [warning]" : "") + (item.isError ? " [error]" : "");
+            var marks = (item.isPendingResource ? " [pending]" : "") + (item.isWaiting ? " [waiting]" : "") + (item.isWarning ? " [warning]" : "") + (item.isError ? " [error]" : "");
             return $"{(item.numberVisible ? item.number + ". " : "")}{item.name} - {item.author} ({item.rating}){marks}";
         }
 

@@ -8,7 +8,7 @@ namespace UI
         public Sprite image;
         public string name;
         /// <summary>The pool still waits for some of its files.</summary>
-        public bool hasPrivatePools;
+        public bool isPendingResource;
         public bool isWarning;
         public bool isError;
         public bool isWaiting;
