@@ -299,12 +299,12 @@ namespace Controllers
 
         public UIDisplayInfo getCurrentDisplayInfo()
         {
-            object tmpObj;
-            if (_effect != null) tmpObj = _effect;
-            else if (_generatedActionDefine != null) tmpObj = _generatedActionDefine;
-            else if (_generatedRuleLogic != null) tmpObj = _generatedRuleLogic;
-            else tmpObj = null;
-            return new DisplayInfo(tmpObj);
+            object editObject;
+            if (_effect != null) editObject = _effect;
+            else if (_generatedActionDefine != null) editObject = _generatedActionDefine;
+            else if (_generatedRuleLogic != null) editObject = _generatedRuleLogic;
+            else editObject = null;
+            return new DisplayInfo(editObject);
         }
 
         public Task hide()
@@ -535,8 +535,7 @@ namespace Controllers
             if (nodes.Count() <= 0) return null;
 
             var copyResult = copyNodes(nodes.Select(i => getActionNode(i)).Where(n => CanNodeBeCloned(n)), out var clipBuffer);
-            string jsonStr = JsonHelper.toJson(copyResult, false);
-            return jsonStr;
+            return JsonHelper.toJson(copyResult, false);
         }
 
         /// <summary>
@@ -546,8 +545,7 @@ namespace Controllers
         /// <returns>执行结果。</returns>
         public Task pasteClipboard(string clipboard)
         {
-            Vector2 pos = _ui.getViewCenterPosition();
-            return pasteClipboard(clipboard, pos);
+            return pasteClipboard(clipboard, _ui.getViewCenterPosition());
         }
 
         /// <summary>
@@ -574,7 +572,7 @@ namespace Controllers
             {
                 if (IsInvalidConnection(connection)) { graph.connections.Remove(connection); continue; }
 
-                connectPorts4UI(connection.source, connection.destination);
+                updateConnectionViews(connection.source, connection.destination);
                 addOperationRecord(new ConnectOperation(this, connection));
             }
 
@@ -586,10 +584,10 @@ namespace Controllers
         /// </summary>
         public void deleteSelection()
         {
-            var selectedNodeUIs = _ui.getSelectedNodes().Select(n => getActionNode(n)).Where(n => CanNodeBeDeleted(n));
-            if (selectedNodeUIs.Count() <= 0) return;
+            var selectedNodes = _ui.getSelectedNodes().Select(n => getActionNode(n)).Where(n => CanNodeBeDeleted(n));
+            if (selectedNodes.Count() <= 0) return;
 
-            foreach (var node in selectedNodeUIs.ToArray())
+            foreach (var node in selectedNodes.ToArray())
             {
                 removeActionNode(node);
             }
@@ -637,14 +635,14 @@ namespace Controllers
         public static bool CanNodeOpenDocument(Node node)
         {
             if (!(node is ActionNode actNode)) return false;
-            if (actNode.defineRef.cardPoolId != 0) return false;
+            if (actNode.defineRef.cardPoolId != CardManager.BUILTIN_POOL_ID) return false;
             return true;
         }
 
         public static bool CanNodeDefineOpenDocument(NodeDefine node)
         {
             if (node.actionDefine == null) return false;
-            if (node.actionDefine.cardPoolId != 0) return false;
+            if (node.actionDefine.cardPoolId != CardManager.BUILTIN_POOL_ID) return false;
             return true;
         }
 

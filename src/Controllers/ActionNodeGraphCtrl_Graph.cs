@@ -34,7 +34,7 @@ namespace Controllers
 
         public event Action OnGraphEdited;
 
-        /// <summary>The port that a dragged node snaps to; the editor only keeps a field of it.</summary>
+        /// <summary>The port that a dragged node snaps to.</summary>
         class NodeSnapTarget
         {
         }
@@ -105,7 +105,7 @@ namespace Controllers
                 await applyNode(node);
             }
             foreach (var connection in graph.connections)
-                connectPorts4UI(connection.source, connection.destination);
+                updateConnectionViews(connection.source, connection.destination);
         }
 
         /// <summary>The built-in actions and those of the pools the edited pool sees.</summary>
@@ -185,7 +185,7 @@ namespace Controllers
             graph.nodeList = graph.nodeList.Where(n => n != node).ToArray();
             _ui.removeNodeView(node);
             foreach (var connection in connections)
-                connectPorts4UI(connection.source, connection.destination);
+                updateConnectionViews(connection.source, connection.destination);
             return connections;
         }
 
@@ -222,8 +222,8 @@ namespace Controllers
             // A value input takes one source and a control output one target: the link it replaces goes.
             var replaced = before.Except(graph.connections).ToArray();
             foreach (var link in replaced)
-                connectPorts4UI(link.source, link.destination);
-            connectPorts4UI(output, input);
+                updateConnectionViews(link.source, link.destination);
+            updateConnectionViews(output, input);
             addOperationRecord(new ConnectOperation(this, connection, replaced));
         }
 
@@ -247,17 +247,17 @@ namespace Controllers
         internal void addConnection(NodeConnection connection)
         {
             graph.AddConnections(new[] { connection });
-            connectPorts4UI(connection.source, connection.destination);
+            updateConnectionViews(connection.source, connection.destination);
         }
 
         internal void removeConnection(NodeConnection connection)
         {
             graph.connections.Remove(connection);
-            connectPorts4UI(connection.source, connection.destination);
+            updateConnectionViews(connection.source, connection.destination);
         }
 
         /// <summary>Shows the link on the views of both nodes, as the graph has it now.</summary>
-        private void connectPorts4UI(IPort source, IPort destination)
+        private void updateConnectionViews(IPort source, IPort destination)
         {
             updatePortViews(source.node);
             updatePortViews(destination.node);

@@ -122,7 +122,6 @@ namespace Controllers
           if (reloadCardPool)
           {
             var cardPoolRef = getLocalCardPoolRef(poolId);
-            // getCardPoolInfo's result is discarded; only the call itself is kept.
             game.card.getCardPoolInfo(cardPoolRef);
             string cardPoolPath = game.card.getCardPoolPath(cardPoolRef);
             // Pools with no file path are loaded by reference; pools on disk are loaded from their
@@ -189,23 +188,19 @@ namespace Controllers
 
     public async Task openCardEditor(CardDefine cardDefine)
     {
-      CardPoolDisplayObject obj = new CardPoolDisplayObject(cardDefine);
-      await openEditorByObject(obj);
+      await openEditorByObject(new CardPoolDisplayObject(cardDefine));
     }
     public async Task openActionEditor(GeneratedActionDefine actionDefine)
     {
-      CardPoolDisplayObject obj = new CardPoolDisplayObject(actionDefine);
-      await openEditorByObject(obj);
+      await openEditorByObject(new CardPoolDisplayObject(actionDefine));
     }
     public async Task openBuffEditor(GeneratedBuffDefine buffDefine)
     {
-      CardPoolDisplayObject obj = new CardPoolDisplayObject(buffDefine);
-      await openEditorByObject(obj);
+      await openEditorByObject(new CardPoolDisplayObject(buffDefine));
     }
     public async Task openRuleEditor(GeneratedRuleLogic ruleLogic)
     {
-      CardPoolDisplayObject obj = new CardPoolDisplayObject(ruleLogic);
-      await openEditorByObject(obj);
+      await openEditorByObject(new CardPoolDisplayObject(ruleLogic));
     }
 
     public async Task closeEditor(bool forceSave = false)
@@ -225,8 +220,7 @@ namespace Controllers
       {
         return null;
       }
-      var displayInfo = _displayObjectStack.Peek();
-      return getDisplayPage(displayInfo);
+      return getDisplayPage(_displayObjectStack.Peek());
     }
     public string getTitleText(bool unsaved, string title)
     {
@@ -276,10 +270,9 @@ namespace Controllers
       var events = game.card.getAllEventDefines(false, env);
       eventTriggerTimes = EventDefineHelper.getEventTriggerTimes(events);
 
-      var defines =
+      eventReferences =
         events.Select(d => d.getReference())
         .Prepend(EventReference.ANY).ToArray();
-      eventReferences = defines;
       eventTriggerTimeEditorNames = eventTriggerTimes.Select(t => game.eventManager.translateEventTriggerTimeNameForEditor(t)).ToArray();
       eventEditorNames = events.Select(d => game.eventManager.translateEventDefineNameForEditor(d)).Prepend(game.eventManager.getAnyEventDefineNameForEditor()).ToArray();
     }
@@ -766,8 +759,7 @@ namespace Controllers
       {
         return Array.Empty<ICardPoolReference>();
       }
-      var updateableDeps =
-        deps.Where(depRef =>
+      return deps.Where(depRef =>
         {
           // getCardPoolInfo prefers the editing clone, so a dependency on a pool with pending
           // edits is compared against that clone's editTime.
@@ -784,7 +776,6 @@ namespace Controllers
           }
           return true;
         }).ToArray();
-      return updateableDeps;
     }
     private void updateDependencies(ICardPoolReference[] depRefs)
     {
@@ -1053,7 +1044,7 @@ namespace Controllers
         desc = null;
         return false;
       }
-      var obsoleteInfos = game.card.getObsoleteNodeGraphs(cardPool);
+      var obsoleteInfos = game.card.getObsoleteNodeHints(cardPool);
       if (obsoleteInfos.Length == 0)
       {
         desc = null;
@@ -1188,8 +1179,7 @@ namespace Controllers
     /// </summary>
     private UI.CardPoolDisplayPage getDisplayPage(UI.CardPoolDisplayObject infoData)
     {
-      UI.CardPoolDisplayPage result = null;
-      result = _displayPagePool.FirstOrDefault(d => d.displayObj.compare(infoData));
+      var result = _displayPagePool.FirstOrDefault(d => d.displayObj.compare(infoData));
       if (result == null)
       {
         if (infoData.cardDefine != null)
@@ -1260,10 +1250,10 @@ namespace Controllers
       // again through display(false).
       _currentEditor = await openEditorByPage(page);
     }
-    private async Task<UI.CardPoolEditor> openEditorByPage(UI.CardPoolDisplayPage displayInfo)
+    private async Task<UI.CardPoolEditor> openEditorByPage(UI.CardPoolDisplayPage page)
     {
       UI.CardPoolEditor editor = null;
-      switch (displayInfo.displayObj.type)
+      switch (page.displayObj.type)
       {
         case CardPoolDisplayObject.Type.Card:
           editor = scene.cardEditor;
@@ -1282,9 +1272,9 @@ namespace Controllers
       {
         // Opening an editor switches the current pool to the pool that owns the edited object,
         // which can differ from the pool open in the panel when editing across pools.
-        var poolInfo = getCardPoolInfo(displayInfo.cardPoolId);
+        var poolInfo = getCardPoolInfo(page.cardPoolId);
         await setCurrentCardPool(poolInfo);
-        await editor.display(displayInfo);
+        await editor.display(page);
       }
       return editor;
     }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace Controllers
 {
     /// <summary>
-    /// A screen the main menu opens that only shows and hides its own object yet; it starts hidden.
+    /// A screen the main menu opens that only shows and hides its own object; it starts hidden.
     /// </summary>
     class ScreenCtrl : GameObjectCtrl<MainSceneCtrl>
     {

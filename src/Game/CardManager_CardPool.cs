@@ -38,9 +38,9 @@ namespace Game
             // when set contains them. A null set returns null even for the built-in pool.
             if (isBuiltinCardPool(cardPoolId))
                 return builtinCardPoolReference;
-            var innateReference = set.FirstOrDefault(p => p.CardPoolID == cardPoolId);
-            if (innateReference != null)
-                return innateReference.ToReference();
+            var foundReference = set.FirstOrDefault(p => p.CardPoolID == cardPoolId);
+            if (foundReference != null)
+                return foundReference.ToReference();
             return null;
         }
 
@@ -79,8 +79,7 @@ namespace Game
         /// </summary>
         public ICardPoolReference[] getAllCardPoolReferences()
         {
-            var references = getAllCardPoolInfos().Select(i => i.ToReference()).ToArray();
-            return references;
+            return getAllCardPoolInfos().Select(i => i.ToReference()).ToArray();
         }
 
         /// <summary>
@@ -95,8 +94,7 @@ namespace Game
         /// </summary>
         public ICardPoolReference[] getLocalCardPoolReferences()
         {
-            var references = getLocalCardPoolInfos().Select(i => i.ToReference()).ToArray();
-            return references;
+            return getLocalCardPoolInfos().Select(i => i.ToReference()).ToArray();
         }
 
 
@@ -105,11 +103,11 @@ namespace Game
         /// </summary>
         /// <param name="cardPool"></param>
         /// <returns></returns>
-        public ObsoleteNodeHintInfo[] getObsoleteNodeGraphs(CardPool cardPool)
+        public ObsoleteNodeHintInfo[] getObsoleteNodeHints(CardPool cardPool)
         {
             // A HashSet, so identical hints for the same definition, node title and type are
             // reported only once.
-            var list = new HashSet<ObsoleteNodeHintInfo>();
+            var hints = new HashSet<ObsoleteNodeHintInfo>();
             Action<CardDefine, GeneratedEffect> iterateCard = (def, gen) =>
             {
                 foreach (var graph in gen.actionGraphList)
@@ -134,7 +132,7 @@ namespace Game
                             nodeType = TypeSerializer.Serialize(type),
                             obsoleteHint = firstAttr.obsoleteHint,
                         };
-                        list.Add(info);
+                        hints.Add(info);
                     }
                 }
             };
@@ -158,14 +156,14 @@ namespace Game
                             nodeType = TypeSerializer.Serialize(type),
                             obsoleteHint = firstAttr.obsoleteHint,
                         };
-                        list.Add(info);
+                        hints.Add(info);
                     }
                 }
             };
             Action<GeneratedActionDefine> iterateAction = (def) =>
             {
-                var gen = def.actionGraph;
-                foreach (var node in gen.nodeList)
+                var graph = def.actionGraph;
+                foreach (var node in graph.nodeList)
                 {
                     var type = GraphTypes.getTypeByName(node.TypeName);
                     if (type == null)
@@ -181,7 +179,7 @@ namespace Game
                         nodeType = TypeSerializer.Serialize(type),
                         obsoleteHint = firstAttr.obsoleteHint,
                     };
-                    list.Add(info);
+                    hints.Add(info);
                 }
             };
             Action<TouhouHeartstone.GeneratedRuleLogic> iterateRuleLogic = (gen) =>
@@ -202,11 +200,11 @@ namespace Game
                         nodeType = TypeSerializer.Serialize(type),
                         obsoleteHint = firstAttr.obsoleteHint,
                     };
-                    list.Add(info);
+                    hints.Add(info);
                 }
             };
             iterateActionGraphs(cardPool, iterateCard, iterateBuff, iterateAction, iterateRuleLogic);
-            return list.ToArray();
+            return hints.ToArray();
         }
 
         public Controllers.CardPoolInfo parseCardPoolInfo(string line)
@@ -232,7 +230,7 @@ namespace Game
             stream.Read(data, 0, data.Length);
             // data.Length is always 5 here, so only the 'z','p' magic picks the binary branch; any
             // other first bytes mean a text file made of JSON lines.
-            if (data.Length == 5 && data[0] == 'z' && data[1] == 'p')
+            if (data.Length == 5 && data[0] == CARD_POOL_VERSION_3_HEADER_BYTE_0 && data[1] == CARD_POOL_VERSION_3_HEADER_BYTE_1)
             {
                 var infoLen = BitConverter.ToInt16(data, 2);
                 data = new byte[infoLen];
@@ -264,16 +262,16 @@ namespace Game
             }
             else
             {
-                using (var stream1 = new StreamReader(stream))
+                using (var reader = new StreamReader(stream))
                 {
                     // The first five bytes were already consumed by the header probe, so the
                     // position goes back to 0 before the reader starts reading; without this the
                     // first line of a text pool would lose its first characters.
                     stream.Position = 0;
                     var lines = new List<string>();
-                    while (!stream1.EndOfStream)
+                    while (!reader.EndOfStream)
                     {
-                        var line = stream1.ReadLine();
+                        var line = reader.ReadLine();
                         lines.Add(line);
                     }
                     try
@@ -301,13 +299,13 @@ namespace Game
             // Newer files carry versionNumber and older ones only the version field, so the
             // branches are checked newest first and each one falls through to an older parser.
             // Order matters: a v2 file also satisfies the v1 test.
-            if (info.versionNumber >= 2)
+            if (info.versionNumber >= CARD_POOL_VERSION_2)
             {
                 var line1 = string.Join("\n", lines.Skip(1));
                 var pool = parseCardPool_v2(line1, cardPoolId);
                 return (info, pool);
             }
-            else if (info.versionNumber >= 1 || info.version >= CARD_POOL_VERSION_0_3)
+            else if (info.versionNumber >= CARD_POOL_VERSION_1 || info.version >= CARD_POOL_VERSION_0_3)
             {
                 var line1 = string.Join("\n", lines.Skip(1));
                 var pool = parseCardPool_v1(line1, cardPoolId);
@@ -372,7 +370,7 @@ namespace Game
 
         public bool checkCardPoolHeaderBytes(byte[] data)
         {
-            return data.Length >= 2 && data[0] == 'z' && data[1] == 'p';
+            return data.Length >= 2 && data[0] == CARD_POOL_VERSION_3_HEADER_BYTE_0 && data[1] == CARD_POOL_VERSION_3_HEADER_BYTE_1;
         }
 
         public bool tryParseCardPoolBytes(byte[] data, out Controllers.CardPoolInfo cardPoolInfo, out CardPool cardPool)
@@ -426,7 +424,7 @@ namespace Game
         public bool isBuiltinCardPool(long cardPoolId)
         {
             // The built-in pool is the one with id 0.
-            return cardPoolId == 0;
+            return cardPoolId == BUILTIN_POOL_ID;
         }
 
         public bool isInnateCardPool(ICardPoolReference cardPoolRef)
@@ -533,24 +531,24 @@ namespace Game
                 safeSounds.AddRange(getCardPoolSounds(pool));
             }
             var imageDir = getExternalImageDirectory();
-            var unusedImagePaths = Directory.GetFiles(imageDir);
-            foreach (var p in unusedImagePaths)
+            var imagePaths = Directory.GetFiles(imageDir);
+            foreach (var p in imagePaths)
             {
                 // Compared as a path relative to the directory, so the names returned by
                 // getCardPoolImages and getCardPoolSounds must use the same relative form and the
                 // same separators, or a file in use will be deleted.
-                var p1 = Path.GetRelativePath(imageDir, p);
-                if (safeImages.Contains(p1))
+                var relativePath = Path.GetRelativePath(imageDir, p);
+                if (safeImages.Contains(relativePath))
                     continue;
                 File.Delete(p);
             }
 
             var soundDir = getExternalSoundDirectory();
-            var unusedSoundPaths = Directory.GetFiles(soundDir);
-            foreach (var p in unusedSoundPaths)
+            var soundPaths = Directory.GetFiles(soundDir);
+            foreach (var p in soundPaths)
             {
-                var p1 = Path.GetRelativePath(soundDir, p);
-                if (safeSounds.Contains(p1))
+                var relativePath = Path.GetRelativePath(soundDir, p);
+                if (safeSounds.Contains(relativePath))
                     continue;
                 File.Delete(p);
             }
@@ -571,13 +569,13 @@ namespace Game
                     throw new IOException("达到最大文件存储上限");
                 // The number is only recognised when it comes right before the extension, after a
                 // whitespace character; otherwise a fresh " (0)" is inserted before the last dot.
-                var pattern = Regex.Match(path, @"(?<path>.+)\s\((?<num>\d+)\)\." + cardPoolFilePostfix);
-                if (pattern.Success)
+                var match = Regex.Match(path, @"(?<path>.+)\s\((?<num>\d+)\)\." + cardPoolFilePostfix);
+                if (match.Success)
                 {
-                    var nums = int.Parse(pattern.Groups["num"].Value);
+                    var num = int.Parse(match.Groups["num"].Value);
                     // This replaces every "(n)" in the full path, not only the one in the file
                     // name.
-                    path = path.Replace($"({nums})", $"({nums + 1})");
+                    path = path.Replace($"({num})", $"({num + 1})");
                 }
                 else
                 {
@@ -589,8 +587,7 @@ namespace Game
 
         public string allocCardPoolPathById(Controllers.CardPoolInfo cardPool)
         {
-            var path = Path.Combine(_persistentDataPath, cardPoolDirName, $"{cardPool.cardPoolId}.{cardPoolFilePostfix}");
-            return path;
+            return Path.Combine(_persistentDataPath, cardPoolDirName, $"{cardPool.cardPoolId}.{cardPoolFilePostfix}");
         }
 
         public void showCardPoolLoadErrorDialog()
@@ -693,14 +690,14 @@ namespace Game
                             }
                         case string typeName when typeName == TypeSerializer.fullTypeNameOf<ISSTACKLSTPOS>():
                             {
-                                var isSSEqual = ((ISSTACKLSTPOS)info.runningNode);
+                                var isStackLastPos = ((ISSTACKLSTPOS)info.runningNode);
                                 // Only an equality test against the prevED blackboard variable is
                                 // moved into isStackLastPositionEquals; all other comparisons keep
                                 // their current form.
-                                if (isSSEqual.b == BoolOper.Equal
-                                    && BlackBoardVarDefine.matchesName(isSSEqual.sv.tracesVar, BlackBoardVarDefine.prevED.name))
+                                if (isStackLastPos.b == BoolOper.Equal
+                                    && BlackBoardVarDefine.matchesName(isStackLastPos.sv.tracesVar, BlackBoardVarDefine.prevED.name))
                                 {
-                                    isSSEqual.isStackLastPositionEquals = isSSEqual.pos;
+                                    isStackLastPos.isStackLastPositionEquals = isStackLastPos.pos;
                                 }
                                 break;
                             }
@@ -769,8 +766,8 @@ namespace Game
             // take everything after the info as the pool, so nothing may be appended after
             // poolBytes.
             var bytes = new byte[5 + infoBytes.Length + poolBytes.Length];
-            bytes[0] = (byte)'z';
-            bytes[1] = (byte)'p';
+            bytes[0] = CARD_POOL_VERSION_3_HEADER_BYTE_0;
+            bytes[1] = CARD_POOL_VERSION_3_HEADER_BYTE_1;
             // The info length is written as an Int16 in the machine's byte order, which limits the
             // serialized info to 32767 bytes; parseCardPoolStream and tryParseCardPoolBytesStream
             // read it back with BitConverter.ToInt16, so both sides have to keep the same width
@@ -849,8 +846,7 @@ namespace Game
         {
             var seriCardPool = JsonHelper.fromJson<SerializableCardPool>(json);
             fixSerializableCardPool(seriCardPool);
-            var pool = seriCardPool.toCardPool(cardPoolID, game, GraphTypes.getTypeByName);
-            return pool;
+            return seriCardPool.toCardPool(cardPoolID, game, GraphTypes.getTypeByName);
         }
 
         /// <summary>
@@ -861,11 +857,9 @@ namespace Game
             var seriCardPool = JsonHelper.fromJson<SerializableCardPool>(json);
             // Older v1 content is rebuilt through CardPoolConvertor instead of toCardPool, and
             // fixSerializableCardPool is not applied.
-            var nameFinder = (TypeFinder)GraphTypes.getTypeByName;
             // 卡池转义器
-            var cardPoolConv = new CardPoolConvertor(cardPoolID, seriCardPool, game, nameFinder);
-            var pool = cardPoolConv.Convert();
-            return pool;
+            var cardPoolConv = new CardPoolConvertor(cardPoolID, seriCardPool, game, GraphTypes.getTypeByName);
+            return cardPoolConv.Convert();
         }
 
         /// <summary>
@@ -874,8 +868,7 @@ namespace Game
         private CardPool parseCardPool_v0_12(string json)
         {
             // Versions 0.1 and 0.2 stored a CardPool directly, so no conversion takes place.
-            var seriCardPool = JsonHelper.fromJson<CardPool>(json);
-            return seriCardPool;
+            return JsonHelper.fromJson<CardPool>(json);
         }
 
         /// <summary>

@@ -45,12 +45,12 @@ namespace Game
 
             // The key of the matching local entry is the path of the pool's define file. It is
             // hashed and packed as the archive's define entry.
-            string localCPId = null;
+            string localCardPoolPath = null;
             foreach (KeyValuePair<string, CardPoolInfo> cpPair in _localCardPoolInfoDict)
             {
                 if (CardPoolReferenceHelper.CompareCardPool(cpPair.Value, cardPoolInfo))
                 {
-                    localCPId = cpPair.Key;
+                    localCardPoolPath = cpPair.Key;
                     break;
                 }
             }
@@ -58,7 +58,7 @@ namespace Game
             // A pool with no local entry or no loaded pool exports nothing and returns null.
             _localCardPoolDict.TryGetValue(CardPoolReferenceHelper.ToReference(cardPoolInfo), out CardPool localCardPool);
 
-            if (localCPId == null || localCardPool == null)
+            if (localCardPoolPath == null || localCardPool == null)
                 return null;
 
             string cpName = getCardPoolName(cardPoolInfo);
@@ -69,7 +69,7 @@ namespace Game
 
             // The archive has to be fully written before the picker opens, because the picker
             // copies the file from this path.
-            await exportCardPool(cardPoolInfo, localCPId, localCardPool, exportPath);
+            await exportCardPool(cardPoolInfo, localCardPoolPath, localCardPool, exportPath);
 
             TaskCompletionSource<string> t = new TaskCompletionSource<string>();
             // The temporary archive is deleted whether the user saved it or cancelled. The task
@@ -336,14 +336,12 @@ namespace Game
 
                         foreach (ZipArchiveEntry imageEntry in imageEntries)
                         {
-                            string name = imageEntry.FullName;
-                            await imageEntry.SaveToAsync(Path.Combine(_persistentDataPath, name));
+                            await imageEntry.SaveToAsync(Path.Combine(_persistentDataPath, imageEntry.FullName));
                         }
 
                         foreach (ZipArchiveEntry soundEntry in soundEntries)
                         {
-                            string name = soundEntry.FullName;
-                            await soundEntry.SaveToAsync(Path.Combine(_persistentDataPath, name));
+                            await soundEntry.SaveToAsync(Path.Combine(_persistentDataPath, soundEntry.FullName));
                         }
 
                         // Loading comes last, so the pool appears only after all of its files are

@@ -14,7 +14,6 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using TouhouHeartstone;
-using NativeFilePickerNamespace;
 using System.Text.RegularExpressions;
 using MukioI18n;
 
@@ -224,13 +223,13 @@ namespace Game {
             }
             return null;
         }
-        public static bool isHashNamedResource(string imagePath) {
-            var withoutExt = Path.GetFileNameWithoutExtension(imagePath);
+        public static bool isHashNamedResource(string path) {
+            var withoutExt = Path.GetFileNameWithoutExtension(path);
             // A name counts as hash-named when its stem is exactly 64 characters.
             if (withoutExt.Length == 64) {
                 // Only the first 32 characters of the full path passed in are checked, not the
                 // stem, so a directory prefix in the path affects the result.
-                var hash = imagePath.Substring(0, 32);
+                var hash = path.Substring(0, 32);
                 return hash.All(char.IsLetterOrDigit);
             }
             return false;
@@ -324,7 +323,7 @@ namespace Game {
             // 处理外部资源
 
             var removeResourcesPathList = new List<string>();
-            var savedPathSpritePairList = new List<KeyValuePair<string, Object>>();
+            var savedPathResourcePairList = new List<KeyValuePair<string, Object>>();
 
             foreach (var kvp in _externalResourcesCacheDict) {
                 var cachePath = kvp.Key;
@@ -353,7 +352,7 @@ namespace Game {
                         // The dictionary is being enumerated here, so removals and additions are
                         // collected and applied after the loop.
                         removeResourcesPathList.Add(cachePath);
-                        savedPathSpritePairList.Add(new KeyValuePair<string, Object>(pathKey, sprite));
+                        savedPathResourcePairList.Add(new KeyValuePair<string, Object>(pathKey, sprite));
 
                         foreach (var res in infoResourcesUsedThis) {
                             if (res.value == cachePath) {
@@ -398,7 +397,7 @@ namespace Game {
                     if (cardSkins.Count() > 0) {
                         var pathKey = await saveSound(cardPoolId, audio);
                         removeResourcesPathList.Add(cachePath);
-                        savedPathSpritePairList.Add(new KeyValuePair<string, Object>(pathKey, audio));
+                        savedPathResourcePairList.Add(new KeyValuePair<string, Object>(pathKey, audio));
                         foreach (var skin in cardSkins) {
                             foreach (var refs in skin.getAllSoundRefs()) {
                                 if (refs.path == cachePath) {
@@ -412,7 +411,7 @@ namespace Game {
             foreach (var resPath in removeResourcesPathList) {
                 _externalResourcesCacheDict.Remove(resPath);
             }
-            foreach (var pair in savedPathSpritePairList) {
+            foreach (var pair in savedPathResourcePairList) {
                 var pathKey = pair.Key;
                 var obj = pair.Value;
                 // Several cache paths can hash to the same name, so only the first object for each
@@ -499,17 +498,14 @@ namespace Game {
         private async Task<byte[]> loadStreamingAssetBytes(string path) {
             try {
                 try {
-                    var data = await game.fileManager.readStreamingBinaryFile(path);
-                    return data;
+                    return await game.fileManager.readStreamingBinaryFile(path);
                 } catch (FileNotFoundException) {
                     // When a .png or .jpg is not found, the other extension is tried once; any
                     // other missing file is rethrown to the outer handler.
                     if (path.EndsWith(".png")) {
-                        var data = await game.fileManager.readStreamingBinaryFile(path.Replace(".png", ".jpg"));
-                        return data;
+                        return await game.fileManager.readStreamingBinaryFile(path.Replace(".png", ".jpg"));
                     } else if (path.EndsWith(".jpg")) {
-                        var data = await game.fileManager.readStreamingBinaryFile(path.Replace(".jpg", ".png"));
-                        return data;
+                        return await game.fileManager.readStreamingBinaryFile(path.Replace(".jpg", ".png"));
                     } else {
                         throw;
                     }
@@ -524,17 +520,15 @@ namespace Game {
             // A path is read directly only when it is already absolute; otherwise it is looked up
             // relative to persistent data.
             if (Path.GetFullPath(path) == path && fileManager.isFileExist(path)) {// 如果提供了绝对路径就直接加载
-                var data = await fileManager.readBinaryFile(path);
-                return data;
+                return await fileManager.readBinaryFile(path);
             } else if (fileManager.isPersistentFileExist(path)) {
-                var data = await fileManager.readPersistentBinaryFile(path);
-                return data;
+                return await fileManager.readPersistentBinaryFile(path);
             }
             Debug.LogWarning($"未找到路径为{path}的资源。");
             return null;
         }
-        private async Task<byte[]> loadCacheBytes(ResourceType type, string picId) {
-            return await game.cache.ReadCache(type, picId);
+        private async Task<byte[]> loadCacheBytes(ResourceType type, string resourceId) {
+            return await game.cache.ReadCache(type, resourceId);
         }
         private string getResourceDirectoryName(ResourceType resourceType) {
             switch (resourceType) {
@@ -564,8 +558,8 @@ namespace Game {
         /// 创建指定卡池的规则逻辑，并为其分配ID
         /// </summary>
         public GeneratedRuleGameLogic createRuleGameLogic(long cardPoolId, GameRuleLogicType type) {
-            var ruleRef = getLocalCardPoolReference(cardPoolId);
-            if (tryGetCardPool(ruleRef, out var cardPool)) {
+            var poolRef = getLocalCardPoolReference(cardPoolId);
+            if (tryGetCardPool(poolRef, out var cardPool)) {
                 var ruleLogicList = cardPool.ruleLogicList;
                 // The new id is one more than the largest id in the pool, or 1 for an empty pool;
                 // for example ids 2 and 7 give 8.
@@ -574,12 +568,11 @@ namespace Game {
                 actionGraph.addNode(new GameRuleEntryNode() { id = 1, graph = actionGraph });
                 // The logic is not added to the pool here; two calls before addRuleLogic would get
                 // the same id.
-                var logic = new GeneratedRuleGameLogic(type) {
+                return new GeneratedRuleGameLogic(type) {
                     cardPoolId = cardPoolId,
                     id = maxId + 1,
                     graph = actionGraph,
                 };
-                return logic;
             }
             return null;
         }
@@ -587,18 +580,17 @@ namespace Game {
         /// 创建指定卡池的事件规则逻辑，并为其分配ID
         /// </summary>
         public GeneratedRuleEventLogic createRuleEventLogic(long cardPoolId, EventTriggerTime time) {
-            var ruleRef = getLocalCardPoolReference(cardPoolId);
-            if (tryGetCardPool(ruleRef, out var cardPool)) {
+            var poolRef = getLocalCardPoolReference(cardPoolId);
+            if (tryGetCardPool(poolRef, out var cardPool)) {
                 var ruleLogicList = cardPool.ruleLogicList;
                 var maxId = Math.Max(0, ruleLogicList.Count > 0 ? ruleLogicList.Max(def => def.id) : 0);
                 var actionGraph = new ActionGraph();
                 actionGraph.addNode(new EventRuleEntryNode() { id = 1, graph = actionGraph });
-                var logic = new GeneratedRuleEventLogic(time) {
+                return new GeneratedRuleEventLogic(time) {
                     cardPoolId = cardPoolId,
                     id = maxId + 1,
                     graph = actionGraph,
                 };
-                return logic;
             }
             return null;
         }
@@ -623,8 +615,8 @@ namespace Game {
         /// <param name="cardPoolId">指定的卡池</param>
         /// <param name="ruleLogic">自己创建的规则逻辑</param>
         public void addRuleLogic(long cardPoolId, GeneratedRuleLogic ruleLogic) {
-            var ruleRef = getLocalCardPoolReference(cardPoolId);
-            if (tryGetCardPool(ruleRef, out var cardPool)) {
+            var poolRef = getLocalCardPoolReference(cardPoolId);
+            if (tryGetCardPool(poolRef, out var cardPool)) {
                 // A missing pool is silently ignored; the id is not checked for duplicates.
                 cardPool.ruleLogicList.Add(ruleLogic);
             }
@@ -636,8 +628,8 @@ namespace Game {
         /// <returns>是否成功移除了指定的规则逻辑</returns>
         public bool removeRuleLogic(GeneratedRuleLogic ruleLogic) {
             if (ruleLogic == null) return false;
-            var cardRef = getLocalCardPoolReference(ruleLogic.cardPoolId);
-            if (tryGetCardPool(cardRef, out var cardPool)) {
+            var poolRef = getLocalCardPoolReference(ruleLogic.cardPoolId);
+            if (tryGetCardPool(poolRef, out var cardPool)) {
                 // Removal uses the pool named by the logic's own cardPoolId, so a logic whose id
                 // field names another pool is not found.
                 return cardPool.ruleLogicList.Remove(ruleLogic);
@@ -681,11 +673,11 @@ namespace Game {
         /// <summary>
         /// 获取指定的规则逻辑
         /// </summary>
-        /// <param name="actRef">指定的规则逻辑引用</param>
+        /// <param name="ruleRef">指定的规则逻辑引用</param>
         /// <returns>找到的规则逻辑，如果不存在则返回null</returns>
-        public GeneratedRuleLogic getLocalRuleLogic(DefineReference actRef) {
-            if (actRef == null) return null;
-            return getLocalRuleLogic(actRef.cardPoolId, actRef.defineId);
+        public GeneratedRuleLogic getLocalRuleLogic(DefineReference ruleRef) {
+            if (ruleRef == null) return null;
+            return getLocalRuleLogic(ruleRef.cardPoolId, ruleRef.defineId);
         }
         /// <summary>
         /// 获取指定卡池中的所有规则逻辑

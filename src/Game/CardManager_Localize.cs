@@ -140,7 +140,7 @@ namespace Game
             string moPrefix = null;
             // Only pool id 1 has translation files. Any other pool gets (null, null) and nothing
             // is cached.
-            if (poolInfo.cardPoolId == 1)
+            if (poolInfo.cardPoolId == STANDARD_POOL_ID)
                 moPrefix = cardPoolMoPrefixClassic;
             else
                 return (null, null);
@@ -171,9 +171,9 @@ namespace Game
                         string cultureName = m.Groups[1].Value;
                         // The path is rebuilt under cardPoolMoDirectory even when the file was
                         // listed from the editor folder.
-                        string _moPath = Path.Combine(cardPoolMoDirectory, moPrefix + "." + cultureName + ".mo");
+                        string loadPath = Path.Combine(cardPoolMoDirectory, moPrefix + "." + cultureName + ".mo");
                         CultureInfo culture = new CultureInfo(cultureName.Replace('_', '-'));
-                        i18n.LoadFile(_moPath, culture);
+                        i18n.LoadFile(loadPath, culture);
                         loadedCultures.Add(culture);
                     }
                 }

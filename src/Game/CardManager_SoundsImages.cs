@@ -29,7 +29,7 @@ namespace Game
         [SerializeField]
         private string _editorCardPoolDirName = "ExternalData/CardPools";
         [SerializeField]
-        private long[] _standardCardPoolsId = new long[] { 1 };
+        private long[] _standardCardPoolsId = new long[] { STANDARD_POOL_ID };
         [SerializeField]
         private long[] _hiddenCardPoolsId = new long[] { 2 };
         readonly string[] _effectTypeNames = new string[] { "主动效果", "被动效果", "事件效果", "光环效果" };
@@ -69,7 +69,7 @@ namespace Game
             { "Ghost", "幽灵" }
         };
 
-        public static readonly CardPoolReference builtinCardPoolReference = new CardPoolReference(0, 0);
+        public static readonly CardPoolReference builtinCardPoolReference = new CardPoolReference(BUILTIN_POOL_ID, 0);
 
         /// <summary>
         /// One hash instance is static, so it is shared by every caller of calcHashString.
@@ -582,16 +582,16 @@ namespace Game
                     tcs.SetResult(null);
                     return;
                 }
-                var tex = getResourceFromCache<Sprite>(path);
-                if (tex == null)
+                var sprite = getResourceFromCache<Sprite>(path);
+                if (sprite == null)
                 {
                     try
                     {
                         // The image is read at full size and as readable, because the resize and crop
                         // code reads its pixels.
                         var texture = ResizeAndCropImage(NativeGallery.LoadImageAtPath(path, -1, false, true), width, height);
-                        tex = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
-                        addResourceToCache(path, tex);
+                        sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
+                        addResourceToCache(path, sprite);
                     }
                     catch (Exception e)
                     {
@@ -600,7 +600,7 @@ namespace Game
                         return;
                     }
                 }
-                tcs.SetResult(tex);
+                tcs.SetResult(sprite);
             }, "", "image/*") == NativeGallery.Permission.Denied)
             {
                 Debug.LogError("没有打开相册的权限");
@@ -629,8 +629,8 @@ namespace Game
                 Debug.Log($"选择的文件 {path} 不存在");
                 return Task.FromResult<Sprite>(null);
             }
-            var tex = getResourceFromCache<Sprite>(path);
-            if (tex == null)
+            var sprite = getResourceFromCache<Sprite>(path);
+            if (sprite == null)
             {
                 try
                 {
@@ -643,8 +643,8 @@ namespace Game
                         return Task.FromResult<Sprite>(null);
                     }
                     var texture = ResizeAndCropImage(original, width, height);
-                    tex = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
-                    addResourceToCache(path, tex);
+                    sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
+                    addResourceToCache(path, sprite);
                 }
                 catch (Exception e)
                 {
@@ -652,7 +652,7 @@ namespace Game
                     return Task.FromException<Sprite>(e);
                 }
             }
-            tcs.SetResult(tex);
+            tcs.SetResult(sprite);
             return tcs.Task;
         }
 

@@ -175,7 +175,7 @@ namespace Game
         [TranslateMsg("关键词名称", CONTEXT_KEYWORD_NAME)]
         public const string KEYWORD_NAME_IMMUNITY = "无敌";
         [TranslateMsg("关键词名称", CONTEXT_KEYWORD_NAME)]
-        public const string KEYWORD_NAME_SECRET = "陷阱";
+        public const string KEYWORD_NAME_TRAP = "陷阱";
         [TranslateMsg("关键词名称", CONTEXT_KEYWORD_NAME)]
         public const string KEYWORD_NAME_MISSION = "委托";
         [TranslateMsg("关键词名称", CONTEXT_KEYWORD_NAME)]

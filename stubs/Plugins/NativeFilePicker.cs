@@ -29,9 +29,3 @@ public static class NativeFilePicker
 
     public static void OpenSettings() { }
 }
-
-namespace NativeFilePickerNamespace
-{
-    /// <summary>Placeholder: the plugin's namespace, which the game only imports.</summary>
-    internal static class NativeFilePickerLibrary { }
-}

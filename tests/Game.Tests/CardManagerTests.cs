@@ -103,7 +103,7 @@ namespace Game.Tests
             wait(card.fixCardPool(loadedInfo, loaded));
             var sound = loaded.cardDefineList[1].effectList.Single().graph.nodeList.OfType<Defines.PLAYSOUND>().Single();
             Assert.True(fixedRaised && sound.displayRequested && sound.resourcesCached);
-            var hint = Assert.Single(card.getObsoleteNodeGraphs(loaded));
+            var hint = Assert.Single(card.getObsoleteNodeHints(loaded));
             Assert.Equal((2, "旧节点", "换用新节点"), (hint.cardId, hint.nodeName, hint.obsoleteHint));
             Assert.Equal("妖精1", card.getCardName(poolRef, hint.cardId));
         }
