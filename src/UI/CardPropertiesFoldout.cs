@@ -23,7 +23,7 @@ namespace UI
         /// <summary>
         /// The parameter means "expanded": true shows the contents and turns the arrow 90 degrees.
         /// </summary>
-        public void setFolded(bool expand)
+        public void setExpanded(bool expand)
         {
             _contentsObj.SetActive(expand);
             _arrow.localEulerAngles = expand ? Vector3.back * 90f : Vector3.zero;
@@ -85,7 +85,7 @@ namespace UI
 
         private void onClickHeaderButtonCallback()
         {
-            setFolded(!isExpanded());
+            setExpanded(!isExpanded());
         }
 
         private void onClickPropButtonCallback(string name, int[] itemIndexes, ValueInputFieldButton button)

@@ -20,12 +20,12 @@ namespace UI
         /// <summary>
         /// Parallel to the dropdown options: the index of an option is its index in this array.
         /// </summary>
-        private (Type, string)[] _propTypes;
+        private (Type, string)[] _valueTypes;
         private ActionPortDefineType _portType;
 
         public void setTypes((Type, string)[] types)
         {
-            _propTypes = types;
+            _valueTypes = types;
             _typeDropdown.ClearOptions();
             _typeDropdown.AddOptions(types.Select(a => a.Item2).ToList());
         }
@@ -65,8 +65,7 @@ namespace UI
 
         private void onConfirmClicked()
         {
-            ActionPortDefineItem propInfo = ToPortDefineItem();
-            onConfirm?.Invoke(propInfo);
+            onConfirm?.Invoke(ToPortDefineItem());
         }
 
         private void onCancelClicked()
@@ -80,9 +79,9 @@ namespace UI
             int typeIndex = _typeDropdown.value;
             // Any index outside the types array, such as -1 for an empty dropdown, falls back to
             // object.
-            if (typeIndex >= 0 && typeIndex < _propTypes.Length)
+            if (typeIndex >= 0 && typeIndex < _valueTypes.Length)
             {
-                type = _propTypes[typeIndex].Item1;
+                type = _valueTypes[typeIndex].Item1;
             }
 
             return new ActionPortDefineItem(_propertyName.text, _portType, type, _isArrayToggle.isOn, _isParamsToggle.isOn);

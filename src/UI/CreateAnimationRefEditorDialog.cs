@@ -22,9 +22,9 @@ namespace UI
         }
 
         // 设置错误提示
-        public void setErrorTip(string key)
+        public void setErrorTip(string errorTip)
         {
-            _errorTipText.text = key;
+            _errorTipText.text = errorTip;
         }
 
         protected void Awake()

@@ -57,8 +57,7 @@ namespace UI
 
         private void onConfirmClicked()
         {
-            PropertyItemInfo propInfo = ToPropertyItemInfo();
-            onConfirm?.Invoke(propInfo);
+            onConfirm?.Invoke(ToPropertyItemInfo());
         }
         private void onCancelClicked()
         {

@@ -439,8 +439,7 @@ namespace UI
         {
             // Register info is read from the panel only when confirm is clicked, so it reflects
             // the fields at that instant.
-            var info = _registerPanel.getRegisterInfo();
-            onRegisterConfirmClick?.Invoke(info);
+            onRegisterConfirmClick?.Invoke(_registerPanel.getRegisterInfo());
         }
 
         private void onRegisterEULAClickCallback()
@@ -455,8 +454,7 @@ namespace UI
 
         private void onRegisterViaSteamConfirmClickCallback()
         {
-            var info = _registerViaSteamPanel.getRegisterInfo();
-            onRegisterViaSteamConfirmClick?.Invoke(info);
+            onRegisterViaSteamConfirmClick?.Invoke(_registerViaSteamPanel.getRegisterInfo());
         }
 
         private void onLoginRememberAccountValueChangedCallback(bool value)
@@ -476,8 +474,7 @@ namespace UI
 
         private void onLoginClickCallback()
         {
-            var info = _loginPanel.getLoginInfo();
-            onLoginClick?.Invoke(info);
+            onLoginClick?.Invoke(_loginPanel.getLoginInfo());
         }
 
         private void onLoginGuestLoginClickCallback()
@@ -497,8 +494,7 @@ namespace UI
 
         private void onRecoverCommitClickCallback()
         {
-            var info = _recoverPanel.getRecoverInfo();
-            onRecoverCommitClick?.Invoke(info);
+            onRecoverCommitClick?.Invoke(_recoverPanel.getRecoverInfo());
         }
 
         private void onRecoverBackClickCallback()

@@ -192,8 +192,7 @@ namespace UI
 
         private void updateDropdownValues()
         {
-            var vals = _tempValues.Concat(_dropdownValues).Select(v => _values.Contains(v)).ToArray();
-            _dropdown.SetValueWithoutNotify(vals);
+            _dropdown.SetValueWithoutNotify(_tempValues.Concat(_dropdownValues).Select(v => _values.Contains(v)).ToArray());
         }
     }
 }
