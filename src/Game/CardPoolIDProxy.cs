@@ -31,9 +31,9 @@ namespace Game
             {
                 return this.value.Equals(proxy.value);
             }
-            else if (obj is long value2)
+            else if (obj is long longValue)
             {
-                return this.value.Equals(value2);
+                return this.value.Equals(longValue);
             }
             else
             {
@@ -62,7 +62,7 @@ namespace Game
         /// </summary>
         public static implicit operator long(NodeConstProxyLong proxy)
         {
-            if (proxy == (NodeConstProxyLong)null)
+            if (proxy == null)
             {
                 return 0;
             }

@@ -63,9 +63,9 @@ namespace Game
             {
                 return this.value.Equals(proxy.value);
             }
-            else if(obj is string value2)
+            else if(obj is string stringValue)
             {
-                return this.value.Equals(value2);
+                return this.value.Equals(stringValue);
             }
             else
             {
@@ -98,7 +98,7 @@ namespace Game
         /// </summary>
         public static implicit operator string(NodeConstProxyString proxy)
         {
-            if (proxy == (NodeConstProxyString)null)
+            if (proxy == null)
             {
                 return null;
             }

@@ -66,14 +66,14 @@ namespace Game {
         }
 
         public static EventTriggerTime[] getEventTriggerTimes(this IEnumerable<EventDefine> list) {
-            var list2 = new List<EventTriggerTime>();
+            var triggerTimes = new List<EventTriggerTime>();
             foreach (var eventDefine in list) {
                 // Each define adds two entries, before then after, so 3 defines give 6 entries in
                 // list order.
-                list2.Add(new EventTriggerTime(eventDefine, EventTriggerTimeType.before));
-                list2.Add(new EventTriggerTime(eventDefine, EventTriggerTimeType.after));
+                triggerTimes.Add(new EventTriggerTime(eventDefine, EventTriggerTimeType.before));
+                triggerTimes.Add(new EventTriggerTime(eventDefine, EventTriggerTimeType.after));
             }
-            return list2.ToArray();
+            return triggerTimes.ToArray();
         }
 
         /// <returns>替换过前缀的事件名数组</returns>

@@ -6,8 +6,6 @@ namespace Game
 {
     /// <summary>
     /// The events that actions are bound to, and the names of events and their trigger times in the editor's language.
-    /// The game's own card content is not written, so the built-in pool binds no events to its actions and no event
-    /// has child events.
     /// </summary>
     public class EventManager : Manager
     {

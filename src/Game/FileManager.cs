@@ -53,8 +53,7 @@ namespace Game
         }
         static void prepareDirectory(string path)
         {
-            var dir = Path.GetDirectoryName(Path.GetFullPath(path));
-            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
         }
     }
 }

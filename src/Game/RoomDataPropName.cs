@@ -82,9 +82,9 @@ namespace Game
         public static int getStartGem(this RoomData room) => room.getOption<int>(Option.StartGem);
         public static int getGameRuleMode(this RoomData room)
         {
-            if (room.tryGetProp("RoomMode", out int _gameRuleMode))
+            if (room.tryGetProp("RoomMode", out int gameRuleMode))
             {
-                return _gameRuleMode;
+                return gameRuleMode;
             }
 
             return 0;
@@ -133,9 +133,9 @@ namespace Game
         public static string getRoomName(this RoomData room)
         {
             // A missing name gives an empty string, not null, and getRoomPassword does the same.
-            if (room.tryGetProp<string>("RoomName", out string Name))
+            if (room.tryGetProp<string>("RoomName", out string name))
             {
-                return Name;
+                return name;
             }
 
             return string.Empty;

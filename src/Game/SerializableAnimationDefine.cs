@@ -49,10 +49,9 @@ namespace Game
 
             foreach (var key in animDef.getPropNames())
             {
-                var val = animDef.getProp<object>(key);
                 // Dictionary.Add throws on a duplicate key, so getPropNames must yield each name
                 // once.
-                propDict.Add(key, ObjectProxy.TryProxy(val));
+                propDict.Add(key, ObjectProxy.TryProxy(animDef.getProp<object>(key)));
             }
         }
 
@@ -65,8 +64,7 @@ namespace Game
 
             foreach (var item in propDict)
             {
-                var val = item.Value;
-                animDef.setProp<object>(item.Key, ObjectProxy.TryConvertBack(val));
+                animDef.setProp<object>(item.Key, ObjectProxy.TryConvertBack(item.Value));
             }
 
             return animDef;

@@ -32,9 +32,8 @@ namespace Game
         }
         public BuffExistLimitDefine toDefine()
         {
-            // When triggerTime is absent, it is rebuilt from eventName with 0 as the first
-            // argument.
-            var timeTrigger = this.triggerTime == null ? EventTriggerTime.fromName(0, this.eventName) : this.triggerTime;
+            // When triggerTime is absent, it is rebuilt from eventName in the built-in card pool.
+            var timeTrigger = this.triggerTime == null ? EventTriggerTime.fromName(CardManager.BUILTIN_POOL_ID, this.eventName) : this.triggerTime;
             return new BuffExistLimitDefine()
             {
                 triggerTime = timeTrigger,

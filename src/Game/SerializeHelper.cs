@@ -97,7 +97,7 @@ namespace Game
         {
             // A null dictionary gives null back rather than an empty one. Keys are kept as they
             // are and only the values are proxied.
-            return propDict?.ToDictionary(p => p.Key, p => (object) ObjectProxy.TryProxy(p.Value));
+            return propDict?.ToDictionary(p => p.Key, p => ObjectProxy.TryProxy(p.Value));
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Game
         public static Dictionary<string, object> UnproxyPropDict(Dictionary<string, object> proxiedDict)
         {
             // This undoes ProxyPropDict value by value, and null input again gives null.
-            return proxiedDict?.ToDictionary(p => p.Key, p => (object) ObjectProxy.TryConvertBack(p.Value));
+            return proxiedDict?.ToDictionary(p => p.Key, p => ObjectProxy.TryConvertBack(p.Value));
         }
     }
 }

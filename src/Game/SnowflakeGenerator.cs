@@ -23,7 +23,7 @@ namespace Game
         private const int timestampMask = (1 << timestampBits) - 1;
 
         private const int playerKeyBits = 32; // PlayerKey 占用32位，因为playerKey本身是非负int，用32位才能装下
-        private const int playerKeyShift = 30; // int playerKey 会被左移30位，以此将其于timestamp区分开来
+        private const int playerKeyShift = timestampBits; // int playerKey 会被左移30位，以此将其于timestamp区分开来
         private const long playerKeyMask = ((1L << playerKeyBits) - 1) << playerKeyShift;
 
 

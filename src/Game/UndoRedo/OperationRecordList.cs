@@ -17,33 +17,33 @@ namespace Game.UndoRedo
     public class OperationRecordList
     {
         private readonly List<IOperation> _records = new List<IOperation>();
-        private int _count;
+        private int _doneCount;
 
         public void add(IOperation operation)
         {
-            _records.RemoveRange(_count, _records.Count - _count);
+            _records.RemoveRange(_doneCount, _records.Count - _doneCount);
             _records.Add(operation);
-            _count = _records.Count;
+            _doneCount = _records.Count;
         }
 
         public Task undo()
         {
-            if (_count == 0) return Task.CompletedTask;
-            _count--;
-            return _records[_count].undo();
+            if (_doneCount == 0) return Task.CompletedTask;
+            _doneCount--;
+            return _records[_doneCount].undo();
         }
 
         public Task redo()
         {
-            if (_count == _records.Count) return Task.CompletedTask;
-            _count++;
-            return _records[_count - 1].redo();
+            if (_doneCount == _records.Count) return Task.CompletedTask;
+            _doneCount++;
+            return _records[_doneCount - 1].redo();
         }
 
         public void clear()
         {
             _records.Clear();
-            _count = 0;
+            _doneCount = 0;
         }
     }
 }
