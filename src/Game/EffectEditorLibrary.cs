@@ -246,10 +246,10 @@ namespace Game
         public const string EDITOR_NODE_NAME_GET_MAX_GEM = "获取灵力上限";
 
         /// <summary>
-        /// The constant's name says add, but the label text says set. The text is what users see.
+        /// The label text is what users see.
         /// </summary>
         [TranslateMsg("动作图编辑器中动作节点名称之设置当前灵力值")]
-        public const string EDITOR_NODE_ADD_AMOUNT_OF_GEM = "设置当前灵力值";
+        public const string EDITOR_NODE_SET_GEM = "设置当前灵力值";
 
         [TranslateMsg("动作图编辑器中动作节点名称之增加当前灵力值")]
         public const string EDITOR_NODE_ADD_GEM = "增加当前灵力值";

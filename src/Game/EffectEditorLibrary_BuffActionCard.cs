@@ -275,7 +275,7 @@ namespace Game
         [Obsolete]
         [ObsoletedKeyMethod(102002, "卡牌", "卡牌类型判断")]
         [return: ActionNodeParam("真值")]
-        public static bool IsCardDefineObsolete([ActionNodeParam("卡牌")]Card card, [ActionNodeParam("卡牌类型", clearIfNull:true)]CardDefineSelect select)
+        public static bool IsCardOfTypeObsolete([ActionNodeParam("卡牌")]Card card, [ActionNodeParam("卡牌类型", clearIfNull:true)]CardDefineSelect select)
         {
             if (card == null)
                 return false;

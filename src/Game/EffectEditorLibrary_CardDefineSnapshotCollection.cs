@@ -320,7 +320,7 @@ namespace Game
                 // asked to stop. A state of 2 only ends the loop after that.
                 if(value)
                     list.Add(item);
-                if (state == 2)
+                if (state == SCOPE_LOOP_STATE_BROKEN)
                     break;
             }
             return list.ToArray();
@@ -429,7 +429,7 @@ namespace Game
                 await game.runActions(flow, action);
                 int state = getScopeLoopState(scope);
                 flow.ExitScope();
-                if (state == 2)
+                if (state == SCOPE_LOOP_STATE_BROKEN)
                     break;
             }
         }

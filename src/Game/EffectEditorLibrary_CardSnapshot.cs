@@ -13,12 +13,8 @@ namespace Game
         [TranslateMsg("节点名称")]
         public const string EDITOR_NODE_NAME_GET_CARD_SNAPSHOT_CARD_DEFINE = "获取卡牌快照卡牌定义";
 
-        /// <summary>
-        /// The constant's name puts NAME before NODE, unlike the other constants. Renaming it
-        /// breaks every reference to it.
-        /// </summary>
         [TranslateMsg("节点名称")]
-        public const string EDITOR_NAME_NODE_IS_CARD_SNAPSHOT_TYPE = "卡牌快照类型判断";
+        public const string EDITOR_NODE_NAME_IS_CARD_SNAPSHOT_TYPE = "卡牌快照类型判断";
 
         /// <summary>
         /// Snapshot readers that mirror the live-card nodes.

@@ -216,11 +216,11 @@ namespace Game
         public static bool cardDefineHasTag([ActionNodeParam("卡牌定义", false, false, false)] CardDefine cardDefine, [ActionNodeParam("标签", false, false, false)] CardTagName tag)
         {
             // A tag whose string proxy converts to null counts as absent.
-            if (cardDefine == null || (NodeConstProxyString)tag == null)
+            if (cardDefine == null || tag == null)
             {
                 return false;
             }
-            return cardDefine.hasTag((string)tag);
+            return cardDefine.hasTag(tag);
         }
 
         [THHActionMethod(103019, "卡牌定义", "获取卡牌定义的标签列表")]
@@ -284,7 +284,7 @@ namespace Game
         public static bool IsCardDefineOfType([ActionNodeParam("卡牌定义", false, false, false)] CardDefine card, [ActionNodeParam("卡牌类型", false, false, false)] CardType type)
         {
             // A type whose string proxy converts to null never matches.
-            if (card == null || (NodeConstProxyString)type == null)
+            if (card == null || type == null)
             {
                 return false;
             }
@@ -300,7 +300,7 @@ namespace Game
             {
                 return false;
             }
-            return card.hasKeyword((string)select);
+            return card.hasKeyword(select);
         }
 
 
@@ -378,7 +378,7 @@ namespace Game
             {
                 return null;
             }
-            return card.getProp<object>((string)propName);
+            return card.getProp<object>(propName);
         }
 
 

@@ -42,7 +42,7 @@ namespace Game
                 return true;
             if (set == null)
                 return false;
-            return ((IEnumerable<object>)set).isSubset(subset);
+            return set.isSubset(subset);
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace Game
             {
                 flow.EnterScope();
                 flow.setValue(elementPort, obj);
-                var result = (object)selector.getValue(flow).Result;
+                var result = selector.getValue(flow).Result;
                 flow.ExitScope();
                 return result;
             }).ToArray();
@@ -228,7 +228,7 @@ namespace Game
             // Equal counts are checked first, then membership through isSubset, then that each
             // element occurs as often in both. For example, [a, b] and [b, a] pass, while [a] and
             // [a, b] fail on count and [a, a, b] and [a, b, b] on occurrences.
-            return arrayA.Count() == arrayB.Count() && ((IEnumerable<object>)arrayA).isSubset(arrayB)
+            return arrayA.Count() == arrayB.Count() && arrayA.isSubset(arrayB)
                 && arrayA.All(e => arrayA.Count(x => GraphTypeHelper.graphEqualityComparer.Equals(x, e)) == arrayB.Count(x => GraphTypeHelper.graphEqualityComparer.Equals(x, e)));
         }
 
@@ -478,8 +478,7 @@ namespace Game
         {
             if (evt == null || argRef == null)
                 return false;
-            var eventArg = evt.eventArg;
-            var eventDefine = eventArg.define;
+            var eventDefine = evt.eventArg.define;
             // Both the card pool id and the event name must match.
             if (eventDefine.cardPoolId == argRef.cardPoolId && eventDefine.eventName == argRef.eventName)
                 return true;

@@ -40,7 +40,7 @@ public static partial class EffectEditorLibrary {
         }
 
         // The variable name is converted to its string key before the lookup.
-        return eventArg.getVar((string)varName);
+        return eventArg.getVar(varName);
     }
 
     [THHActionMethod(108003, "事件", "转换事件类型")]
@@ -80,7 +80,7 @@ public static partial class EffectEditorLibrary {
             return;
         }
 
-        eventArg.changeEventVar(game, (string)varName, value);
+        eventArg.changeEventVar(game, varName, value);
     }
 
     /// <summary>
@@ -301,7 +301,7 @@ public static partial class EffectEditorLibrary {
 
     [THHActionMethod(108010, "事件", "获取事件重复次数")]
     [return: ActionNodeParam("重复次数")]
-    public static int setEventRepeatTime([ActionNodeParam("事件")] EventArg eventArg) {
+    public static int getEventRepeatTime([ActionNodeParam("事件")] EventArg eventArg) {
         // A null event reads as 0 repeats.
         if (eventArg == null) {
             return 0;
@@ -552,7 +552,7 @@ public static partial class EffectEditorLibrary {
         // Where is lazy, so the filter graph runs only when the result is enumerated, using the
         // flow's state at that moment.
         return list.Where(c => {
-            bool fed = true;
+            bool passed = true;
             // With no filter connected, every element is kept.
             if (filter != null) {
                 ValueOutput elementPort = node.getOutputPort<ValueOutput>("element");
@@ -563,11 +563,11 @@ public static partial class EffectEditorLibrary {
                 // The element is set inside the scope, so each element is tested in a scope of its
                 // own.
                 flow.setValue(elementPort, c);
-                fed = game.getValue<bool>(flow, condition).Result;
+                passed = game.getValue<bool>(flow, condition).Result;
                 flow.ExitScope();
             }
 
-            return fed;
+            return passed;
         });
     }
     

@@ -33,11 +33,11 @@ namespace Game
         }
         private static void setScopeLooping(FlowScope scope)
         {
-            setScopeLoopState(scope, 1);
+            setScopeLoopState(scope, SCOPE_LOOP_STATE_LOOPING);
         }
         private static bool isScopeLooping(FlowScope scope)
         {
-            return getScopeLoopState(scope) == 1;
+            return getScopeLoopState(scope) == SCOPE_LOOP_STATE_LOOPING;
         }
         /// <summary>
         /// The output port is found by name, so the name passed in must match the node's declared
@@ -112,7 +112,7 @@ namespace Game
                 flow.ExitScope();
                 // Only a break (2) ends the loop. A continue (3) has already terminated this
                 // iteration's scope, and the loop moves on to the next index.
-                if (state == 2)
+                if (state == SCOPE_LOOP_STATE_BROKEN)
                 {
                     break;
                 }
@@ -171,7 +171,7 @@ namespace Game
                 // The loop stops on the first of three things: a break, reaching the limit, or the
                 // condition becoming true. For example, with a limit of 3 and a condition that
                 // never becomes true, the body runs with repeatTime values 1, 2 and 3.
-                if (flowState == 2 || times >= maxRepeatTime || finished)
+                if (flowState == SCOPE_LOOP_STATE_BROKEN || times >= maxRepeatTime || finished)
                 {
                     break;
                 }
@@ -220,7 +220,7 @@ namespace Game
                 flow.ExitScope();
                 // The order and meaning of the exit checks must stay the same as in the
                 // ControlInput overload.
-                if (flowState == 2 || times >= maxRepeatTime || finished)
+                if (flowState == SCOPE_LOOP_STATE_BROKEN || times >= maxRepeatTime || finished)
                 {
                     break;
                 }
@@ -261,7 +261,7 @@ namespace Game
             {
                 return;
             }
-            setScopeLoopState(scope, 2);
+            setScopeLoopState(scope, SCOPE_LOOP_STATE_BROKEN);
             // Terminating the scope stops the rest of the loop body. The loop then reads state 2
             // and exits.
             scope.terminate();
@@ -286,7 +286,7 @@ namespace Game
             {
                 return;
             }
-            setScopeLoopState(scope, 3);
+            setScopeLoopState(scope, SCOPE_STATE_CONTINUED);
             scope.terminate();
         }
         [THHActionMethod(112010, "其他", "根据条件选择值")]
@@ -318,8 +318,8 @@ namespace Game
             // The winners are all sorted players except the losers. For example, with players A
             // and B and losers [B], gameEnd receives [A]. When losers is null, every sorted player
             // is passed on.
-            var players = losers == null ? game.getSortedPlayers() : game.getSortedPlayers().Except(losers).ToArray();
-            outEvent = await THHGame.gameEnd(game, players);
+            var winners = losers == null ? game.getSortedPlayers() : game.getSortedPlayers().Except(losers).ToArray();
+            outEvent = await THHGame.gameEnd(game, winners);
             setOutParam(flow, node, "outEvent", outEvent);
         }
         [THHActionMethod(200004, "游戏", "创建牌堆")]

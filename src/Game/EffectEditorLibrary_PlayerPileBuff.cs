@@ -13,7 +13,7 @@ using MukioI18n;
 using TouhouCardEngine.Interfaces;
 using TouhouHeartstone;
 using UnityEngine.TextCore;
-using Hsv;
+using HSVPicker;
 using TouhouCardEngine.Interfaces.FlowNodes;
 using UnityEngine.EventSystems;
 

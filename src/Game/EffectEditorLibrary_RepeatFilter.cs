@@ -21,7 +21,7 @@ namespace Game {
             if (action != null && maxRepeatTime > 0) {
                 int i = 0;
                 bool breakRepeat = false;
-                var outputPort = node.getOutputPort<ValueOutput>("repeatTime");
+                var repeatTimePort = node.getOutputPort<ValueOutput>("repeatTime");
                 // Only the first value output of the condition's node is read. With no condition
                 // the loop runs exactly maxRepeatTime times.
                 var conditionOutput = condition?.node.getOutputPorts<ValueOutput>().FirstOrDefault();
@@ -32,7 +32,7 @@ namespace Game {
                     // and the condition therefore see a 1-based counter: 1, 2, 3 when
                     // maxRepeatTime is 3.
                     flow.EnterScope();
-                    flow.setValue(outputPort, i);
+                    flow.setValue(repeatTimePort, i);
                     await game.runActions(flow, action);
                     if (conditionOutput != null) {
                         // The condition is checked after the actions, so the pass that makes it
@@ -116,8 +116,8 @@ namespace Game {
             var conditionOutput = condition?.node.getOutputPorts<ValueOutput>().FirstOrDefault();
             // Kept elements keep their input order, and an element listed twice is kept twice if
             // it passes.
-            foreach (var card in array) {
-                flow.setValue(elementOutput, card);
+            foreach (var element in array) {
+                flow.setValue(elementOutput, element);
 
                 bool value = true;
                 if (conditionOutput != null) {
@@ -126,9 +126,9 @@ namespace Game {
                     flow.ExitScope();
                 }
                 if (value) {
-                    conditionedElements.Add(card);
+                    conditionedElements.Add(element);
                 } else {
-                    notConditionedElements.Add(card);
+                    notConditionedElements.Add(element);
                 }
             }
             return conditionedElements.ToArray();

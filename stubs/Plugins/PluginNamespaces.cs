@@ -6,7 +6,6 @@ namespace UMath { internal static class UMathLibrary { } }
 namespace GameCore { internal static class GameCoreLibrary { } }
 namespace SBoxApi { internal static class SBoxApiLibrary { } }
 namespace Collections.Pooled { internal static class PooledLibrary { } }
-namespace Hsv { internal static class HsvLibrary { } }
 namespace DG.Tweening { internal static class DOTweenLibrary { } }
 namespace SPIAN { internal static class SPIANLibrary { } }
 namespace AsPackage { internal static class AsPackageLibrary { } }
