@@ -33,8 +33,8 @@ namespace BattleExample
             var manager = (BattleTableManager)Scenes.load(BATTLE_SCENE, true);
             var table = manager.table;
             table.CardTemplate.AddComponent<TableCard>();
-            set(table.AttackArrowImage, "_arrowHeadHeight", 50f);
-            set(table.AttackArrowImage, "_arrowLineLength", 100f);
+            set(table.AttackArrow, "_arrowHeadHeight", 50f);
+            set(table.AttackArrow, "_arrowLineLength", 100f);
             table.MulliganLightFactor.gameObject.SetActive(false);
             table.SelfField.transform.position = new Vector3(0, 0, -1);
             table.SelfHandList.transform.position = new Vector3(0, 0, -3);
@@ -87,7 +87,7 @@ namespace BattleExample
             play(manager, new ClearDeadAnchorAnimation());
             Console.WriteLine($"clear dead anchors: {before} before, {table.DeadCardAnchorsTransform.childCount} after");
 
-            var arrow = table.AttackArrowImage;
+            var arrow = table.AttackArrow;
             arrow.setActive(true);
             arrow.connect(manager, new Vector3(0, 0, -100), new Vector3(100, 20, 100));
             var line = arrow.transform.Find("_arrowLineTransform");

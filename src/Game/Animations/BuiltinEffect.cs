@@ -124,8 +124,8 @@ namespace Game.Animations
                     .OrderByDescending(g => g.Value.Count)
                     .FirstOrDefault();
 
-                var pairValue = groupingTargets[mostGroupedPair.Key];
-                var mostGroupedColor = pairValue.Item2;
+                var centerTarget = groupingTargets[mostGroupedPair.Key];
+                var mostGroupedColor = centerTarget.Item2;
 
                 // Groups are shown fully opaque; the setters in TableEffect keep each target's own
                 // alpha when recolouring.
@@ -134,7 +134,7 @@ namespace Game.Animations
                 var mostColorTargetGroupedTargets =
                     mostGroupedPair.Value
                     .Select(i => groupingTargets[i].Item1)
-                    .Prepend(pairValue.Item1)
+                    .Prepend(centerTarget.Item1)
                     .ToArray();
 
                 groups.Add(new ColorTargetGroup()

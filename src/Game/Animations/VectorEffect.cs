@@ -30,12 +30,12 @@ namespace Game.Animations
             {
                 // Every axis stretches by the distance along the facing direction, so the stretch
                 // does not depend on the world orientation of the line.
-                var v3 = Vector3.one * toTarget.magnitude;
-                v3.Scale(_scaleMultiplier);
+                var distanceScale = Vector3.one * toTarget.magnitude;
+                distanceScale.Scale(_scaleMultiplier);
                 //scaling
-                float xScale = Mathf.Lerp(1, v3.x, _scaleFactors.x);
-                float yScale = Mathf.Lerp(1, v3.y, _scaleFactors.y);
-                float zScale = Mathf.Lerp(1, v3.z, _scaleFactors.z);
+                float xScale = Mathf.Lerp(1, distanceScale.x, _scaleFactors.x);
+                float yScale = Mathf.Lerp(1, distanceScale.y, _scaleFactors.y);
+                float zScale = Mathf.Lerp(1, distanceScale.z, _scaleFactors.z);
                 var localScale = new Vector3(xScale, yScale, zScale);
                 if (_scaleRoot)
                 {

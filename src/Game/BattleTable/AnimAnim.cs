@@ -18,7 +18,7 @@ namespace Game.BattleTable
             _onBlockAnim = onBlockAnim;
         }
 
-        public override bool update(BattleTableManager table, float time)
+        public override bool update(BattleTableManager table, float deltaTime)
         {
             if (!_played)
             {

@@ -238,7 +238,7 @@ namespace Game.BattleTable
 
         public DiscoverDialog Discover => _discover;
 
-        public AttackArrow AttackArrowImage => _attackArrow;
+        public AttackArrow AttackArrow => _attackArrow;
 
         public TableLightFactor MulliganLightFactor => _mulliganLightFactor;
 

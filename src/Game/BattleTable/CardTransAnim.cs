@@ -81,7 +81,7 @@ namespace Game.BattleTable
             _timer.start();
         }
 
-        public override bool update(BattleTableManager table, float time)
+        public override bool update(BattleTableManager table, float deltaTime)
         {
             // A destroyed card ends the animation immediately.
             if (_card == null)

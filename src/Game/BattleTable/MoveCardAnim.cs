@@ -23,11 +23,11 @@ namespace Game.BattleTable
         /// <summary>The card, on a new anchor of the hand or field it goes to.</summary>
         protected abstract TableCard addCard(BattleTableManager table);
 
-        public override bool update(BattleTableManager table, float time)
+        public override bool update(BattleTableManager table, float deltaTime)
         {
             if (_move == null)
                 start(table);
-            if (!_move.update(table, time))
+            if (!_move.update(table, deltaTime))
                 return false;
             forceFinish(table);
             return true;

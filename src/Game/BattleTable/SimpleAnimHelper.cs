@@ -12,7 +12,7 @@ namespace Game.BattleTable
         /// call. The after hook runs once, when the animation ends. Returns true when finished, or
         /// at once if simpleAnim is null.
         /// </summary>
-        public static bool update(BattleTableManager table, ref AnimAnim anim, SimpleAnim simpleAnim, Animator animator, float time, Func<AnimationGroup, bool> onBlockAnim = null)
+        public static bool update(BattleTableManager table, ref AnimAnim anim, SimpleAnim simpleAnim, Animator animator, float deltaTime, Func<AnimationGroup, bool> onBlockAnim = null)
         {
             if (simpleAnim != null)
             {
@@ -22,7 +22,7 @@ namespace Game.BattleTable
 
                     anim = new AnimAnim(animator, simpleAnim.animName, onBlockAnim);
                 }
-                if (!anim.update(table, time))
+                if (!anim.update(table, deltaTime))
                     return false;
 
                 simpleAnim.invokeAfterAnim();
@@ -36,7 +36,7 @@ namespace Game.BattleTable
         /// <summary>
         /// Same steps as above, but for a TableAnimation slot.
         /// </summary>
-        public static bool update(BattleTableManager table, ref TableAnimation anim, SimpleAnim simpleAnim, Animator animator, float time, Func<AnimationGroup, bool> onBlockAnim = null)
+        public static bool update(BattleTableManager table, ref TableAnimation anim, SimpleAnim simpleAnim, Animator animator, float deltaTime, Func<AnimationGroup, bool> onBlockAnim = null)
         {
             if (simpleAnim != null)
             {
@@ -46,7 +46,7 @@ namespace Game.BattleTable
 
                     anim = new AnimAnim(animator, simpleAnim.animName, onBlockAnim);
                 }
-                if (!anim.update(table, time))
+                if (!anim.update(table, deltaTime))
                     return false;
 
                 simpleAnim.invokeAfterAnim();

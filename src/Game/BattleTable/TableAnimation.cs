@@ -32,12 +32,12 @@ namespace Game.BattleTable
         /// <summary>
         /// Call this every frame; it returns true only after finish. The first unfinished call
         /// starts the coroutine on the table, so the table must be active. _duration adds up every
-        /// time passed in.
+        /// deltaTime passed in.
         /// </summary>
-        public virtual bool update(BattleTableManager table, float time)
+        public virtual bool update(BattleTableManager table, float deltaTime)
         {
             _started = true;
-            _deltaTime = time;
+            _deltaTime = deltaTime;
             _duration += _deltaTime;
 
             if (_finished)

@@ -29,8 +29,7 @@ namespace Game.BattleTable
         {
             // The dimmest factor wins. Factors 0.5 and 0.8 with maxIntensity 2 give 1. With no
             // factors, the light is at maxIntensity.
-            var targetValue = _factors.Count > 0 ? _factors.Min(f => f.targetIntensity) * maxIntensity : maxIntensity;
-            _light.intensity = targetValue;
+            _light.intensity = _factors.Count > 0 ? _factors.Min(f => f.targetIntensity) * maxIntensity : maxIntensity;
         }
     }
 }

@@ -15,10 +15,10 @@ namespace Game.BattleTable
         }
 
         /// <summary>
-        /// The time argument is ignored. The timer starts on the first update, so the wait counts
+        /// The deltaTime argument is ignored. The timer starts on the first update, so the wait counts
         /// from when the animation is reached.
         /// </summary>
-        public override bool update(BattleTableManager table, float time)
+        public override bool update(BattleTableManager table, float deltaTime)
         {
             if (!_timer.isStarted)
                 _timer.start();
