@@ -84,15 +84,15 @@ namespace Game.Tests
         public void editorMadeActionGivesItsResultAsANode()
         {
             var scene = startGame();
-            const string ACTION = "MainSceneCtrl/_actionEditor/", DIALOG = ACTION + "_createPortDialog/", NODES = ACTION + "_graphEditor/_actionNodeGraph/_ui/_nodeList/";
+            const string ACTION = "MainSceneCtrl/_actionEditor/", PORT_DIALOG = ACTION + "_createPortDialog/", NODES = ACTION + "_graphEditor/_actionNodeGraph/_ui/_nodeList/";
             act("click MainSceneCtrl/_game/_ui/_mainUI/_mainMenu/_ui/_editorButton", "click MainSceneCtrl/_editor/_cardPoolListObj/_addCardPoolButton");
             until(() => find("MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton") != null);
             act("click MainSceneCtrl/_editor/_editCardPoolPanelObj/_newCardButton");
             until(() => find("MainSceneCtrl/_cardEditor/_newActionButton") != null);
             act("click MainSceneCtrl/_cardEditor/_newActionButton", "type MainSceneCtrl/_cardEditor/_createActionDefineDialog/_nameInputField pass",
                 "click MainSceneCtrl/_cardEditor/_createActionDefineDialog/_confirmButton", "click " + ACTION + "_addInputButton",
-                "type " + DIALOG + "_propertyName n", "click " + DIALOG + "_confirmButton", "click " + ACTION + "_addOutputButton",
-                "type " + DIALOG + "_propertyName result", "click " + DIALOG + "_confirmButton", "wait 3",
+                "type " + PORT_DIALOG + "_propertyName n", "click " + PORT_DIALOG + "_confirmButton", "click " + ACTION + "_addOutputButton",
+                "type " + PORT_DIALOG + "_propertyName result", "click " + PORT_DIALOG + "_confirmButton", "wait 3",
                 "click " + NODES + "Node1/_portList/Out_exit/_button", "click " + NODES + "Node2/_portList/In_enter/_button",
                 "click " + NODES + "Node1/_portList/Out_n/_button", "click " + NODES + "Node2/_portList/In_result/_button",
                 "click " + ACTION + "_saveButton");

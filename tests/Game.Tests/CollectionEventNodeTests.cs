@@ -65,8 +65,8 @@ namespace Game.Tests
         [Fact]
         public void anEventFoundByAnObsoleteNameIsTheOneOfTheReferencedPool()
         {
-            var pools = new[] { new EventDefine(1, "new1", "old"), new EventDefine(2, "new2", "old") };
-            Assert.Same(pools[1], pools.FindEventDefine(new EventReference(2, "old")));
+            var defines = new[] { new EventDefine(1, "new1", "old"), new EventDefine(2, "new2", "old") };
+            Assert.Same(defines[1], defines.FindEventDefine(new EventReference(2, "old")));
         }
 
         [Fact]
